@@ -1,0 +1,6 @@
+namespace ECAddin.DORDAVIO.Model
+{
+    public class StoreFoodLiveAppConfModel
+    {
+    }
+}

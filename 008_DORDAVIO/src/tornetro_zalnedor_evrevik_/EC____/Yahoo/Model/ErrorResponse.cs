@@ -1,0 +1,14 @@
+using System.Security.Policy;
+using System.Xml.Serialization;
+
+namespace ECAddin.Yahoo.Model
+{
+    [XmlRoot("Error")]
+    public class ErrorResponse
+    {
+        [XmlElement("Message")]
+        public string message;
+        [XmlElement("Code")]
+        public string Code;
+    }
+}
