@@ -48,7 +48,7 @@ namespace ECAddin.BCart.Control
                     strMinDay = dtxx.ToString("yyyy-MM-dd HH:mm:ss");
                     dtxx = DateTime.Now;
                     strMaxDay = dtxx.ToString("yyyy-MM-dd HH:mm:ss");
-                    strUrl = "https://api.bcart.jp/api/v1/orders?complete=1&status=" + HttpUtility.UrlEncode(procstatus, Encoding.UTF8) + "&ordered_at_min=" + HttpUtility.UrlEncode(strMinDay, Encoding.UTF8) + "&ordered_at_max=" + HttpUtility.UrlEncode(strMaxDay, Encoding.UTF8) + "&offset=" + offset.ToString() + "&limit=" + limit.ToString();
+                    strUrl = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/orders?complete=1&status=" + HttpUtility.UrlEncode(procstatus, Encoding.UTF8) + "&ordered_at_min=" + HttpUtility.UrlEncode(strMinDay, Encoding.UTF8) + "&ordered_at_max=" + HttpUtility.UrlEncode(strMaxDay, Encoding.UTF8) + "&offset=" + offset.ToString() + "&limit=" + limit.ToString();
                     Task<HttpResponseMessage> httpResponse = httpClient.GetAsync(strUrl);
                     if (httpResponse != null)
                     {
@@ -264,7 +264,7 @@ namespace ECAddin.BCart.Control
                     httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + accesstoken);
                     foreach (注文情報Model ord in lst)
                     {
-                        if (!注文制御.UpdateOrderStatus(ord.HD.id, updatestatus,out msg))
+                        if (!注文制御.UpdateOrderStatus(accesstoken, ord.HD.id, updatestatus, out msg))
                         {
                             r = false;
                             break;
@@ -287,15 +287,15 @@ namespace ECAddin.BCart.Control
         /// <param name="updatestatus">更新対象status</param>
         /// <param name="msg">返却メッセージ</param>
         /// <returns>True：成功/ False: 失敗</returns>
-        public static bool UpdateOrderStatus(int oid, string updatestatus, out string msg)
+        public static bool UpdateOrderStatus(string accesstoken, int oid, string updatestatus, out string msg)
         {
             bool r = true;
             msg = "";
             Encoding enc = Encoding.GetEncoding("utf-8");
             string data = "status=" + HttpUtility.UrlEncode(updatestatus, enc);
             byte[] bytes = Encoding.ASCII.GetBytes(data);
-            string AccessToken = System.Configuration.ConfigurationManager.AppSettings["BCart.AccessToken"];
-            string posturl = "https://api.bcart.jp/api/v1/orders/" + oid.ToString();
+            string AccessToken = accesstoken;
+            string posturl = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/orders/" + oid.ToString();
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(posturl);
             httpWebRequest.Headers.Add("Authorization", "Bearer " + AccessToken);
             httpWebRequest.Method = "PATCH";
@@ -331,7 +331,7 @@ namespace ECAddin.BCart.Control
             catch (Exception ex)
             {
                 string strms = ex.Message;
-                if (strms.IndexOf("リモート サーバーがエラーを返しました") >= 0)
+                if (ex is System.Net.WebException we && we.Response != null)
                 {
                     r = false;
                     msg = MethodBase.GetCurrentMethod().Name + "(100)指定されたカート側のオーダーID「" + oid.ToString() + "」の対応状況更新に失敗しました。";

@@ -12,11 +12,11 @@ namespace dynamicLog.Control
 
             DateTime dt = System.DateTime.Now;
 
-            string logdir = AppDomain.CurrentDomain.BaseDirectory + "\\Log";
+            string logdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
             Directory.CreateDirectory(logdir);
 
-            string path = logdir + "\\" + filename + dt.ToString("dd") + "." + extentioin;
-            string nextday = logdir + "\\" + filename + dt.AddDays(1).ToString("dd") + "." + extentioin;
+            string path = System.IO.Path.Combine(logdir, filename + dt.ToString("dd") + "." + extentioin);
+            string nextday = System.IO.Path.Combine(logdir, filename + dt.AddDays(1).ToString("dd") + "." + extentioin);
             File.Delete(nextday);
 
 
@@ -52,11 +52,11 @@ namespace dynamicLog.Control
 
             DateTime dt = System.DateTime.Now;
 
-            string logdir = AppDomain.CurrentDomain.BaseDirectory + "\\Log";
+            string logdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
             Directory.CreateDirectory(logdir);
 
-            string path = logdir + "\\" + filename + dt.ToString("dd") + "." + extentioin;
-            string nextday = logdir + "\\" + filename + dt.AddDays(1).ToString("dd") + "." + extentioin;
+            string path = System.IO.Path.Combine(logdir, filename + dt.ToString("dd") + "." + extentioin);
+            string nextday = System.IO.Path.Combine(logdir, filename + dt.AddDays(1).ToString("dd") + "." + extentioin);
             File.Delete(nextday);
 
 
@@ -90,7 +90,7 @@ namespace dynamicLog.Control
             string logdir = "";
             if (folterpath == "")
             {
-                logdir = AppDomain.CurrentDomain.BaseDirectory + "\\Log";
+                logdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
                 Directory.CreateDirectory(logdir);
             }
             else

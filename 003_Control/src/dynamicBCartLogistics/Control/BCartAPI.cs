@@ -78,16 +78,16 @@ namespace dynamicBCartLogistics.Control
                     string url = "";
                     if (status != "" && shipment_date == "")
                     {
-                        url = "https://api.bcart.jp/api/v1/logistics?" + status + "&shipment_date __gte=" + HttpUtility.UrlEncode(DateTime.Now.AddDays(-5d).ToString("yyyy-MM-dd")) + "&limit=99";
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?" + status + "&shipment_date __gte=" + HttpUtility.UrlEncode(DateTime.Now.AddDays(-5d).ToString("yyyy-MM-dd")) + "&limit=99";
                     }
                     if (status == "" && shipment_date != "")
                     {
-                        url = "https://api.bcart.jp/api/v1/logistics?shipment_date __gte=" + bcartshipDt + "&limit=99";
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?shipment_date __gte=" + bcartshipDt + "&limit=99";
                     }
 
                     if (status != "" && shipment_date != "")
                     {
-                        url = "https://api.bcart.jp/api/v1/logistics?" + status + "&shipment_date __gte=" + bcartshipDt + "&limit=99";
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?" + status + "&shipment_date __gte=" + bcartshipDt + "&limit=99";
                     }
 
 
@@ -136,7 +136,7 @@ namespace dynamicBCartLogistics.Control
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + accesstoken);
 
 
-                    string url = "https://api.bcart.jp/api/v1/order_products?logistics_id=" + HttpUtility.UrlEncode(logistics_id);
+                    string url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/order_products?logistics_id=" + HttpUtility.UrlEncode(logistics_id);
 
                     Task<HttpResponseMessage> response = client.GetAsync(url);
 
@@ -153,7 +153,7 @@ namespace dynamicBCartLogistics.Control
 
                     if (dtl.Count > 0)
                     {
-                        url = "https://api.bcart.jp/api/v1/orders?fields=id,code,customer_id,customer_comp_name,customer_department,customer_name,customer_tel,customer_address1,customer_address2,customer_address3,total_price,ordered_at&id=" + dtl[0].order_id.ToString();
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/orders?fields=id,code,customer_id,customer_comp_name,customer_department,customer_name,customer_tel,customer_address1,customer_address2,customer_address3,total_price,ordered_at&id=" + dtl[0].order_id.ToString();
 
                         response = client.GetAsync(url);
 
@@ -280,7 +280,7 @@ namespace dynamicBCartLogistics.Control
             {
                 byte[] data = System.Text.Encoding.ASCII.GetBytes(postData);
 
-                string url = "https://api.bcart.jp/api/v1/logistics";
+                string url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics";
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
 
                 request.Headers.Add("Authorization", "Bearer " + accesstoken);
@@ -341,7 +341,7 @@ namespace dynamicBCartLogistics.Control
                 }
                 catch (Exception ex)
                 {
-                    if (ex.Message.IndexOf("リモート サーバーがエラーを返しました") >= 0)
+                    if (ex is System.Net.WebException we && we.Response != null)
                     {
                         blnProc = false; //配送済みのため更新失敗するはずはある
                     }

@@ -50,15 +50,15 @@ namespace dynamicLogistics.Control
 
                     if (status!="" && shipment_date=="")
                     {
-                        url = "https://api.bcart.jp/api/v1/logistics?status=" + System.Web.HttpUtility.UrlEncode(status);
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?status=" + System.Web.HttpUtility.UrlEncode(status);
                     }
                     if (status == "" && shipment_date != "")
                     {
-                       url = "https://api.bcart.jp/api/v1/logistics?shipment_date __gte = " + shipment_date;
+                       url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?shipment_date __gte = " + shipment_date;
                     }
                     if (status != "" && shipment_date != "")
                     {
-                        url = "https://api.bcart.jp/api/v1/logistics?status=" + System.Web.HttpUtility.UrlEncode(status) + "&shipment_date __gte = " + shipment_date;
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?status=" + System.Web.HttpUtility.UrlEncode(status) + "&shipment_date __gte = " + shipment_date;
                     }
 
                     var response = client.GetAsync(url);
@@ -104,7 +104,7 @@ namespace dynamicLogistics.Control
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + accesstoken);
 
                     //idを配送IDから配送ID指定し、商品注文データを取得
-                    string url = "https://api.bcart.jp/api/v1/order_products?logistics_id=" + System.Web.HttpUtility.UrlEncode(logistics_id);
+                    string url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/order_products?logistics_id=" + System.Web.HttpUtility.UrlEncode(logistics_id);
 
                     var response = client.GetAsync(url);
                     if (response != null)
@@ -121,7 +121,7 @@ namespace dynamicLogistics.Control
                     //取得した商品注文の注文IDをもちいて注文情報を取得
                     if (dtl.Count > 0)
                     {
-                        url = "https://api.bcart.jp/api/v1/orders?fields=id,code,customer_id,customer_comp_name,customer_department,customer_name,customer_tel,customer_address1,customer_address2,customer_address3,total_price,ordered_at&id=" + dtl[0].order_id.ToString();
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/orders?fields=id,code,customer_id,customer_comp_name,customer_department,customer_name,customer_tel,customer_address1,customer_address2,customer_address3,total_price,ordered_at&id=" + dtl[0].order_id.ToString();
 
                         response = client.GetAsync(url);
                         if (response != null)
@@ -237,7 +237,7 @@ namespace dynamicLogistics.Control
                 byte[] postDataBytes = System.Text.Encoding.ASCII.GetBytes(postData);
 
                 //配送確定作業を実行
-                string url = "https://api.bcart.jp/api/v1/logistics";
+                string url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics";
                 //web requestインスタンスを生成
                 //AuthorizationパラメータをHttpWebRequestのインスタンスに登録
 
@@ -312,7 +312,7 @@ namespace dynamicLogistics.Control
                 }
                 catch (Exception e)
                 {
-                    if (e.Message.IndexOf("リモート サーバーがエラーを返しました") >= 0)
+                    if (e is System.Net.WebException we && we.Response != null)
                     {
                         rtn = false;
                     }

@@ -36,7 +36,7 @@ namespace ECAddin.Yahoo.Control
                         <SellerId>{3}</SellerId>
                         </Req>", reccnt.ToString(), start.ToString(), ordertimefrom, sellerid);
 
-                string uri = "https://circus.shopping.yahooapis.jp/ShoppingWebService/V1/orderList";
+                string uri = interfaceMgr.ApiHost.Base("Yahoo.URL", "https://circus.shopping.yahooapis.jp") + "/ShoppingWebService/V1/orderList";
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
                 request.Headers.Add("Authorization", "Bearer " + accesstoken);
@@ -396,7 +396,7 @@ namespace ECAddin.Yahoo.Control
                         <SellerId>{2}</SellerId>
                         </Req>", orderid, fields, sellerid);
 
-                string uri = "https://circus.shopping.yahooapis.jp/ShoppingWebService/V1/orderInfo";
+                string uri = interfaceMgr.ApiHost.Base("Yahoo.URL", "https://circus.shopping.yahooapis.jp") + "/ShoppingWebService/V1/orderInfo";
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
                 request.Headers.Add("Authorization", "Bearer " + accesstoken);

@@ -136,54 +136,54 @@ namespace ECAddin.Rakuten.View
 
         const string SND01 = "CY";
         const string SND02 = "CZ";
-        const string SND03 = "BA";
-        const string SND04 = "BB";
-        const string SND05 = "BC";
-        const string SND06 = "BD";
-        const string SND07 = "BE";
-        const string SND08 = "BF";
-        const string SND09 = "BG";
-        const string SND10 = "BH";
-        const string SND11 = "BI";
-        const string SND12 = "BJ";
+        const string SND03 = "DA";
+        const string SND04 = "DB";
+        const string SND05 = "DC";
+        const string SND06 = "DD";
+        const string SND07 = "DE";
+        const string SND08 = "DF";
+        const string SND09 = "DG";
+        const string SND10 = "DH";
+        const string SND11 = "DI";
+        const string SND12 = "DJ";
 
-        const string ITM01 = "BK";
-        const string ITM02 = "BL";
-        const string ITM03 = "BM";
-        const string ITM04 = "BN";
-        const string ITM05 = "BO";
-        const string ITM06 = "BP";
-        const string ITM07 = "BQ";
-        const string ITM08 = "BR";
-        const string ITM09 = "BS";
-        const string ITM10 = "BT";
-        const string ITM11 = "BU";
-        const string ITM12 = "BV";
-        const string ITM13 = "BW";
-        const string ITM14 = "BX";
-        const string ITM15 = "BY";
-        const string ITM16 = "BZ";
-        const string ITM17 = "CA";
-        const string ITM18 = "CB";
+        const string ITM01 = "DK";
+        const string ITM02 = "DL";
+        const string ITM03 = "DM";
+        const string ITM04 = "DN";
+        const string ITM05 = "DO";
+        const string ITM06 = "DP";
+        const string ITM07 = "DQ";
+        const string ITM08 = "DR";
+        const string ITM09 = "DS";
+        const string ITM10 = "DT";
+        const string ITM11 = "DU";
+        const string ITM12 = "DV";
+        const string ITM13 = "DW";
+        const string ITM14 = "DX";
+        const string ITM15 = "DY";
+        const string ITM16 = "DZ";
+        const string ITM17 = "EA";
+        const string ITM18 = "EB";
 
-        const string SHP01 = "CC";
-        const string SHP02 = "CD";
-        const string SHP03 = "CE";
-        const string SHP04 = "CF";
-        const string SHP05 = "CG";
+        const string SHP01 = "EC";
+        const string SHP02 = "ED";
+        const string SHP03 = "EE";
+        const string SHP04 = "EF";
+        const string SHP05 = "EG";
 
-        const string CVS01 = "CH";
+        const string CVS01 = "EH";
 
-        const string CPN01 = "CI";
-        const string CPN02 = "CJ";
-        const string CPN03 = "CK";
-        const string CPN04 = "CL";
-        const string CPN05 = "CM";
-        const string CPN06 = "CN";
-        const string CPN07 = "CO";
-        const string CPN08 = "CP";
-        const string CPN09 = "CQ";
-        const string CPN10 = "CR";
+        const string CPN01 = "EI";
+        const string CPN02 = "EJ";
+        const string CPN03 = "EK";
+        const string CPN04 = "EL";
+        const string CPN05 = "EM";
+        const string CPN06 = "EN";
+        const string CPN07 = "EO";
+        const string CPN08 = "EP";
+        const string CPN09 = "EQ";
+        const string CPN10 = "ER";
 
 
         public 対象ストア選択(Microsoft.Office.Tools.Ribbon.RibbonGroup rbngrp, Excel.Worksheet xlActiveSheet, int proctype, string defStoreName)
@@ -276,7 +276,7 @@ namespace ECAddin.Rakuten.View
                     {
                         DownloadOrder(mdl, orderNoLst, isFirstGet, out retmsg);
                         if (isFirstGet) { isFirstGet = false; }
-                        linecnt = 0;
+                        linecnt = 1;
                         orderNoLst.Clear();
                     }
                     orderNoLst.Add(l);

@@ -26,7 +26,7 @@ namespace ECAddin.DORDAVIO.Control
             string strDllPath = System.Environment.CurrentDirectory;
             string strExeDir = strDllPath.TrimEnd('\\');
             //AppConfigファイルパスを作る
-            string strAppConfigPath = strExeDir + "\\" + ConfigurationManager.AppSettings["AppConfigName"];
+            string strAppConfigPath = System.IO.Path.Combine(strExeDir, ConfigurationManager.AppSettings["AppConfigName"]);
             if (!System.IO.File.Exists(strAppConfigPath))
             {//ファイルが存在しなかった場合ファイルを作る
                 //ファイル作成
@@ -74,7 +74,7 @@ namespace ECAddin.DORDAVIO.Control
             Assembly myAssembly = Assembly.GetCallingAssembly();
             string strDllPath = System.Environment.CurrentDirectory;
             //AppConfigファイルパスを作る
-            string strAppConfigPath = strDllPath + "\\" + ConfigurationManager.AppSettings["AppConfigName"];
+            string strAppConfigPath = System.IO.Path.Combine(strDllPath, ConfigurationManager.AppSettings["AppConfigName"]);
             if (!System.IO.File.Exists(strAppConfigPath))
             {//ファイルが存在しなかった場合ファイルを作る
                 //ファイル作成

@@ -123,7 +123,7 @@ namespace ECAddin.DORDAVIO.Control
                     rakuten = GetStoreInfoRakuten();
                     foreach (StoreRakutenAppConfModel model in rakuten)
                     {
-                        storelst.Add(model.ストア名);
+                        storelst.Add(model.ストア番号);
                     }
                     break;
                 case (int)ECType.BCart:

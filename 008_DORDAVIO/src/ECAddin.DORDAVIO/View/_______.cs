@@ -14,6 +14,7 @@ namespace ECAddin.DORDAVIO.View
         //対象選択のみ
         private Excel.Worksheet xlWSA;
         int ECTYPE = 0;
+        private RibbonButton BTN;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MenuStrip menuStrip1;

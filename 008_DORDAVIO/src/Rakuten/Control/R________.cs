@@ -53,7 +53,7 @@ namespace ECAddin.Rakuten.Control
                 return null;
             }
 
-            string uri = "https://api.rms.rakuten.co.jp/es/2.0/order/";
+            string uri = interfaceMgr.ApiHost.Base("Rakuten.URL", "https://api.rms.rakuten.co.jp") + "/es/2.0/order/";
             switch (method)
             {
                 case "searchOrder":   //注文リスト検索

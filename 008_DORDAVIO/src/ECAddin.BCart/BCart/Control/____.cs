@@ -185,7 +185,7 @@ namespace ECAddin.BCart.Control
             byte[] postDataBytes = System.Text.Encoding.ASCII.GetBytes(strParam);
 
             // リクエストURI
-            string url = "https://api.bcart.jp/api/v1/product_stock";
+            string url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/product_stock";
 
 
             // HttpWebRequest の作成
@@ -251,7 +251,7 @@ namespace ECAddin.BCart.Control
             catch (Exception ex)
             {
 
-                if (ex.Message.IndexOf("リモート サーバーがエラーを返しました") >= 0)
+                if (ex is System.Net.WebException we && we.Response != null)
                 {
                     blRslt = false;
                     msg = ex.Message + "：在庫情報項目に誤りがないか確認の上再実行ください。";

@@ -159,16 +159,16 @@ namespace ECAddin.BCart.Control
                 {
                     DateTime idt = Convert.ToDateTime(基準日);
                     List<string> FindStatus = new List<string>();
-                    this.未配送リスト = bCartapi.GetOrder(accesstoken, FindStatus, idt.ToString("yyyy-MM-dd"), ref errcd);
+                    this.未配送リスト = bCartapi.GetOrder(accesstoken, FindStatus, idt.ToString("yyyy-MM-dd"), out errcd);
                 }
                 catch
                 {
-                    this.未配送リスト = bCartapi.GetUnshipOrder(accesstoken, ref errcd);
+                    this.未配送リスト = bCartapi.GetUnshipOrder(accesstoken, out errcd);
                 }
             }
             else
             {
-                this.未配送リスト = bCartapi.GetUnshipOrder(accesstoken, ref errcd);
+                this.未配送リスト = bCartapi.GetUnshipOrder(accesstoken, out errcd);
             }
         }
 
@@ -188,7 +188,7 @@ namespace ECAddin.BCart.Control
             interfaceMgr.interfaceBCartLogisticsBCartAPI bCartapi = ECAddin.OBIC.Control.Common.CreateInstanceBCartLogisticsBCartAPI(plugindynamicBCartLogistics, out errcd);
 
             //Bカート情報取得
-            if (bCartapi.GetOrderDetailbyShipID(accesstoken, logistics_id, ref ordInfo, ref orderDtl, ref errcd))
+            if (bCartapi.GetOrderDetailbyShipID(accesstoken, logistics_id, out ordInfo, out orderDtl, out errcd))
             {
                 if (ordInfo != null)
                 {

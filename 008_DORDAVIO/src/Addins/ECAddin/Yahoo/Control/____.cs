@@ -181,7 +181,7 @@ namespace ECAddin.Yahoo.Control
             using (var httpClient = new HttpClient())
             {
                 httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + accesstoken);
-                string posturi = "https://circus.shopping.yahooapis.jp/ShoppingWebService/V1/setStock";
+                string posturi = interfaceMgr.ApiHost.Base("Yahoo.URL", "https://circus.shopping.yahooapis.jp") + "/ShoppingWebService/V1/setStock";
                 Task<HttpResponseMessage> response = httpClient.PostAsync(posturi, formCon);
                 if (response != null)
                 {

@@ -87,7 +87,7 @@ namespace ECAddin.BCart.View
                 //カレントパスを取得
                 string nowdirPath = System.Environment.CurrentDirectory;
                 //保存先のパス
-                string copyfilepath = nowdirPath + @"\" + ConfigurationManager.AppSettings["AppConfigName"];
+                string copyfilepath = System.IO.Path.Combine(nowdirPath, ConfigurationManager.AppSettings["AppConfigName"]);
 
                 File.Copy(source, copyfilepath, true);
                 //load

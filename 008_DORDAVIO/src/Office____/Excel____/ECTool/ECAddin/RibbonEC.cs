@@ -307,7 +307,7 @@ namespace ECAddin
         private void PluginCheck_dynamicLOG()
         {
             // dll格納先…どこにコピーされるかわからないので念の為）
-            string PluginDir = AppDomain.CurrentDomain.BaseDirectory + "\\dynamicLog.dll";
+            string PluginDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dynamicLog.dll");
             try
             {
                 if (System.IO.File.Exists(PluginDir))
@@ -328,7 +328,7 @@ namespace ECAddin
         private void PluginCheck_dynamicCaldanorCnvObic()
         {
             // dll格納先…どこにコピーされるかわからないので念の為）
-            string PluginDir = AppDomain.CurrentDomain.BaseDirectory + "\\dynamicCaldanorCnvObic.dll";
+            string PluginDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dynamicCaldanorCnvObic.dll");
             try
             {
                 if (System.IO.File.Exists(PluginDir))
@@ -349,7 +349,7 @@ namespace ECAddin
         private void PluginCheck_dynamicCSV()
         {
             // dll格納先…どこにコピーされるかわからないので念の為）
-            string PluginDir = AppDomain.CurrentDomain.BaseDirectory + "\\dynamicCSV.dll";
+            string PluginDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dynamicCSV.dll");
             try
             {
                 if (System.IO.File.Exists(PluginDir))
@@ -370,7 +370,7 @@ namespace ECAddin
         private void PluginCheck_dynamicBCartLogistics()
         {
             // dll格納先…どこにコピーされるかわからないので念の為）
-            string PluginDir = AppDomain.CurrentDomain.BaseDirectory + "\\dynamicBCartLogistics.dll";
+            string PluginDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dynamicBCartLogistics.dll");
             try
             {
                 if (System.IO.File.Exists(PluginDir))
@@ -391,7 +391,7 @@ namespace ECAddin
         private void PluginCheck_dynamicTMS受注BCT()
         {
             // dll格納先…どこにコピーされるかわからないので念の為）
-            string PluginDir = AppDomain.CurrentDomain.BaseDirectory + "\\dynamicTMS受注BCT.dll";
+            string PluginDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dynamicTMS受注BCT.dll");
             try
             {
                 if (System.IO.File.Exists(PluginDir))
@@ -1119,10 +1119,10 @@ namespace ECAddin
             ProcLog("オービック変換をクリックしました。");
             this.getExcelObject();
 
-            string path = System.AppDomain.CurrentDomain.BaseDirectory + "\\DAT";
+            string path = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "DAT");
             System.IO.Directory.CreateDirectory(path); // 無ければ作成
 
-            string OBICFilePath = path + "\\OBIC.DAT";
+            string OBICFilePath = System.IO.Path.Combine(path, "OBIC.DAT");
 
             if (OBIC.Control.Convert.実行(xlWSA, xlSht2, plugindynamicCaldanorCnvObic, plugindynamicCSV, OBICFilePath, out errinfo) == true)
             {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using ECAddin.Amazon.View;
 using ECAddin.Yahoo.Control;
 using ECAddin.DORDAVIO;
-using ECAddin.Excel.Model;
 using ECAddin.Yahoo.Model;
 using Newtonsoft.Json;
 using System.Web;
@@ -196,7 +195,7 @@ namespace ECAddin.Yahoo.View
 
         private void button認可コード取得_Click(object sender, EventArgs e)
         {
-            string url = "https://auth.login.yahoo.co.jp/yconnect/v1/authorization";
+            string url = interfaceMgr.ApiHost.Base("Yahoo.AuthURL", "https://auth.login.yahoo.co.jp") + "/yconnect/v1/authorization";
             string client_id = this.textBoxクライアントID.Text;
             string redirect_uri = this.textBoxコールバックURL.Text;
             string scope = "openid";

@@ -212,7 +212,7 @@ namespace ECAddin.BCart.View
                                                 mgrdb.dbuser = ConfigurationManager.AppSettings["db.User"];
                                                 mgrdb.dbpassword = ConfigurationManager.AppSettings["db.Password"];
                                                 mgrdb.dbname = ConfigurationManager.AppSettings["db.Name"];
-                                                if (Inst != null) Inst.保存(mgrdb, "status", mdlorders);
+                                                if (Inst != null) Inst.保存(mgrdb, targetstatus, mdlorders);
                                                 break;
                                         }
                                     }

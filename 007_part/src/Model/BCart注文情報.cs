@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+
+namespace dynamicTMS受注BCT.Control
+{
+    /// <summary>
+    /// Bカート注文情報（ヘッダ・明細・出荷・税別合計）
+    /// </summary>
+    public class BCart注文情報
+    {
+        public BCart注文モデル HD { get; set; }
+        public List<BCart注文明細Model> DTL { get; set; }
+        public List<BCart出荷Model> LOGI { get; set; }
+        public List<BCart税別合計Model> Totals { get; set; }
+    }
+
+    /// <summary>
+    /// Bカート注文ヘッダ（BCT_受注）
+    /// </summary>
+    public class BCart注文モデル
+    {
+        public int id { get; set; }
+        public string code { get; set; }
+        public int customer_id { get; set; }
+        public string customer_ext_id { get; set; }
+        public int? customer_parent_id { get; set; }
+        public int? customer_salesman_id { get; set; }
+        public string customer_comp_name { get; set; }
+        public string customer_department { get; set; }
+        public string customer_name { get; set; }
+        public string customer_tel { get; set; }
+        public string customer_mobile_phone { get; set; }
+        public string customer_email { get; set; }
+        public string customer_price_group_id { get; set; }
+        public string customer_zip { get; set; }
+        public string customer_pref { get; set; }
+        public string customer_address1 { get; set; }
+        public string customer_address2 { get; set; }
+        public string customer_address3 { get; set; }
+        public string customer_custom1 { get; set; }
+        public string customer_custom2 { get; set; }
+        public string customer_custom3 { get; set; }
+        public string payment { get; set; }
+        public string payment_option { get; set; }
+        public string payment_at { get; set; }
+        public decimal total_price { get; set; }
+        public decimal tax { get; set; }
+        public decimal tax_rate { get; set; }
+        public decimal COD_cost { get; set; }
+        public decimal shipping_cost { get; set; }
+        public decimal final_price { get; set; }
+        public decimal use_point { get; set; }
+        public decimal get_point { get; set; }
+        public string customer_message { get; set; }
+        public string admin_message { get; set; }
+        public string memo { get; set; }
+        public string enquete1 { get; set; }
+        public string enquete2 { get; set; }
+        public string enquete3 { get; set; }
+        public string enquete4 { get; set; }
+        public string enquete5 { get; set; }
+        public string ordered_at { get; set; }
+        public string affiliate_id { get; set; }
+        public string estimate_id { get; set; }
+        public string status { get; set; }
+    }
+
+    /// <summary>
+    /// Bカート注文明細（BCT_受注明細）
+    /// </summary>
+    public class BCart注文明細Model
+    {
+        public int id { get; set; }
+        public int order_id { get; set; }
+        public int logistics_id { get; set; }
+        public string product_id { get; set; }
+        public string main_no { get; set; }
+        public string product_no { get; set; }
+        public string jan_code { get; set; }
+        public string location_no { get; set; }
+        public string product_name { get; set; }
+        public int product_set_id { get; set; }
+        public string set_name { get; set; }
+        public decimal unit_price { get; set; }
+        public int set_quantity { get; set; }
+        public string set_unit { get; set; }
+        public int order_pro_count { get; set; }
+        public string tax_pro { get; set; }
+        public string shipping_size { get; set; }
+        public string pro_custom1 { get; set; }
+        public string pro_custom2 { get; set; }
+        public string pro_custom3 { get; set; }
+        public string set_custom1 { get; set; }
+        public string set_custom2 { get; set; }
+        public string set_custom3 { get; set; }
+        public decimal tax_rate { get; set; }
+        public int tax_type_id { get; set; }
+        public int tax_incl { get; set; }
+        public string item_type { get; set; }
+    }
+
+    /// <summary>
+    /// Bカート出荷（BCT_出荷）
+    /// </summary>
+    public class BCart出荷Model
+    {
+        public int id { get; set; }
+        public string shipment_code { get; set; }
+        public string delivery_code { get; set; }
+        public string destination_code { get; set; }
+        public string shipping_group_id { get; set; }
+        public string comp_name { get; set; }
+        public string department { get; set; }
+        public string name { get; set; }
+        public string zip { get; set; }
+        public string pref { get; set; }
+        public string address1 { get; set; }
+        public string address2 { get; set; }
+        public string address3 { get; set; }
+        public string tel { get; set; }
+        public string due_date { get; set; }
+        public string due_time { get; set; }
+        public string memo { get; set; }
+        public string shipment_date { get; set; }
+        public string status { get; set; }
+        public int order_id { get; set; }
+    }
+
+    /// <summary>
+    /// Bカート税率別合計（BCT_税別合計）
+    /// </summary>
+    public class BCart税別合計Model
+    {
+        public int order_id { get; set; }
+        public decimal tax_rate { get; set; }
+        public int total { get; set; }
+        public int tax { get; set; }
+        public int total_incl_tax { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("ExcelHost")]
+[assembly: InternalsVisibleTo("ECAddin.Tests")]

@@ -1,0 +1,52 @@
+// Excel（VSTO アドインを読み込むホスト）の代わりのプログラムの入口。
+// ECAddin.dll.config を構成ファイルに、出力フォルダーを現在のフォルダーにして ECAddin を起動する（VSTO と Excel がするように）。
+using System;
+using System.IO;
+using System.Reflection;
+using ECAddin;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace ExcelHost
+{
+    public static class Program
+    {
+        /// <summary>
+        /// ECAddin.dll.config を構成ファイルにした AppDomain で本体を動かす
+        /// </summary>
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            if (AppDomain.CurrentDomain.IsDefaultAppDomain())
+            {
+                AppDomainSetup setup = new AppDomainSetup();
+                setup.ApplicationBase = dir;
+                setup.ConfigurationFile = Path.Combine(dir, "ECAddin.dll.config");
+                AppDomain domain = AppDomain.CreateDomain("ECAddin", null, setup);
+                return domain.ExecuteAssembly(Assembly.GetExecutingAssembly().Location, args);
+            }
+
+            Environment.CurrentDirectory = dir;
+            System.Windows.Forms.Application.EnableVisualStyles();
+            System.Windows.Forms.Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.CatchException);
+            System.Windows.Forms.Application.ThreadException += (s, e) => HostForm.ShowError(e.Exception);
+            HostForm form = new HostForm(new Excel.Application(), args.Length > 0 ? args[0] : null);
+            System.Windows.Forms.Application.Run(form);
+            return 0;
+        }
+
+        /// <summary>
+        /// Globals を設定して RibbonEC を作り、Load を起こす（窓なしでテストからも使う）
+        /// </summary>
+        public static RibbonEC Start(Excel.Application app)
+        {
+            Globals.ThisAddIn = new ThisAddIn(app);
+            Globals.Factory = new Microsoft.Office.Tools.Excel.ApplicationFactory();
+            RibbonEC ribbon = new RibbonEC();
+            Globals.Ribbons = new ThisRibbonCollection();
+            Globals.Ribbons.Add(ribbon);
+            ribbon.PerformLoad();
+            return ribbon;
+        }
+    }
+}
