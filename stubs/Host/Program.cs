@@ -40,7 +40,8 @@ namespace ExcelHost
         /// </summary>
         public static RibbonEC Start(Excel.Application app)
         {
-            Globals.ThisAddIn = new ThisAddIn(app);
+            Globals.ThisAddIn = new ThisAddIn();
+            Globals.ThisAddIn.Application = app;
             Globals.Factory = new Microsoft.Office.Tools.Excel.ApplicationFactory();
             RibbonEC ribbon = new RibbonEC();
             Globals.Ribbons = new ThisRibbonCollection();
