@@ -89,6 +89,7 @@ namespace ECAddin.Tests
         {
             メッセージ = new List<string>();
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var handled = new List<Form>();
             var boxes = new Timer { Interval = 50 };
             boxes.Tick += (s, e) =>
             {
@@ -107,6 +108,7 @@ namespace ECAddin.Tests
                 {
                     if (f.GetType() == MessageBoxForm || !f.Visible || seen.Contains(f)) continue;
                     seen.Add(f);
+                    handled.Add(f);
                     if (操作 != null) 操作(f);
                 }
             };
@@ -120,6 +122,8 @@ namespace ECAddin.Tests
             {
                 boxes.Dispose();
                 forms.Dispose();
+                // 閉じたモーダルフォームを破棄する（Mono は終了時に未破棄のフォームで異常終了するため）
+                foreach (Form f in handled.Where(f => !f.Visible)) f.Dispose();
             }
             return メッセージ;
         }

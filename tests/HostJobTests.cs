@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -10,7 +11,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace ECAddin.Tests
 {
     /// <summary>
-    /// ホストから起動したアドインのリボンの仕事（起動、サイト切替、ストア選択）
+    /// ホストから起動したアドインのリボンの仕事（起動、サイト切替、ストア選択、ログ、接続情報、OBIC）
     /// </summary>
     public class HostJobTests
     {
@@ -54,6 +55,201 @@ namespace ECAddin.Tests
 
             Assert.Equal("ystore1", rib.buttonストア選択.Label);
             Assert.Equal("ystore1", AppConfCtrl.GetAppConfig("LastSelectedStoreYahoo"));
+        }
+
+        [Fact]
+        public void ログ_Logフォルダを作り_Monoではexploreの例外をerrinfoで返す()
+        {
+            Excel.Application app;
+            RibbonEC rib = 環境.起動(out app);
+            Directory.Delete(Path.Combine(環境.Bin, "Log"), true);
+
+            Assert.Empty(画面.実行(() => rib.buttonLogフォルダ.PerformClick()));
+            Assert.True(Directory.Exists(Path.Combine(環境.Bin, "Log")));
+
+            string err;
+            Assert.False(LogCtrl.フォルダを開く(rib.plugindynamicLog, out err));
+            Assert.NotEqual("", err); // "explore" は Windows のみ（gaps.md B.001）
+        }
+
+        [Fact]
+        public void Yahoo接続情報_追加保存し開き直して読み削除する_認可URLはMonoで開けない()
+        {
+            Excel.Application app;
+            RibbonEC rib = 環境.起動(out app);
+            rib.buttonYahoo.PerformClick();
+            var msgs = 接続情報(rib.buttonICONYahoo, f =>
+            {
+                画面.押す(f, "buttonYahooストア情報新規登録_Click");
+                画面.項目<TextBox>(f, "textBoxストアアカウント").Text = "ystore2";
+                画面.項目<TextBox>(f, "textBoxストア名").Text = "Yahoo二号店";
+                画面.項目<TextBox>(f, "textBoxクライアントID").Text = "yclient2";
+                画面.押す(f, "button保存する_Click");
+            });
+            Assert.Equal(new[] { "保存しますか。\r\nストアアカウントが空欄の場合は登録されません。", "保存しました。" }, msgs);
+            Assert.Equal("2", AppConfCtrl.GetAppConfig("YahooStoreCount"));
+            Assert.Equal("yclient2", AppConfCtrl.GetAppConfig("YahooStore2.クライアントID"));
+
+            string[] items = null;
+            string account = null;
+            Exception auth = null;
+            msgs = 接続情報(rib.buttonICONYahoo, f =>
+            {
+                ComboBox combo = 画面.項目<ComboBox>(f, "comboBoxストア情報");
+                items = combo.Items.Cast<string>().ToArray();
+                combo.SelectedIndex = 1;
+                account = 画面.項目<TextBox>(f, "textBoxストアアカウント").Text;
+                try { 画面.押す(f, "button認可コード取得_Click"); } catch (Exception ex) { auth = ex.InnerException; }
+                画面.押す(f, "削除ToolStripMenuItem_Click");
+            });
+            Assert.Equal(new[] { "Yahooテスト店", "Yahoo二号店" }, items);
+            Assert.Equal("ystore2", account);
+            Assert.IsType<System.ComponentModel.Win32Exception>(auth); // Mono には URL を開く手段が無い
+            Assert.Equal(new[] { "削除しますか。", "保存しました。" }, msgs);
+            Assert.Equal("1", AppConfCtrl.GetAppConfig("YahooStoreCount"));
+        }
+
+        [Fact]
+        public void Amazon楽天FoodLive接続情報_登録済みストアを出し_キー空欄のストアは保存されない()
+        {
+            Excel.Application app;
+            RibbonEC rib = 環境.起動(out app);
+            string[] amazon = null, rakuten = null;
+            rib.buttonAmazon.PerformClick();
+            var msgs = 接続情報(rib.buttonICONAmazon, f =>
+            {
+                amazon = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
+                画面.押す(f, "buttonAmazonストア情報新規登録_Click");
+                画面.項目<TextBox>(f, "textBoxAWSアクセスキー").Text = "AKEY2";
+                画面.押す(f, "button保存する_Click");
+            });
+            Assert.Equal(new[] { "AmazonShop" }, amazon);
+            Assert.Equal(new[] { "保存しますか。", "保存しました。" }, msgs);
+            Assert.Equal("1", AppConfCtrl.GetAppConfig("AmazonStoreCount"));
+            Assert.Equal("", AppConfCtrl.GetAppConfig("AmazonStore2.AWSアクセスキー"));
+
+            rib.buttonRakuten.PerformClick();
+            接続情報(rib.buttonICONRakuten, f =>
+            {
+                rakuten = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
+            });
+            Assert.Equal(new[] { "123456" }, rakuten);
+
+            string food = null;
+            rib.buttonFoodLive.PerformClick();
+            接続情報(rib.buttonICONFoodlive, f => food = f.Text + f.Controls.Count);
+            Assert.Equal("接続情報0", food);
+        }
+
+        [Fact]
+        public void Bカート接続情報_バックアップの設定ファイルを選んで読み込む()
+        {
+            Excel.Application app;
+            RibbonEC rib = 環境.起動(out app);
+            string backup = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(backup, File.ReadAllText("ECAddin.dll.config").Replace("value=\"BCartShop\"", "value=\"復元店\""));
+            string[] items = null;
+            接続情報(rib.buttonICONBCart, f =>
+            {
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => ファイルを選ぶ(dlg, backup));
+                items = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
+            });
+            Assert.Equal(new[] { "復元店" }, items);
+            Assert.Equal("復元店", AppConfCtrl.GetAppConfig("BCartStore1.ストア名"));
+        }
+
+        /// <summary>
+        /// リボンのアイコンボタンで接続情報フォームを開き、操作の後で閉じて破棄します
+        /// （破棄しないと Mono の終了時のファイナライザーが落ちます）。
+        /// </summary>
+        static List<string> 接続情報(Microsoft.Office.Tools.Ribbon.RibbonButton icon, Action<Form> 操作)
+        {
+            var forms = new List<Form>();
+            var msgs = 画面.実行(() => icon.PerformClick(), f => { forms.Add(f); 操作(f); f.Close(); });
+            forms.ForEach(f => f.Dispose());
+            return msgs;
+        }
+
+        /// <summary>
+        /// Mono の OpenFileDialog（CommonDialog+DialogForm）のファイル名欄に path を入れて「開く」を押します。
+        /// フォルダの読込スレッドが終わる前に閉じると Mono が落ちるので、一覧が出るまで待ちます。
+        /// </summary>
+        static void ファイルを選ぶ(Form dlg, string path)
+        {
+            FileDialog fd = 画面.項目<FileDialog>(dlg, "owner");
+            Func<string, object> field = n => typeof(FileDialog).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fd);
+            ListView view = (ListView)field("mwfFileView");
+            for (int i = 0; i < 250 && view.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ((ComboBox)field("fileNameComboBox")).Text = path;
+            ((Button)field("openSaveButton")).PerformClick();
+        }
+
+        [Fact]
+        public void OBICマッピング_空のシートに読み込み_編集したシートを保存する()
+        {
+            string cnv = Path.Combine(環境.Bin, "obicmdl.cnv");
+            File.WriteAllText(cnv, "受注ID,A,\r\n区分,0,1\r\n", Encoding.GetEncoding("Shift_JIS"));
+            try
+            {
+                Excel.Application app;
+                RibbonEC rib = 環境.起動(out app);
+                Excel.Worksheet ws = app.ActiveWorkbook.ActiveSheet;
+                var msgs = 画面.実行(() => rib.buttonOBICマッピング情報保存.PerformClick());
+                Assert.StartsWith("マッピング情報を展開しました。", msgs.Single());
+                Assert.Equal(new[] { new[] { "受注ID", "A", "" }, new[] { "区分", "0", "1" } }, 環境.行(ws));
+
+                ws.SetValue(3, 1, "得意先名");
+                ws.SetValue(3, 2, "I");
+                msgs = 画面.実行(() => rib.buttonOBICマッピング情報保存.PerformClick());
+                Assert.Equal(3, msgs.Count);
+                Assert.Equal("マッピング構成情報を保存しました。", msgs[2]);
+                Assert.Equal(new[] { "受注ID,A,", "区分,0,1", "得意先名,I," }, File.ReadAllLines(cnv, Encoding.GetEncoding("Shift_JIS")));
+            }
+            finally
+            {
+                File.Delete(cnv);
+            }
+        }
+
+        [Fact]
+        public void OBIC_CSV出力_Bカート受注シートをマッピングでOBIC_DATに書く()
+        {
+            string cnv = Path.Combine(環境.Bin, "obicmdl.cnv");
+            File.WriteAllText(cnv, "受注ID,A,\r\n受注番号,B,\r\n得意先名,I,\r\n区分,0,1\r\n", Encoding.GetEncoding("Shift_JIS"));
+            try
+            {
+                Excel.Application app;
+                RibbonEC rib = 環境.起動(out app);
+                Excel.Worksheet ws = app.ActiveWorkbook.ActiveSheet;
+                string[][] rows = { new[] { "id", "code", "customer_name" }, new[] { "1001", "B-0001", "山田商店" }, new[] { "1002", "B-0002", "佐藤物産" } };
+                for (int r = 0; r < rows.Length; r++)
+                {
+                    ws.SetValue(r + 1, 1, rows[r][0]);
+                    ws.SetValue(r + 1, 2, rows[r][1]);
+                    ws.SetValue(r + 1, 9, rows[r][2]);
+                }
+                var msgs = 画面.実行(() => rib.buttonオービック変換.PerformClick());
+                string dat = Path.Combine(環境.Bin, "DAT", "OBIC.DAT");
+                Assert.StartsWith("OBICデータ受入に対応したファイルを出力しました。\r\n" + dat, msgs[0]);
+                Assert.StartsWith("出力フォルダの起動に失敗しました。", msgs[1]); // "explore" は Windows のみ
+                Assert.Equal(new[] { "\"1001\",\"B-0001\",\"山田商店\",\"1\"", "\"1002\",\"B-0002\",\"佐藤物産\",\"1\"" }, File.ReadAllLines(dat));
+            }
+            finally
+            {
+                File.Delete(cnv);
+            }
+        }
+
+        [Fact]
+        public void OBIC_プラグインが無ければマッピングもCSV出力もしない()
+        {
+            Excel.Application app;
+            RibbonEC rib = 環境.起動(out app);
+            rib.plugindynamicCSV = null;
+            Assert.Equal(new[] { "出力に失敗しました。\r\n必要なプラグインがロードされていません(0x000)" }, 画面.実行(() => rib.buttonオービック変換.PerformClick()));
+
+            rib.plugindynamicCaldanorCnvObic = null;
+            Assert.Equal(new[] { "必要なプラグインがロードされていません(0x000)" }, 画面.実行(() => rib.buttonOBICマッピング情報保存.PerformClick()));
         }
     }
 }
