@@ -154,10 +154,17 @@ namespace ECAddin.Tests
 
         public string データファイル { get; private set; }
 
-        public サーバー()
+        public サーバー() : this(null) { }
+
+        /// <summary>
+        /// 準備 でデータを書き換えてから起動します。
+        /// </summary>
+        public サーバー(Action<JObject> 準備)
         {
             データファイル = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N") + ".json");
-            File.Copy(Path.Combine(環境.Bin, "standin-data.json"), データファイル);
+            JObject data = JObject.Parse(File.ReadAllText(Path.Combine(環境.Bin, "standin-data.json")));
+            if (準備 != null) 準備(data);
+            File.WriteAllText(データファイル, data.ToString());
             int port = new Uri(System.Configuration.ConfigurationManager.AppSettings["BCart.URL"]).Port;
             var psi = new ProcessStartInfo("mono", "StandinServer.exe --port " + port + " --data \"" + データファイル + "\"")
             {
@@ -167,8 +174,7 @@ namespace ECAddin.Tests
             string line;
             while ((line = proc.StandardOutput.ReadLine()) != null && !line.StartsWith("listening")) { }
             if (line == null) throw new Exception("StandinServer が起動しませんでした（ポート " + port + "）。");
-            proc.OutputDataReceived += (s, e) => { };
-            proc.BeginOutputReadLine();
+            new System.Threading.Thread(() => proc.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
         }
 
         /// <summary>

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ECAddin.DORDAVIO.Control;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace ECAddin.Tests
+{
+    /// <summary>
+    /// 楽天 RMS の仕事（接続情報、データ取得、在庫更新）を代役サーバーで
+    /// </summary>
+    public class RakutenTests
+    {
+        const string 無し = "エラーもしくは指定された期間の該当データは返却されませんでした。\r\n";
+
+        /// <summary>
+        /// 楽天に切り替え、ストア選択で 123456 を選んだリボンと、アクティブシート
+        /// </summary>
+        static RibbonEC 起動(out Excel.Worksheet ws)
+        {
+            Excel.Application app;
+            RibbonEC rib = 環境.起動(out app);
+            ws = app.ActiveWorkbook.ActiveSheet;
+            rib.buttonRakuten.PerformClick();
+            rib.buttonストア選択.PerformClick();
+            Form frm = Application.OpenForms.Cast<Form>().Single(f => f is DORDAVIO.View.対象ストア選択);
+            画面.項目<ComboBox>(frm, "comboBoxストア情報").SelectedIndex = 0;
+            return rib;
+        }
+
+        /// <summary>
+        /// リボンのボタンで開いたフォームを操作して閉じ、破棄します（破棄しないと Mono の終了時のファイナライザーが落ちます）。
+        /// </summary>
+        static List<string> 開く(Microsoft.Office.Tools.Ribbon.RibbonButton button, Action<Form> 操作)
+        {
+            var forms = new List<Form>();
+            var msgs = 画面.実行(() => button.PerformClick(), f => { forms.Add(f); 操作(f); f.Close(); });
+            forms.ForEach(f => f.Dispose());
+            return msgs;
+        }
+
+        /// <summary>
+        /// データ取得: 注文日の範囲（省略時はフォームの初期値）を入れて実行する
+        /// </summary>
+        static List<string> 取得(RibbonEC rib, DateTime? from = null, DateTime? to = null)
+        {
+            return 開く(rib.buttonデータ取得, f =>
+            {
+                if (from != null) 画面.項目<DateTimePicker>(f, "dateTimePicker基準日F").Value = from.Value;
+                if (to != null) 画面.項目<DateTimePicker>(f, "dateTimePicker基準日T").Value = to.Value;
+                画面.押す(f, "buttonRakutenストア選択決定_Click");
+            });
+        }
+
+        [Fact]
+        public void データ取得_期間内の注文を商品ごとに展開しシート名を変える()
+        {
+            using (new サーバー())
+            {
+                Excel.Worksheet ws;
+                RibbonEC rib = 起動(out ws);
+                Assert.Equal("123456", rib.buttonストア選択.Label);
+
+                var msgs = 取得(rib, DateTime.Now.AddDays(-2));
+
+                Assert.Equal("ダウンロード終了。\r\nシートをご確認ください。", msgs[1]);
+                Assert.StartsWith("Rakuten", ws.Name);
+                Assert.Equal("123456", rib.groupInfo.Label);
+                var rows = 環境.行(ws);
+                Assert.Equal(4, rows.Count);
+                Assert.Equal(new[] { "123456-20240101-0000000002", "123456-20240101-0000000002", "123456-20240101-0000000001" }, rows.Skip(1).Select(r => r[0]));
+                // CZ より後の列（送付者・商品・クーポン）は DA～ER（gaps.md D.7）で、注文者の列を上書きしない
+                Assert.Equal(new[] { "姓", "都道府県", "商品明細ID", "商品名", "発送明細ID", "コンビニコード", "クーポンコード", "クーポン利用金額" },
+                    new[] { "BA", "DA", "DK", "DL", "EC", "EH", "EI", "ER" }.Select(c => ws.Range[c + "1"].Value2 + ""));
+                Assert.Equal(new[] { "佐藤", "東京都", "商品B", "800" }, new[] { "BA3", "DA3", "DL3", "DP3" }.Select(c => ws.Range[c].Value2 + ""));
+                Assert.Equal("ER", Excel.Worksheet.ColumnName(ws.UsedColumnCount));
+            }
+        }
+
+        [Fact]
+        public void データ取得_キー誤り_キー未設定_期間内に注文なし()
+        {
+            using (new サーバー())
+            {
+                Excel.Worksheet ws;
+                RibbonEC rib = 起動(out ws);
+                Assert.Equal(無し + "SEARCH_ORDER_OK(INFO)注文検索に成功しました。", 取得(rib, new DateTime(2020, 1, 1), new DateTime(2020, 1, 2))[1]);
+
+                AppConfCtrl.SetAppConfig("RakutenStore1.サービスシークレット", "SP999");
+                Assert.Equal(無し + "該当データなし", 取得(rib)[1]); // 401 の応答に注文番号リストが無い
+
+                AppConfCtrl.SetAppConfig("RakutenStore1.サービスシークレット", "SP123456_abc");
+                AppConfCtrl.SetAppConfig("RakutenStore1.ライセンスキー", "SL999");
+                Assert.Equal(無し + "該当データなし", 取得(rib)[1]);
+
+                // キーが無ければ要求を送らずに StreamReader が null のまま読むので、書いてあるとおり例外の文になる
+                AppConfCtrl.SetAppConfig("RakutenStore1.ライセンスキー", "");
+                Assert.StartsWith(無し + "(200)", 取得(rib)[1]);
+                Assert.Equal(0, ws.UsedRowCount);
+                Assert.Equal("Sheet1", ws.Name);
+            }
+        }
+
+        [Fact]
+        public void データ取得_100件を超える注文は100件ずつ取得する()
+        {
+            using (new サーバー(d =>
+            {
+                var orders = (JArray)d["rakuten"]["shops"][0]["orders"];
+                for (int i = 0; i < 150; i++)
+                {
+                    var o = (JObject)orders[0].DeepClone();
+                    o["orderNumber"] = "123456-20240102-" + i.ToString("0000000000");
+                    orders.Add(o);
+                }
+            }))
+            {
+                Excel.Worksheet ws;
+                RibbonEC rib = 起動(out ws);
+
+                Assert.Equal("ダウンロード終了。\r\nシートをご確認ください。", 取得(rib)[1]);
+
+                var rows = 環境.行(ws);
+                Assert.Equal(152, rows.Count);
+                Assert.Equal(151, rows.Skip(1).Select(r => r[0]).Distinct().Count(n => n.StartsWith("123456-")));
+            }
+        }
+
+        [Fact]
+        public void 在庫更新_見出しを用意し_次は未実装と答える()
+        {
+            Excel.Worksheet ws;
+            RibbonEC rib = 起動(out ws);
+            Form form = null;
+            var msgs = 画面.実行(() => rib.button在庫更新.PerformClick(), f => form = f);
+            Assert.Null(form);
+            Assert.Equal("以下をタイトル設定しました。\r\n(A列)コード\r\n(B列)在庫タイプ\r\n(C列)在庫数\r\nタイトルと各値が一致するように値を展開ください。", msgs.Single());
+            Assert.Equal(new[] { "コード", "在庫タイプ", "在庫数" }, 環境.行(ws)[0]);
+
+            msgs = 開く(rib.button在庫更新, f => 画面.押す(f, "buttonRakutenストア選択決定_Click"));
+            Assert.Equal(new[] { "未実装の機能です。" }, msgs);
+        }
+
+        [Fact]
+        public void 接続情報_バックアップから戻しストア番号で追加保存し再読込して削除する()
+        {
+            Excel.Worksheet ws;
+            RibbonEC rib = 起動(out ws);
+            string backup = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(backup, File.ReadAllText("ECAddin.dll.config").Replace("\"RakutenStoreCount\" value=\"1\"", "\"RakutenStoreCount\" value=\"2\"")
+                .Replace("\"RakutenStore2.ストア番号\" value=\"\"", "\"RakutenStore2.ストア番号\" value=\"222222\""));
+            string[] 復元後 = null, 読込 = null, 削除後 = null;
+            開く(rib.buttonICONRakuten, f =>
+            {
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => ファイルを選ぶ(dlg, backup));
+                復元後 = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
+            });
+            Assert.Equal(new[] { "123456", "222222" }, 復元後);
+
+            string[] 欄 = { "ストア番号", "ストア名", "ストアURL", "サービスシークレット", "ライセンスキー" };
+            string[] 入力 = { "654321", "楽天三号店", "https://www.rakuten.co.jp/shop3/", "SP654321", "SL654321" };
+            var msgs = 開く(rib.buttonICONRakuten, f =>
+            {
+                画面.押す(f, "buttonRakutenストア情報新規登録_Click");
+                for (int i = 0; i < 欄.Length; i++) 画面.項目<TextBox>(f, "textBox" + 欄[i]).Text = 入力[i];
+                画面.押す(f, "button保存する_Click");
+            });
+            Assert.Equal(new[] { "保存しますか。", "保存しました。" }, msgs);
+            Assert.Equal("3", AppConfCtrl.GetAppConfig("RakutenStoreCount"));
+            Assert.Equal("SL654321", AppConfCtrl.GetAppConfig("RakutenStore3.ライセンスキー"));
+            Assert.True((DateTime.Now - DateTime.Parse(AppConfCtrl.GetAppConfig("RakutenStore3.更新日"))).TotalMinutes < 1);
+
+            msgs = 開く(rib.buttonICONRakuten, f =>
+            {
+                ComboBox combo = 画面.項目<ComboBox>(f, "comboBoxストア情報");
+                combo.SelectedIndex = 2;
+                読込 = 欄.Select(c => 画面.項目<TextBox>(f, "textBox" + c).Text).ToArray();
+                画面.押す(f, "削除ToolStripMenuItem_Click");
+                削除後 = combo.Items.Cast<string>().ToArray();
+            });
+            Assert.Equal(入力, 読込);
+            Assert.Equal(new[] { "削除しますか。", "保存しました。" }, msgs);
+            Assert.Equal(new[] { "123456", "222222" }, 削除後);
+            Assert.Equal("2", AppConfCtrl.GetAppConfig("RakutenStoreCount"));
+        }
+
+        /// <summary>
+        /// Mono の OpenFileDialog のファイル名欄に path を入れて「開く」を押します（HostJobTests のものと同じ。一覧が出るまで待ちます）。
+        /// </summary>
+        static void ファイルを選ぶ(Form dlg, string path)
+        {
+            FileDialog fd = 画面.項目<FileDialog>(dlg, "owner");
+            Func<string, object> field = n => typeof(FileDialog).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fd);
+            ListView view = (ListView)field("mwfFileView");
+            for (int i = 0; i < 250 && view.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ((ComboBox)field("fileNameComboBox")).Text = path;
+            ((Button)field("openSaveButton")).PerformClick();
+        }
+    }
+}
