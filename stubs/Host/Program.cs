@@ -40,6 +40,7 @@ namespace ExcelHost
         /// </summary>
         public static RibbonEC Start(Excel.Application app)
         {
+            構成システム保持();
             Globals.ThisAddIn = new ThisAddIn();
             Globals.ThisAddIn.Application = app;
             Globals.Factory = new Microsoft.Office.Tools.Excel.ApplicationFactory();
@@ -48,6 +49,20 @@ namespace ExcelHost
             Globals.Ribbons.Add(ribbon);
             ribbon.PerformLoad();
             return ribbon;
+        }
+
+        /// <summary>
+        /// Mono では System.Web の初期化（HttpUtility の初回使用）が ConfigurationManager の構成システムを Web 用に差し替え、
+        /// 既定でない AppDomain では以後 appSettings（BCart.URL、db.* など）が読めなくなる。先に初期化させて元の構成システムに戻す。
+        /// </summary>
+        static void 構成システム保持()
+        {
+            FieldInfo f = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            Type web = Type.GetType("System.Web.HttpRuntime, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a");
+            if (f == null || web == null) return;
+            object sys = f.GetValue(null);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(web.TypeHandle);
+            f.SetValue(null, sys);
         }
     }
 }

@@ -367,6 +367,7 @@ namespace ECAddin.Yahoo.Control
                 {
                     msg = "3000:" + ex.Message;
                 }
+                res.Close();
             }
             catch (WebException ex)
             {
