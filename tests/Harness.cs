@@ -40,6 +40,15 @@ namespace ECAddin.Tests
         }
 
         /// <summary>
+        /// シートの1行目から行を書きます。
+        /// </summary>
+        public static void 書く(Excel.Worksheet ws, params object[][] 行)
+        {
+            for (int r = 0; r < 行.Length; r++)
+                for (int c = 0; c < 行[r].Length; c++) ws.SetValue(r + 1, c + 1, 行[r][c]);
+        }
+
+        /// <summary>
         /// シートの値を行ごとに（空セルは ""）返します。
         /// </summary>
         public static List<string[]> 行(Excel.Worksheet ws)
@@ -126,6 +135,20 @@ namespace ECAddin.Tests
                 foreach (Form f in handled.Where(f => !f.Visible)) f.Dispose();
             }
             return メッセージ;
+        }
+
+        /// <summary>
+        /// Mono の OpenFileDialog のファイル名欄に path を入れて「開く」を押します。
+        /// フォルダの読込スレッドが終わる前に閉じると Mono が落ちるので、一覧が出るまで待ちます。
+        /// </summary>
+        public static void ファイルを選ぶ(Form dlg, string path)
+        {
+            FileDialog fd = 項目<FileDialog>(dlg, "owner");
+            Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(fd);
+            ListView view = (ListView)field("mwfFileView");
+            for (int i = 0; i < 250 && view.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            ((ComboBox)field("fileNameComboBox")).Text = path;
+            ((Button)field("openSaveButton")).PerformClick();
         }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace ECAddin.Tests
             string[] items = null;
             接続情報(rib.buttonICONBCart, f =>
             {
-                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => ファイルを選ぶ(dlg, backup));
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
                 items = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
             });
             Assert.Equal(new[] { "復元店" }, items);
@@ -170,19 +170,6 @@ namespace ECAddin.Tests
             return msgs;
         }
 
-        /// <summary>
-        /// Mono の OpenFileDialog（CommonDialog+DialogForm）のファイル名欄に path を入れて「開く」を押します。
-        /// フォルダの読込スレッドが終わる前に閉じると Mono が落ちるので、一覧が出るまで待ちます。
-        /// </summary>
-        static void ファイルを選ぶ(Form dlg, string path)
-        {
-            FileDialog fd = 画面.項目<FileDialog>(dlg, "owner");
-            Func<string, object> field = n => typeof(FileDialog).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fd);
-            ListView view = (ListView)field("mwfFileView");
-            for (int i = 0; i < 250 && view.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            ((ComboBox)field("fileNameComboBox")).Text = path;
-            ((Button)field("openSaveButton")).PerformClick();
-        }
 
         [Fact]
         public void OBICマッピング_空のシートに読み込み_編集したシートを保存する()

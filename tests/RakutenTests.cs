@@ -158,7 +158,7 @@ namespace ECAddin.Tests
             string[] 復元後 = null, 読込 = null, 削除後 = null;
             開く(rib.buttonICONRakuten, f =>
             {
-                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => ファイルを選ぶ(dlg, backup));
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
                 復元後 = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
             });
             Assert.Equal(new[] { "123456", "222222" }, 復元後);
@@ -188,19 +188,6 @@ namespace ECAddin.Tests
             Assert.Equal(new[] { "削除しますか。", "保存しました。" }, msgs);
             Assert.Equal(new[] { "123456", "222222" }, 削除後);
             Assert.Equal("2", AppConfCtrl.GetAppConfig("RakutenStoreCount"));
-        }
-
-        /// <summary>
-        /// Mono の OpenFileDialog のファイル名欄に path を入れて「開く」を押します（HostJobTests のものと同じ。一覧が出るまで待ちます）。
-        /// </summary>
-        static void ファイルを選ぶ(Form dlg, string path)
-        {
-            FileDialog fd = 画面.項目<FileDialog>(dlg, "owner");
-            Func<string, object> field = n => typeof(FileDialog).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fd);
-            ListView view = (ListView)field("mwfFileView");
-            for (int i = 0; i < 250 && view.Items.Count == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            ((ComboBox)field("fileNameComboBox")).Text = path;
-            ((Button)field("openSaveButton")).PerformClick();
         }
     }
 }

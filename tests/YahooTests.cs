@@ -27,8 +27,7 @@ namespace ECAddin.Tests
             RibbonEC rib = 環境.起動(out app);
             rib.buttonYahoo.PerformClick();
             ws = app.ActiveWorkbook.ActiveSheet;
-            for (int r = 0; r < 行.Length; r++)
-                for (int c = 0; c < 行[r].Length; c++) ws.SetValue(r + 1, c + 1, 行[r][c]);
+            環境.書く(ws, 行);
             return rib;
         }
 
