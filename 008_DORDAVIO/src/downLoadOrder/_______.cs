@@ -102,9 +102,9 @@ namespace ECAddin.BCart.Control
 
                     //タイトル
                     int col = 0;
-                    foreach (string n in hd) { xlWSA.Range[new ExcelMethod().R1ToA(++col) + "1"].Value2 = n; }
-                    foreach (string n in dt) { xlWSA.Range[new ExcelMethod().R1ToA(++col) + "1"].Value2 = "明細_" + n; }
-                    foreach (string n in sp) { xlWSA.Range[new ExcelMethod().R1ToA(++col) + "1"].Value2 = "出荷_" + n; }
+                    foreach (string n in hd) { xlWSA.Range[ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(++col) + "1"].Value2 = n; }
+                    foreach (string n in dt) { xlWSA.Range[ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(++col) + "1"].Value2 = "明細_" + n; }
+                    foreach (string n in sp) { xlWSA.Range[ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(++col) + "1"].Value2 = "出荷_" + n; }
 
                     //明細
                     int row = 1;
@@ -119,18 +119,18 @@ namespace ECAddin.BCart.Control
                         {
                             row++;
                             col = 0;
-                            foreach (string n in hd) { xlWSA.Range[new ExcelMethod().R1ToA(++col) + row.ToString()].Value2 = typeof(注文ヘッダModel).GetProperty(n).GetValue(ord.HD); }
+                            foreach (string n in hd) { xlWSA.Range[ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(++col) + row.ToString()].Value2 = typeof(注文ヘッダModel).GetProperty(n).GetValue(ord.HD); }
                             if (line == null)
                             {
                                 continue;
                             }
-                            foreach (string n in dt) { xlWSA.Range[new ExcelMethod().R1ToA(++col) + row.ToString()].Value2 = typeof(注文明細Model).GetProperty(n).GetValue(line); }
+                            foreach (string n in dt) { xlWSA.Range[ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(++col) + row.ToString()].Value2 = typeof(注文明細Model).GetProperty(n).GetValue(line); }
                             出荷Model logi = ord.LOGI.Find(x => x.id == line.logistics_id);
                             if (logi == null)
                             {
                                 continue;
                             }
-                            foreach (string n in sp) { xlWSA.Range[new ExcelMethod().R1ToA(++col) + row.ToString()].Value2 = typeof(出荷Model).GetProperty(n).GetValue(logi); }
+                            foreach (string n in sp) { xlWSA.Range[ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(++col) + row.ToString()].Value2 = typeof(出荷Model).GetProperty(n).GetValue(logi); }
                         }
                     }
                 }

@@ -193,15 +193,18 @@ namespace ECAddin.BCart.View
         #region [sub]
 
         /// <summary>
-        /// 紐づけ結果と１行目のタイトルから列情報を作る
+        /// 紐づけ結果（紐づけ済みの場合）と１行目のタイトルから列情報を作る
         /// </summary>
         private void 列情報取得()
         {
             cols = new ECAddin.BCart.Model.配送返却情報列モデル();
-            cols.ColMatchingTitleTEL = ctrl.title.COLMatchingTitle;
-            cols.ColMatchingTitleBCartID = ctrl.title.COLBカート受注ID;
-            cols.ColMatchingTitleBCartCode = ctrl.title.COLBカート受注番号;
-            cols.ColMatchingTitleBCartShipID = ctrl.title.COLBカート発送ID;
+            if (ctrl.title != null)
+            {
+                cols.ColMatchingTitleTEL = ctrl.title.COLMatchingTitle;
+                cols.ColMatchingTitleBCartID = ctrl.title.COLBカート受注ID;
+                cols.ColMatchingTitleBCartCode = ctrl.title.COLBカート受注番号;
+                cols.ColMatchingTitleBCartShipID = ctrl.title.COLBカート発送ID;
+            }
             cols.ColMatchingTitleDeliCD = ExcelCtrl.SearchCOLPosition(xlWSA, "配送番号", 1, 16000);
             cols.ColMatchingTitleSendDate = ExcelCtrl.SearchCOLPosition(xlWSA, "発送日", 1, 16000);
             cols.ColMatchingTitleMEMO = ExcelCtrl.SearchCOLPosition(xlWSA, "メモ", 1, 16000);
@@ -224,12 +227,13 @@ namespace ECAddin.BCart.View
                 return;
             }
 
+            列情報取得();
             string colShipID = ExcelCtrl.SearchCOLPosition(xlWSA, "Bカート発送ID", 1, 16000);
-            string colDeliCD = ExcelCtrl.SearchCOLPosition(xlWSA, "配送番号", 1, 16000);
-            string colStatus = ExcelCtrl.SearchCOLPosition(xlWSA, "発送状況", 1, 16000);
-            string colSendDate = ExcelCtrl.SearchCOLPosition(xlWSA, "発送日", 1, 16000);
-            string colMemo = ExcelCtrl.SearchCOLPosition(xlWSA, "メモ", 1, 16000);
-            string colShipMgrCD = ExcelCtrl.SearchCOLPosition(xlWSA, "出荷管理番号", 1, 16000);
+            string colDeliCD = cols.ColMatchingTitleDeliCD;
+            string colStatus = col発送状況;
+            string colSendDate = cols.ColMatchingTitleSendDate;
+            string colMemo = cols.ColMatchingTitleMEMO;
+            string colShipMgrCD = cols.ColMatchingTitleShipMgrCD;
             if (colShipID == "")
             {
                 MessageBox.Show("１行目に「Bカート発送ID」列が見つかりません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
