@@ -96,6 +96,14 @@ namespace ECAddin.BCart.View
         }
         private void 削除ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (MessageBox.Show("削除しますか。", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            {
+                MessageBox.Show("処理を中止しました。", "キャンセル", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            storelist.RemoveAll(x => x.ストア名 == this.textBoxストア名.Text);
+            保存();
+            SetComboBox();
         }
         /// <summary>
         /// アプリケーション設定ファイルへ録する

@@ -31,7 +31,13 @@ namespace ECAddin.Yahoo.View
 
         private void バックアップファイルからの読み込みToolStripMenuItem_Click(object sender, EventArgs e)
         {
-
+            string source = FileSelecterCtrl.ファイルを開く("CONFIG", "config");
+            if (source != "")
+            {
+                System.IO.File.Copy(source, System.IO.Path.Combine(System.Environment.CurrentDirectory, System.Configuration.ConfigurationManager.AppSettings["AppConfigName"]), true);
+                storelist = AppConfigStoreCtrl.GetStoreInfoYahoo();
+                SetComboBox();
+            }
         }
 
         private void 削除ToolStripMenuItem_Click(object sender, EventArgs e)
