@@ -161,14 +161,15 @@ namespace ECAddin.Tests
         }
 
         [Fact]
-        public void 配送番号返却_Unshippedの行を出荷フィードで送り他の行はスキップを書く()
+        public void 配送番号返却_Unshippedの行を出荷フィードで送り二行の注文は両方の番号を送り他の行はスキップを書く()
         {
             using (var mws = new MWSデータ())
             {
                 Excel.Worksheet ws;
                 RibbonEC rib = 起動(out ws, new object[] { "注文番号", "出荷日", "配送番号", "運送会社", "状態" },
                     new object[] { "250-0000001-0000001", "2024/05/01", "987654321098", "佐川急便", "Unshipped" },
-                    new object[] { "250-0000002-0000002", "2024/05/01", "555", "ヤマト運輸", "PartiallyShipped" });
+                    new object[] { "250-0000002-0000002", "2024/05/01", "555", "ヤマト運輸", "PartiallyShipped" },
+                    new object[] { "250-0000001-0000001", "2024/05/01", "YMT-4455-0002", "ヤマト運輸", "Unshipped" });
 
                 var msgs = 直接実行(rib, ws, 2);
 
@@ -177,7 +178,8 @@ namespace ECAddin.Tests
                 Assert.Equal("_POST_ORDER_FULFILLMENT_DATA_", (string)feed["FeedType"]);
                 var o1 = mws.データ()["orders"][0];
                 Assert.Equal("Shipped", (string)o1["OrderStatus"]);
-                Assert.Equal(new[] { "佐川急便", "987654321098" }, new[] { (string)o1["Fulfillments"][0]["CarrierName"], (string)o1["Fulfillments"][0]["ShipperTrackingNumber"] });
+                // 二行に分かれた注文は、どちらの行の送信にも両方の追跡番号が載る
+                Assert.Equal(new[] { "佐川急便 987654321098", "ヤマト運輸 YMT-4455-0002" }, o1["Fulfillments"].Select(x => x["CarrierName"] + " " + x["ShipperTrackingNumber"]).Distinct());
                 Assert.Equal("PartiallyShipped", (string)mws.データ()["orders"][1]["OrderStatus"]);
                 Assert.Equal("", ws.GetValue(2, 6) + "");
                 Assert.Equal("状態が対象外のため処理をスキップしました。", ws.GetValue(3, 6));

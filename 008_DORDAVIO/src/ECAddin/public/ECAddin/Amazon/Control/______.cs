@@ -206,7 +206,6 @@ namespace ECAddin.Amazon.Control
                                         flt.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intCount.ToString(), Type.Missing].Value2 + "";
                                         flt.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intCount.ToString(), Type.Missing].Value2 + "";
 
-                                        mdl.CarrierLst = new List<ECAddin.Amazon.Model.CarrierModel>();
                                         mdl.CarrierLst.Add(flt);
 
                                     }
