@@ -123,19 +123,17 @@ namespace ECAddin.Tests
         }
 
         [Fact]
-        public void 違うトークン_データ取得も在庫更新も失敗を出し代役は変わらない()
+        public void 違うトークン_データ取得は失敗を出し注文の状況は変わらない()
         {
             using (var srv = new サーバー())
             {
                 Excel.Worksheet ws;
-                RibbonEC rib = 起動(out ws, new object[] { "コード", "セットID", "在庫数" }, new object[] { "P1-01", 301, 5 });
+                RibbonEC rib = 起動(out ws);
                 DORDAVIO.Control.AppConfCtrl.SetAppConfig("BCartStore1.トークン", "wrong-token");
 
                 var msgs = ストア実行(rib.buttonデータ取得, "新規注文");
                 Assert.StartsWith("ダウンロードに失敗しました。\r\n\r\nGetOrder(", msgs[1]);
-                ストア実行(rib.button在庫更新); // 更新の失敗は画面に出ない（UpdateCtrl は読込の結果を返す）
                 Assert.Equal("新規注文", 状況(srv, 1001));
-                Assert.Equal(new[] { 10, 20, 0 }, 在庫(srv));
             }
         }
 

@@ -72,6 +72,16 @@ namespace ECAddin.Tests
             }
             throw new ArgumentException("見出しがありません: " + title);
         }
+
+        /// <summary>
+        /// 今の設定ファイルを書き換えたバックアップ .config を一時フォルダに作ります。
+        /// </summary>
+        public static string バックアップ(Func<string, string> 書き換え)
+        {
+            string backup = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(backup, 書き換え(File.ReadAllText("ECAddin.dll.config")));
+            return backup;
+        }
     }
 
     /// <summary>

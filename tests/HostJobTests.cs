@@ -73,7 +73,7 @@ namespace ECAddin.Tests
         }
 
         [Fact]
-        public void Yahoo接続情報_追加保存し開き直して読み削除する_認可URLはMonoで開けない()
+        public void Yahoo接続情報_追加保存し開き直して読み削除しバックアップから戻す_認可URLはMonoで開けない()
         {
             Excel.Application app;
             RibbonEC rib = 環境.起動(out app);
@@ -107,14 +107,23 @@ namespace ECAddin.Tests
             Assert.IsType<System.ComponentModel.Win32Exception>(auth); // Mono には URL を開く手段が無い
             Assert.Equal(new[] { "削除しますか。", "保存しました。" }, msgs);
             Assert.Equal("1", AppConfCtrl.GetAppConfig("YahooStoreCount"));
+
+            string backup = 環境.バックアップ(c => c.Replace("value=\"Yahooテスト店\"", "value=\"復元Yahoo店\""));
+            接続情報(rib.buttonICONYahoo, f =>
+            {
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
+                items = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
+            });
+            Assert.Equal(new[] { "復元Yahoo店" }, items);
+            Assert.Equal(File.ReadAllText(backup), File.ReadAllText("ECAddin.dll.config"));
         }
 
         [Fact]
-        public void Amazon楽天FoodLive接続情報_登録済みストアを出し_キー空欄のストアは保存されない()
+        public void AmazonFoodLive接続情報_登録済みストアを出し_キー空欄のストアは保存されない()
         {
             Excel.Application app;
             RibbonEC rib = 環境.起動(out app);
-            string[] amazon = null, rakuten = null;
+            string[] amazon = null;
             rib.buttonAmazon.PerformClick();
             var msgs = 接続情報(rib.buttonICONAmazon, f =>
             {
@@ -128,13 +137,6 @@ namespace ECAddin.Tests
             Assert.Equal("1", AppConfCtrl.GetAppConfig("AmazonStoreCount"));
             Assert.Equal("", AppConfCtrl.GetAppConfig("AmazonStore2.AWSアクセスキー"));
 
-            rib.buttonRakuten.PerformClick();
-            接続情報(rib.buttonICONRakuten, f =>
-            {
-                rakuten = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
-            });
-            Assert.Equal(new[] { "123456" }, rakuten);
-
             string food = null;
             rib.buttonFoodLive.PerformClick();
             接続情報(rib.buttonICONFoodlive, f => food = f.Text + f.Controls.Count);
@@ -142,20 +144,32 @@ namespace ECAddin.Tests
         }
 
         [Fact]
-        public void Bカート接続情報_バックアップの設定ファイルを選んで読み込む()
+        public void Bカート接続情報_バックアップの設定ファイルを選んで読み込み_二つ目のストアを削除する()
         {
             Excel.Application app;
             RibbonEC rib = 環境.起動(out app);
-            string backup = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N") + ".config");
-            File.WriteAllText(backup, File.ReadAllText("ECAddin.dll.config").Replace("value=\"BCartShop\"", "value=\"復元店\""));
-            string[] items = null;
+            string backup = 環境.バックアップ(c => c.Replace("value=\"BCartShop\"", "value=\"復元店\"").Replace("\"BCartStoreCount\" value=\"1\"", "\"BCartStoreCount\" value=\"2\"")
+                .Replace("\"BCartStore2.ストア名\" value=\"\"", "\"BCartStore2.ストア名\" value=\"二号店\""));
+            string[] items = null, 削除後 = null;
             接続情報(rib.buttonICONBCart, f =>
             {
                 画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
                 items = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
             });
-            Assert.Equal(new[] { "復元店" }, items);
+            Assert.Equal(new[] { "復元店", "二号店" }, items);
             Assert.Equal("復元店", AppConfCtrl.GetAppConfig("BCartStore1.ストア名"));
+
+            var msgs = 接続情報(rib.buttonICONBCart, f =>
+            {
+                ComboBox combo = 画面.項目<ComboBox>(f, "comboBoxストア情報");
+                combo.SelectedIndex = 1;
+                画面.押す(f, "削除ToolStripMenuItem_Click");
+                削除後 = combo.Items.Cast<string>().ToArray();
+            });
+            Assert.Equal(new[] { "削除しますか。", "保存しました。" }, msgs);
+            Assert.Equal(new[] { "復元店" }, 削除後);
+            Assert.Equal("1", AppConfCtrl.GetAppConfig("BCartStoreCount"));
+            Assert.Equal(new[] { "復元店" }, AppConfigStoreCtrl.GetStoreInfoBCart().Select(x => x.ストア名));
         }
 
         /// <summary>
@@ -237,6 +251,14 @@ namespace ECAddin.Tests
 
             rib.plugindynamicCaldanorCnvObic = null;
             Assert.Equal(new[] { "必要なプラグインがロードされていません(0x000)" }, 画面.実行(() => rib.buttonOBICマッピング情報保存.PerformClick()));
+        }
+
+        [Fact]
+        public void OBIC対応表_ファイルが無ければ空の一覧を返す()
+        {
+            File.Delete(Path.Combine(環境.Bin, "obicmdl.cnv"));
+            interfaceMgr.interfaceCaldanorCnvObic io = new dynamicCaldanorCnvObic.Control.IOTable();
+            Assert.Empty(io.LoadFieldList().records);
         }
     }
 }

@@ -152,8 +152,7 @@ namespace ECAddin.Tests
         {
             Excel.Worksheet ws;
             RibbonEC rib = 起動(out ws);
-            string backup = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N") + ".config");
-            File.WriteAllText(backup, File.ReadAllText("ECAddin.dll.config").Replace("\"RakutenStoreCount\" value=\"1\"", "\"RakutenStoreCount\" value=\"2\"")
+            string backup = 環境.バックアップ(c => c.Replace("\"RakutenStoreCount\" value=\"1\"", "\"RakutenStoreCount\" value=\"2\"")
                 .Replace("\"RakutenStore2.ストア番号\" value=\"\"", "\"RakutenStore2.ストア番号\" value=\"222222\""));
             string[] 復元後 = null, 読込 = null, 削除後 = null;
             開く(rib.buttonICONRakuten, f =>

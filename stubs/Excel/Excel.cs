@@ -124,11 +124,6 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public int Count
-        {
-            get { return this.list.Count; }
-        }
-
         /// <summary>新しいシートを末尾に加えてアクティブにする（既定の名前 SheetN）</summary>
         public Worksheet Add(object Before = null, object After = null, object Count = null, object Type = null)
         {
@@ -482,19 +477,9 @@ namespace Microsoft.Office.Interop.Excel
         {
             Worksheet.Cell cell = this.Worksheet.GetCell(this.r1, this.c1, true);
             if (cell.Comment != null) throw new InvalidOperationException("コメントが既にあります");
-            cell.Comment = new Comment(Text + "");
+            cell.Comment = new Comment();
             this.Application.Changed();
             return cell.Comment;
-        }
-
-        /// <summary>左上のセルのコメント（無ければ null）（ホスト用）</summary>
-        public Comment Comment
-        {
-            get
-            {
-                Worksheet.Cell cell = this.Worksheet.GetCell(this.r1, this.c1, false);
-                return cell == null ? null : cell.Comment;
-            }
         }
 
         public Interior Interior
@@ -564,17 +549,8 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>セルのコメント</summary>
     public class Comment
     {
-        private readonly string text;
-
-        internal Comment(string text)
+        internal Comment()
         {
-            this.text = text;
-        }
-
-        /// <summary>コメントの文字列</summary>
-        public string Text()
-        {
-            return this.text;
         }
     }
 }

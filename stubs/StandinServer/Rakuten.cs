@@ -70,20 +70,16 @@ namespace StandinServer
             if ((string)body["dateType"] != "1") return Message(400, "ERROR", "INVALID_DATE_TYPE", "dateType は 1（注文日）だけ扱えます。");
             DateTimeOffset? start = Time((string)body["startDatetime"]), end = Time((string)body["endDatetime"]);
             if (start == null || end == null) return Message(400, "ERROR", "INVALID_DATETIME", "startDatetime / endDatetime が読めません。");
-            var progress = body["orderProgressList"] as JArray;
 
             var list = Orders(shop).Where(o =>
             {
                 DateTimeOffset? t = Time((string)o["orderDatetime"]);
-                if (t == null || t < start || t > end) return false;
-                return progress == null || progress.Any(p => (string)p == (string)o["orderProgress"]);
+                return t != null && t >= start && t <= end;
             }).OrderBy(o => Time((string)o["orderDatetime"])).ToList();
 
             var pg = body["PaginationRequestModel"] as JObject;
             int amount = pg == null ? 1000 : (int?)pg["requestRecordsAmount"] ?? 1000;
             int page = pg == null ? 1 : (int?)pg["requestPage"] ?? 1;
-            var sort = pg == null ? null : pg["SortModelList"] as JArray;
-            if (sort != null && sort.Count > 0 && (int?)sort[0]["sortDirection"] == 2) list.Reverse();
             if (amount < 1) amount = 1000;
             if (page < 1) page = 1;
 

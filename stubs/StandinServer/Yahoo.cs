@@ -130,7 +130,6 @@ namespace StandinServer
             var list = SellerOrders(y, sellerId)
                 .Where(o => dfrom == null || (Time((string)o["OrderTime"]) ?? DateTimeOffset.MinValue) >= dfrom)
                 .OrderBy(o => Time((string)o["OrderTime"]) ?? DateTimeOffset.MinValue).ToList();
-            if (V(x, "Sort") == "-order_time") list.Reverse();
             int start, count;
             if (!int.TryParse(V(x, "Start"), out start) || start < 1) start = 1;
             if (!int.TryParse(V(x, "Result"), out count) || count < 1) count = list.Count;
@@ -289,11 +288,6 @@ namespace StandinServer
                     }
                 }
                 catch (FormatException) { }
-            }
-            if (clientId == null)
-            {
-                clientId = Program.Get(form, "client_id");
-                secret = Program.Get(form, "client_secret");
             }
             JObject client = Program.Arr(y, "clients").OfType<JObject>()
                 .FirstOrDefault(c => clientId != null && (string)c["client_id"] == clientId && (string)c["secret"] == secret);

@@ -44,35 +44,8 @@ namespace ECAddin.Rakuten.SearchOrderModel
         public string message { set; get; }
     }
 
-    // 注文検索 ページングレスポンスモデル
+    // 注文検索 ページングレスポンスモデル（読む項目なし）
     public class PaginationResponseModelClass
     {
-        /// <summary>
-        /// ページングレスポンスモデル
-        /// </summary>
-        [Newtonsoft.Json.JsonProperty("PaginationResponseModel")]
-        public PaginationResponseModel PaginationResponseModel { set; get; }
-    }
-
-    // ページングレスポンスモデル
-    public class PaginationResponseModel
-    {
-        /// <summary>
-        /// 総結果数
-        /// </summary>
-        [Newtonsoft.Json.JsonProperty("totalRecordsAmount")]
-        public int? totalRecordsAmount { set; get; }
-
-        /// <summary>
-        /// 総ページ数
-        /// </summary>
-        [Newtonsoft.Json.JsonProperty("totalPages")]
-        public int? totalPages { set; get; }
-
-        /// <summary>
-        /// リクエストページ番号
-        /// </summary>
-        [Newtonsoft.Json.JsonProperty("requestPage")]
-        public int? requestPage { set; get; }
     }
 }
