@@ -105,6 +105,7 @@ namespace ECAddin.Tests
                 Assert.Equal(new[] { "ystore1-10000002", "item-a", "2", "{\"1\":\"色\":\"青\":\"0\"}", "2800", "佐藤" }, rows[0]);
                 Assert.Equal(new[] { "ystore1-10000002", "item-b", "1", "", "2800", "佐藤" }, rows[1]);
                 Assert.Equal(new[] { "ystore1-10000001", "item-a", "1", "{\"1\":\"色\":\"赤\":\"0\"}", "1500", "山田" }, rows[2]);
+                Assert.All(Enumerable.Range(2, 3), r => Assert.Equal("クレジットカード決済", 環境.値(ws, "支払い方法名称", r))); // orderInfo は CDATA で返す
             }
         }
 
@@ -158,7 +159,7 @@ namespace ECAddin.Tests
                     refresh = 画面.項目<TextBox>(f, "textBoxリフレッシュトークン").Text;
                     f.Close();
                 });
-                Assert.Equal(new[] { "トークンの照会を実行しました。" }, msgs);
+                Assert.StartsWith("トークンの取得に失敗しました。\r\n\r\n接続情報設定を確認してください。\r\n\r\n{\"error\":\"invalid_grant\"", msgs.Single());
                 Assert.Equal("", refresh); // 認可コードも空なので取り直せない
             }
         }

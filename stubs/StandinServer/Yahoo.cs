@@ -169,7 +169,7 @@ namespace StandinServer
             foreach (JProperty p in o.Properties())
             {
                 if (p.Name == "OrderId" || !(p.Value is JValue) || !fields.Contains(p.Name)) continue;
-                if (p.Name == "UseCouponData") sb.Append("<UseCouponData><![CDATA[" + Str(p.Value).Replace("]]>", "]]]]><![CDATA[>") + "]]></UseCouponData>");
+                if (p.Name == "UseCouponData" || p.Name == "PayMethodName") sb.Append("<" + p.Name + "><![CDATA[" + Str(p.Value).Replace("]]>", "]]]]><![CDATA[>") + "]]></" + p.Name + ">");
                 else sb.Append(El(p.Name, p.Value));
             }
             foreach (JObject item in Program.Arr(o, "Items").OfType<JObject>())

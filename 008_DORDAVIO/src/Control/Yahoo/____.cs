@@ -384,6 +384,7 @@ namespace ECAddin.Yahoo.Control
             List<OrderDetailModel> modelList = new List<OrderDetailModel>();
             string postData = "";
             msg = "";
+            HttpWebResponse res = null;
             try
             {
                 string fields = "OrderId,Version,ParentOrderId,ChildOrderId,DeviceType,MobileCarrierName,IsSeen,IsSplit,CancelReason,CancelReasonDetail,IsRoyalty,IsRoyaltyFix,IsSeller,IsAffiliate,IsRatingB2s,NeedSnl,OrderTime,LastUpdateTime,Suspect,SuspectMessage,OrderStatus,StoreStatus,RoyaltyFixTime,SendConfirmTime,SendPayTime,PrintSlipTime,PrintDeliveryTime,PrintBillTime,BuyerComments,SellerComments,Notes,OperationUser,Referer,EntryPoint,Clink,HistoryId,UsageId,UseCouponData,TotalCouponDiscount,ShippingCouponFlg,ShippingCouponDiscount,CampaignPoints,IsMultiShip,MultiShipId,IsReadOnly,IsFirstClassDrugIncludes,IsFirstClassDrugAgreement,PayStatus,SettleStatus,PayType,PayKind,PayMethod,PayMethodName,SellerHandlingCharge,PayActionTime,PayDate,PayNotes,SettleId,CardBrand,CardNumber,CardNumberLast4,CardExpireYear,CardExpireMonth,CardPayType,CardHolderName,CardPayCount,CardBirthDay,UseYahooCard,UseWallet,NeedBillSlip,NeedDetailedSlip,NeedReceipt,AgeConfirmField,AgeConfirmValue,AgeConfirmCheck,BillAddressFrom,BillFirstName,BillFirstNameKana,BillLastName,BillLastNameKana,BillZipCode,BillPrefecture,BillPrefectureKana,BillCity,BillCityKana,BillAddress1,BillAddress1Kana,BillAddress2,BillAddress2Kana,BillPhoneNumber,BillEmgPhoneNumber,BillMailAddress,BillSection1Field,BillSection1Value,BillSection2Field,BillSection2Value,PayNo,PayNoIssueDate,ConfirmNumber,PaymentTerm,IsApplePay,ShipStatus,ShipMethod,ShipMethodName,ShipRequestDate,ShipRequestTime,ShipNotes,ShipCompanyCode,ReceiveShopCode,ShipInvoiceNumber1,ShipInvoiceNumber2,ShipInvoiceNumberEmptyReason,ShipUrl,ArriveType,ShipDate,ArrivalDate,NeedGiftWrap,GiftWrapType,GiftWrapMessage,NeedGiftWrapPaper,GiftWrapPaperType,GiftWrapName,Option1Field,Option1Type,Option1Value,Option2Field,Option2Type,Option2Value,ShipFirstName,ShipFirstNameKana,ShipLastName,ShipLastNameKana,ShipZipCode,ShipPrefecture,ShipPrefectureKana,ShipCity,ShipCityKana,ShipAddress1,ShipAddress1Kana,ShipAddress2,ShipAddress2Kana,ShipPhoneNumber,ShipEmgPhoneNumber,ShipSection1Field,ShipSection1Value,ShipSection2Field,ShipSection2Value,PayCharge,ShipCharge,GiftWrapCharge,Discount,Adjustments,SettleAmount,UsePoint,TotalPrice,SettlePayAmount,IsGetPointFixAll,TotalMallCouponDiscount,LineId,ItemId,Title,SubCode,SubCodeOption,ItemOption,Inscription,IsUsed,ImageId,IsTaxable,ItemTaxRatio,Jan,ProductId,CategoryId,AffiliateRatio,UnitPrice,Quantity,PointAvailQuantity,ReleaseDate,PointFspCode,PointRatioY,PointRatioSeller,UnitGetPoint,IsGetPointFix,GetPointFixDate,CouponData,CouponDiscount,CouponUseNum,OriginalPrice,OriginalNum,LeadTimeText,LeadTimeStart,LeadTimeEnd,PriceType,SellerId,IsLogin,FspLicenseCode,FspLicenseName,GuestAuthId";
@@ -421,7 +422,7 @@ namespace ECAddin.Yahoo.Control
                 dataStream.Write(byteArray, 0, byteArray.Length);
                 dataStream.Close();
 
-                HttpWebResponse res = (HttpWebResponse)request.GetResponse();
+                res = (HttpWebResponse)request.GetResponse();
 
                 // Streamから取得する
                 XmlTextReader xr = new XmlTextReader(res.GetResponseStream());
@@ -827,6 +828,9 @@ namespace ECAddin.Yahoo.Control
                                     break;
                                 case "PayMethod":
                                     v_PayMethod = v1;
+                                    break;
+                                case "PayMethodName":
+                                    v_PayMethodName = v1;
                                     break;
                                 case "SellerHandlingCharge":
                                     v_SellerHandlingCharge = v1;
@@ -2240,12 +2244,14 @@ namespace ECAddin.Yahoo.Control
                         break;
                     }
                 }
-
-                res.Close();
             }
             catch (Exception ex)
             {
                 msg = ex.Message;
+            }
+            finally
+            {
+                if (res != null) res.Close();
             }
             return modelList;
         }

@@ -65,6 +65,7 @@ namespace ECAddin.Yahoo.Control
             catch (Exception ex)
             {
                 msg = ex.Message;
+                rtn = false;
             }
 
             if (rtn && msg == "" && inventorylist.Count > 0)

@@ -66,6 +66,7 @@ namespace ECAddin.Yahoo.View
             }
 
             this.保存();
+            this.buttonYahooストア情報新規登録_Click(sender, e);
         }
 
         private void buttonYahooストア情報新規登録_Click(object sender, EventArgs e)
@@ -248,6 +249,11 @@ namespace ECAddin.Yahoo.View
                 this.dateTimePickerリフレッシュトークン取得日.Value = DateTime.Now;
             }
 
+            if (err != "")
+            {
+                MessageBox.Show("トークンの取得に失敗しました。" + "\r\n\r\n接続情報設定を確認してください。" + "\r\n\r\n" + err, "トークン取得失敗", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             MessageBox.Show("トークンの照会を実行しました。", "終了", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
         }
