@@ -61,7 +61,16 @@ namespace ECAddin.Tests
         [Fact]
         public void データ取得_期間内の注文を商品ごとに展開しシート名を変える()
         {
-            using (new サーバー())
+            using (new サーバー(d =>
+            {
+                foreach (JObject o in d["rakuten"]["shops"][0]["orders"])
+                {
+                    o["couponShopPrice"] = 100;
+                    o["couponOtherPrice"] = 200;
+                    o["additionalFeeOccurAmountToUser"] = 300;
+                    o["additionalFeeOccurAmountToShop"] = 400;
+                }
+            }))
             {
                 Excel.Worksheet ws;
                 RibbonEC rib = 起動(out ws);
@@ -80,6 +89,9 @@ namespace ECAddin.Tests
                     new[] { "BA", "DA", "DK", "DL", "EC", "EH", "EI", "ER" }.Select(c => ws.Range[c + "1"].Value2 + ""));
                 Assert.Equal(new[] { "佐藤", "東京都", "商品B", "800" }, new[] { "BA3", "DA3", "DL3", "DP3" }.Select(c => ws.Range[c].Value2 + ""));
                 Assert.Equal("ER", Excel.Worksheet.ColumnName(ws.UsedColumnCount));
+                // AI～AL の見出しはその列に書く値（店舗・楽天発行クーポン、注文者・店舗負担金）のもの
+                Assert.Equal(new[] { "100", "200", "300", "400" },
+                    new[] { "店舗発行クーポン利用額", "楽天発行クーポン利用額", "注文者負担金合計", "店舗負担金合計" }.Select(t => 環境.値(ws, t, 2)));
             }
         }
 
@@ -93,11 +105,11 @@ namespace ECAddin.Tests
                 Assert.Equal(無し + "SEARCH_ORDER_OK(INFO)注文検索に成功しました。", 取得(rib, new DateTime(2020, 1, 1), new DateTime(2020, 1, 2))[1]);
 
                 AppConfCtrl.SetAppConfig("RakutenStore1.サービスシークレット", "SP999");
-                Assert.Equal(無し + "該当データなし", 取得(rib)[1]); // 401 の応答に注文番号リストが無い
+                Assert.Equal(無し + "AUTH_ERROR(ERROR)ESA認証に失敗しました。", 取得(rib)[1]); // 401 の応答に注文番号リストが無く、そのメッセージを出す
 
                 AppConfCtrl.SetAppConfig("RakutenStore1.サービスシークレット", "SP123456_abc");
                 AppConfCtrl.SetAppConfig("RakutenStore1.ライセンスキー", "SL999");
-                Assert.Equal(無し + "該当データなし", 取得(rib)[1]);
+                Assert.Equal(無し + "AUTH_ERROR(ERROR)ESA認証に失敗しました。", 取得(rib)[1]);
 
                 // キーが無ければ要求を送らずに StreamReader が null のまま読むので、書いてあるとおり例外の文になる
                 AppConfCtrl.SetAppConfig("RakutenStore1.ライセンスキー", "");
@@ -108,12 +120,12 @@ namespace ECAddin.Tests
         }
 
         [Fact]
-        public void データ取得_100件を超える注文は100件ずつ取得する()
+        public void データ取得_1000件を超える注文はページを追い100件ずつ取得する()
         {
             using (new サーバー(d =>
             {
                 var orders = (JArray)d["rakuten"]["shops"][0]["orders"];
-                for (int i = 0; i < 150; i++)
+                for (int i = 0; i < 1000; i++)
                 {
                     var o = (JObject)orders[0].DeepClone();
                     o["orderNumber"] = "123456-20240102-" + i.ToString("0000000000");
@@ -127,8 +139,8 @@ namespace ECAddin.Tests
                 Assert.Equal("ダウンロード終了。\r\nシートをご確認ください。", 取得(rib)[1]);
 
                 var rows = 環境.行(ws);
-                Assert.Equal(152, rows.Count);
-                Assert.Equal(151, rows.Skip(1).Select(r => r[0]).Distinct().Count(n => n.StartsWith("123456-")));
+                Assert.Equal(1002, rows.Count);
+                Assert.Equal(1001, rows.Skip(1).Select(r => r[0]).Distinct().Count(n => n.StartsWith("123456-")));
             }
         }
 
@@ -152,15 +164,19 @@ namespace ECAddin.Tests
         {
             Excel.Worksheet ws;
             RibbonEC rib = 起動(out ws);
+            string 設定 = Path.Combine(Environment.CurrentDirectory, "ECAddin.dll.config");
             string backup = 環境.バックアップ(c => c.Replace("\"RakutenStoreCount\" value=\"1\"", "\"RakutenStoreCount\" value=\"2\"")
                 .Replace("\"RakutenStore2.ストア番号\" value=\"\"", "\"RakutenStore2.ストア番号\" value=\"222222\""));
             string[] 復元後 = null, 読込 = null, 削除後 = null;
             開く(rib.buttonICONRakuten, f =>
             {
-                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
+                // Windows のファイルを開くダイアログは現在のフォルダを選んだファイルのフォルダに移す
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"),
+                    dlg => { Environment.CurrentDirectory = Path.GetDirectoryName(backup); 画面.ファイルを選ぶ(dlg, backup); });
                 復元後 = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
             });
             Assert.Equal(new[] { "123456", "222222" }, 復元後);
+            Assert.Equal(File.ReadAllText(backup), File.ReadAllText(設定));
 
             string[] 欄 = { "ストア番号", "ストア名", "ストアURL", "サービスシークレット", "ライセンスキー" };
             string[] 入力 = { "654321", "楽天三号店", "https://www.rakuten.co.jp/shop3/", "SP654321", "SL654321" };

@@ -240,8 +240,9 @@ namespace ECAddin.Rakuten.View
                         break;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "予期しないエラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             this.buttonRakutenストア選択決定.Enabled = true;
         }
@@ -258,7 +259,7 @@ namespace ECAddin.Rakuten.View
         private void DownloadOrder(ECAddin.DORDAVIO.Model.StoreRakutenAppConfModel mdl)
         {
             var retmsg = "";
-            if (MessageBox.Show("楽天へデータ問合せしますか。\r\n１回に問合せできる件数は1000件です。1000件を超える場合は期間を狭めてください。", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            if (MessageBox.Show("楽天へデータ問合せしますか。", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 MessageBox.Show("処理を中止しました。", "キャンセル", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -584,10 +585,10 @@ namespace ECAddin.Rakuten.View
             this.xlWSA.Range[ODR32 + "1", Type.Missing].Value2 = "合計金額";
             this.xlWSA.Range[ODR33 + "1", Type.Missing].Value2 = "請求金額";
             this.xlWSA.Range[ODR34 + "1", Type.Missing].Value2 = "クーポン利用総額";
-            this.xlWSA.Range[ODR35 + "1", Type.Missing].Value2 = "注文者負担金合計";
-            this.xlWSA.Range[ODR36 + "1", Type.Missing].Value2 = "店舗負担金合計";
-            this.xlWSA.Range[ODR37 + "1", Type.Missing].Value2 = "楽天発行クーポン利用額";
-            this.xlWSA.Range[ODR38 + "1", Type.Missing].Value2 = "楽天発行クーポン利用額";
+            this.xlWSA.Range[ODR35 + "1", Type.Missing].Value2 = "店舗発行クーポン利用額";
+            this.xlWSA.Range[ODR36 + "1", Type.Missing].Value2 = "楽天発行クーポン利用額";
+            this.xlWSA.Range[ODR37 + "1", Type.Missing].Value2 = "注文者負担金合計";
+            this.xlWSA.Range[ODR38 + "1", Type.Missing].Value2 = "店舗負担金合計";
             this.xlWSA.Range[ODR39 + "1", Type.Missing].Value2 = "あす楽希望フラグ";
             this.xlWSA.Range[ODR40 + "1", Type.Missing].Value2 = "医薬品受注フラグ";
             this.xlWSA.Range[ODR41 + "1", Type.Missing].Value2 = "楽天スーパーDEAL商品受注フラグ";

@@ -22,6 +22,10 @@ namespace ECAddin.Rakuten.Control
             msg = "";
             try
             {
+                //1000件ずつのページを総ページ数まで
+                int totalPages = 1;
+                for (int page = 1; page <= totalPages; page++)
+                {
                 string upCore = "{";
                 upCore += " \"dateType\":1,";
                 upCore += " \"startDatetime\" : \"" + stDatetime.ToString("yyyy-MM-dd") + "T" + stDatetime.ToString("HH:mm:ss") + "+0900\",";
@@ -29,7 +33,7 @@ namespace ECAddin.Rakuten.Control
                 upCore += " \"PaginationRequestModel\" :";
                 upCore += " {";
                 upCore += " \"requestRecordsAmount\" :1000,";
-                upCore += " \"requestPage\" : 1,";
+                upCore += " \"requestPage\" : " + page + ",";
                 upCore += " \"SortModelList\" : [";
                 upCore += "       {";
                 upCore += "           \"sortColumn\" : 1,";
@@ -39,9 +43,10 @@ namespace ECAddin.Rakuten.Control
                 upCore += "}";
                 upCore += "}";
 
+                StreamReader sr = null;
                 try
                 {
-                    StreamReader sr = リクエスト制御.POST(accountmdl, "searchOrder", upCore, System.Text.Encoding.UTF8, out msg);
+                    sr = リクエスト制御.POST(accountmdl, "searchOrder", upCore, System.Text.Encoding.UTF8, out msg);
 
                     IDictionary<string, object> joResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd().ToString());
 
@@ -56,18 +61,36 @@ namespace ECAddin.Rakuten.Control
                         }
                         if (ordermdl.orderno.Count > 0)
                         {
-                            lst.OrderNumberList = ordermdl.orderno;
+                            lst.OrderNumberList.AddRange(ordermdl.orderno);
                         }
+                        totalPages = paging.PaginationResponseModel?.totalPages ?? 0;
                     }
                     else
                     {
-                        msg = "該当データなし";
+                        //注文番号リストの無い応答（エラー）はそのメッセージを返す
+                        foreach (SearchOrderModel.MessageModel ml in errmdl.msglst ?? new List<SearchOrderModel.MessageModel>())
+                        {
+                            msg += ml.messageCode + "(" + ml.messageType + ")" + ml.message;
+                        }
+                        if (msg == "")
+                        {
+                            msg = "該当データなし";
+                        }
+                        break;
                     }
-                    sr.Close();
                 }
                 catch (Exception ex)
                 {
                     msg = "(200)" + ex.Message;
+                    break;
+                }
+                finally
+                {
+                    if (sr != null)
+                    {
+                        sr.Close();
+                    }
+                }
                 }
 
             }
@@ -124,6 +147,13 @@ namespace ECAddin.Rakuten.Control
                 {
                     msg = "(200)" + ex.Message;
                     flgErr = true;
+                }
+                finally
+                {
+                    if (sr != null)
+                    {
+                        sr.Close();
+                    }
                 }
             }
             catch (Exception ex)

@@ -18,12 +18,15 @@ namespace ECAddin.Rakuten.Control
             {
                 foreach (GetOrderModel.OrderModel orderparameter in mdl.orderlst)
                 {
-                    flg = Output(xlWSA, orderparameter, out msg);
+                    string ordermsg;
+                    flg = Output(xlWSA, orderparameter, out ordermsg) && flg;
+                    msg += ordermsg;
                 }
             }
             catch (Exception ex)
             {
-                msg = ex.Message;
+                msg += ex.Message;
+                flg = false;
             }
             return (flg);
         }
@@ -82,6 +85,7 @@ namespace ECAddin.Rakuten.Control
             catch (Exception ex)
             {
                 msg = ex.Message;
+                flg = false;
             }
             return (flg);
         }

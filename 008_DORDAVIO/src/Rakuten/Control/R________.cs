@@ -124,11 +124,7 @@ namespace ECAddin.Rakuten.Control
             {
                 if (msg.IndexOf("503") >= 0 || msg.IndexOf("サーバーを使用できません") >= 0)
                 {
-                    msg = msg + msg + " 楽天サーバーメンテナンス中？";
-                }
-                else
-                {
-                    msg = msg + msg;
+                    msg = msg + " 楽天サーバーメンテナンス中？";
                 }
                 return null;
             }

@@ -44,8 +44,23 @@ namespace ECAddin.Rakuten.SearchOrderModel
         public string message { set; get; }
     }
 
-    // 注文検索 ページングレスポンスモデル（読む項目なし）
+    // 注文検索 ページングレスポンスモデル
     public class PaginationResponseModelClass
     {
+        /// <summary>
+        /// ページングレスポンスモデル
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty("PaginationResponseModel")]
+        public PaginationResponseModel PaginationResponseModel { set; get; }
+    }
+
+    // ページングレスポンスモデル
+    public class PaginationResponseModel
+    {
+        /// <summary>
+        /// 総ページ数
+        /// </summary>
+        [Newtonsoft.Json.JsonProperty("totalPages")]
+        public int? totalPages { set; get; }
     }
 }

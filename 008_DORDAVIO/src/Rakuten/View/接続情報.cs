@@ -93,8 +93,11 @@ namespace ECAddin.Rakuten.View
         }
         private void バックアップファイルからの読み込みToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            //カレントパスを取得（ファイルを開くダイアログが選んだファイルのフォルダに移すので戻す）
+            string nowdirPath = System.Environment.CurrentDirectory;
             //ファイルを指定
             string source = FileSelecterCtrl.ファイルを開く("CONFIG", "config");
+            System.Environment.CurrentDirectory = nowdirPath;
             if (source != "")
             {
                 //保存先のパス

@@ -40,9 +40,10 @@ namespace ECAddin.Rakuten.Control
                     //ここがjsonのときのコンテンツ形式、xmlのときは違います
                     request.ContentType = "application/json; charset=utf-8";
                     request.ContentLength = bs.Length;
-                    System.IO.Stream reqStream = request.GetRequestStream();
-                    reqStream.Write(bs, 0, bs.Length);
-                    reqStream.Close();
+                    using (System.IO.Stream reqStream = request.GetRequestStream())
+                    {
+                        reqStream.Write(bs, 0, bs.Length);
+                    }
                     response = (System.Net.HttpWebResponse)request.GetResponse();
                     return response;
                 }
@@ -62,7 +63,7 @@ namespace ECAddin.Rakuten.Control
                     return null;
                 }
             }
-            catch (System.Net.WebException ex)
+            catch (Exception ex)
             {
                 msg = "Can not WebRequest:" + ex.Message;
                 return null;
