@@ -18,7 +18,7 @@ namespace ECAddin.Tests
         public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>
-        /// ECAddin.dll.config の複写を新しい作業フォルダに置き、そこを現在のフォルダにします（AppConfCtrl はそこを読み書きします）。
+        /// ECAddin.dll.config の複写を新しい作業フォルダに置き、そこを現在のフォルダと AppConfCtrl.AppConfigDir にします（AppConfCtrl はそこを読み書きします）。
         /// </summary>
         public static string 設定初期化()
         {
@@ -26,6 +26,7 @@ namespace ECAddin.Tests
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(Bin, "ECAddin.dll.config"), Path.Combine(dir, "ECAddin.dll.config"));
             Environment.CurrentDirectory = dir;
+            ECAddin.DORDAVIO.Control.AppConfCtrl.AppConfigDir = dir;
             return dir;
         }
 

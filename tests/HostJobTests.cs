@@ -39,6 +39,9 @@ namespace ECAddin.Tests
         {
             Excel.Application app;
             RibbonEC rib = 環境.起動(out app);
+            // 起動後にカレントフォルダが変わっても（Windows のファイルダイアログなど）設定は起動時のフォルダのファイルに読み書きする
+            string dir = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(dir, "別フォルダ")).FullName;
 
             rib.buttonYahoo.PerformClick();
             Assert.Equal("Yahoo!", rib.label選択中.Label);
@@ -55,6 +58,8 @@ namespace ECAddin.Tests
 
             Assert.Equal("ystore1", rib.buttonストア選択.Label);
             Assert.Equal("ystore1", AppConfCtrl.GetAppConfig("LastSelectedStoreYahoo"));
+            Assert.Contains("\"LastSelectedStoreYahoo\" value=\"ystore1\"", File.ReadAllText(Path.Combine(dir, "ECAddin.dll.config")));
+            Assert.False(File.Exists("ECAddin.dll.config"));
         }
 
         [Fact]
@@ -205,6 +210,16 @@ namespace ECAddin.Tests
                 Assert.Equal(3, msgs.Count);
                 Assert.Equal("マッピング構成情報を保存しました。", msgs[2]);
                 Assert.Equal(new[] { "受注ID,A,", "区分,0,1", "得意先名,I," }, File.ReadAllLines(cnv, Encoding.GetEncoding("Shift_JIS")));
+
+                // 対応表が他のプログラムに開かれていて書けなければ、保存したとは言わない
+                ws.SetValue(4, 1, "備考");
+                ws.SetValue(4, 2, "J");
+                using (new FileStream(cnv, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    msgs = 画面.実行(() => rib.buttonOBICマッピング情報保存.PerformClick());
+                }
+                Assert.Equal(3, msgs.Count);
+                Assert.Contains("obicmdl.cnv", msgs[2]);
             }
             finally
             {
@@ -234,6 +249,13 @@ namespace ECAddin.Tests
                 Assert.StartsWith("OBICデータ受入に対応したファイルを出力しました。\r\n" + dat, msgs[0]);
                 Assert.StartsWith("出力フォルダの起動に失敗しました。", msgs[1]); // "explore" は Windows のみ
                 Assert.Equal(new[] { "\"1001\",\"B-0001\",\"山田商店\",\"1\"", "\"1002\",\"B-0002\",\"佐藤物産\",\"1\"" }, File.ReadAllLines(dat));
+
+                // OBIC.DAT が他のプログラムに開かれていて開けなければ、出力したとは言わない
+                using (new FileStream(dat, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    msgs = 画面.実行(() => rib.buttonオービック変換.PerformClick());
+                }
+                Assert.StartsWith("出力に失敗しました。", msgs.Single());
             }
             finally
             {

@@ -32,6 +32,7 @@ namespace dynamicCSV.Control
             }
             catch
             {
+                throw;
             }
             return sw;
         }

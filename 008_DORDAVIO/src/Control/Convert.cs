@@ -107,6 +107,7 @@ namespace ECAddin.OBIC.Control
                     }
                     catch (Exception exsvc)
                     {
+                        bret = false;
                         msg = exsvc.Message + "(0x800)";
                     }
                     sw.Dispose();
@@ -117,6 +118,7 @@ namespace ECAddin.OBIC.Control
             }
             catch (Exception ex)
             {
+                bret = false;
                 msg = ex.Message + "(0x900)";
             }
             xlWSA.Select(Type.Missing);

@@ -66,6 +66,7 @@ namespace ECAddin.OBIC.Control
             }
             catch (Exception ex)
             {
+                bret = false;
                 msg = ex.Message;
             }
             return bret;
@@ -142,6 +143,7 @@ namespace ECAddin.OBIC.Control
             }
             catch (Exception ex)
             {
+                bret = false;
                 msg = ex.Message;
             }
             return bret;

@@ -14,6 +14,11 @@ namespace ECAddin.DORDAVIO.Control
     public static class AppConfCtrl
     {
         /// <summary>
+        /// AppConfigファイルのあるフォルダ（最初に使われた時のカレントフォルダ。後でファイル選択などによりカレントフォルダが変わっても変えない）
+        /// </summary>
+        public static string AppConfigDir { get; set; } = System.Environment.CurrentDirectory;
+
+        /// <summary>
         /// AppConfigファイルから指定要素の値を取得して返す
         /// </summary>
         /// <param name="keyName">キー名</param>
@@ -23,7 +28,7 @@ namespace ECAddin.DORDAVIO.Control
             string strkeyvalue = "";
             //ソリューションパスを取得（MyDoc）
             Assembly myAssembly = Assembly.GetCallingAssembly();
-            string strDllPath = System.Environment.CurrentDirectory;
+            string strDllPath = AppConfigDir;
             string strExeDir = strDllPath.TrimEnd('\\');
             //AppConfigファイルパスを作る
             string strAppConfigPath = System.IO.Path.Combine(strExeDir, ConfigurationManager.AppSettings["AppConfigName"]);
@@ -72,7 +77,7 @@ namespace ECAddin.DORDAVIO.Control
             bool ret = true;
             //ソリューションパスを取得（MyDoc）
             Assembly myAssembly = Assembly.GetCallingAssembly();
-            string strDllPath = System.Environment.CurrentDirectory;
+            string strDllPath = AppConfigDir;
             //AppConfigファイルパスを作る
             string strAppConfigPath = System.IO.Path.Combine(strDllPath, ConfigurationManager.AppSettings["AppConfigName"]);
             if (!System.IO.File.Exists(strAppConfigPath))
@@ -119,9 +124,10 @@ namespace ECAddin.DORDAVIO.Control
             try
             {
                 //アプリケーションの設定ファイル作成ファイルの作成
+                System.IO.StreamWriter writer = null;
                 try
                 {
-                    System.IO.StreamWriter writer = new System.IO.StreamWriter(appConfigPath, false, new UTF8Encoding());
+                    writer = new System.IO.StreamWriter(appConfigPath, false, new UTF8Encoding());
 
                     writer.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                     writer.WriteLine("<configuration>");
@@ -191,15 +197,15 @@ namespace ECAddin.DORDAVIO.Control
                     writer.Close();
 
                 }
-                catch
+                finally
                 {
-
+                    if (writer != null) writer.Close();
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                throw new Exception("構成ファイルの作成に失敗:" + ex.Message);
             }
         }
     }

@@ -66,7 +66,7 @@ namespace ECAddin.OBIC.Control
                     {
                         continue;
                     }
-                    else
+                    else if (typeof(interfaceMgr.interfaceCaldanorCnvObic).IsAssignableFrom(type))
                     {
                                 rlt = Activator.CreateInstance(type) as interfaceMgr.interfaceCaldanorCnvObic;
                     }

@@ -261,7 +261,14 @@ namespace ECAddin
                     this.xlSht2 = xlWBook.Worksheets.Add();
                     xlSht2.Name = "proclog";
                 }
-                this.xlSht3 = xlWBook.Worksheets[3];
+                try
+                {
+                    this.xlSht3 = xlWBook.Worksheets[3];
+                }
+                catch
+                {
+                    this.xlSht3 = null;
+                }
 
                 xlWSA.Select();
             }
@@ -440,9 +447,9 @@ namespace ECAddin
                 //プロジェクトに含まれているクラスを取得
                 foreach (Type type in plugindynamicLog.GetTypes())
                 {
-                    if (type.IsInterface)
+                    if (type.IsInterface || !typeof(interfaceMgr.interfaceLog).IsAssignableFrom(type))
                     {
-                        //インターフェイスは対象外
+                        //インターフェイスと、interfaceLog を実装していないクラスは対象外
                         continue;
                     }
 
@@ -1087,9 +1094,12 @@ namespace ECAddin
                             msg = msg + "\r\n(C列)在庫数";
                             xlWSA.Range["C1"].Value2 = "在庫数";
                         }
-                        xlWSA.Range["A1"].Value2 = "コード";
-                        xlWSA.Range["B1"].Value2 = "セットID";
-                        xlWSA.Range["C1"].Value2 = "在庫数";
+                        if (col9 == "" || col10 == "" || col11 == "")
+                        {
+                            xlWSA.Range["A1"].Value2 = "コード";
+                            xlWSA.Range["B1"].Value2 = "セットID";
+                            xlWSA.Range["C1"].Value2 = "在庫数";
+                        }
 
                         break;
 
