@@ -165,6 +165,7 @@ namespace ECAddin.Tests
                 画面.押す(f, "button未配送リスト_Click");
                 Form list = Application.OpenForms.OfType<dynamicBCartLogistics.View.BCartOrderInfo>().Single();
                 DataGridView grid = 画面.項目<DataGridView>(list, "dataGridView1");
+                grid.Sort(grid.Columns["発送ID"], System.ComponentModel.ListSortDirection.Descending); // 見出しのクリックで並べ替えてから選ぶ
                 grid.ClearSelection();
                 grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["発送ID"].Value + "" == "7002").Selected = true;
                 画面.押す(list, "button設定_Click");
@@ -194,6 +195,23 @@ namespace ECAddin.Tests
         }
 
         [Fact]
+        public void 配送番号返却_違うトークンなら紐づけは失敗を出し何も書かない()
+        {
+            using (var srv = new サーバー())
+            {
+                Excel.Worksheet ws;
+                RibbonEC rib = 起動(out ws, new object[] { "氏名", "電話番号", "配送番号" }, new object[] { "山田太郎", "03-1111-2222", "Y-0001" });
+                DORDAVIO.Control.AppConfCtrl.SetAppConfig("BCartStore1.トークン", "wrong-token");
+                Form f = 配送番号返却画面(rib);
+
+                var msgs = 画面.実行(() => 画面.押す(f, "buttonBカート紐づけ_Click"));
+                f.Close();
+                Assert.DoesNotContain("紐づけが終了しました。", Assert.Single(msgs));
+                Assert.Equal("", 環境.値(ws, "Bカート発送ID", 2));
+            }
+        }
+
+        [Fact]
         public void dynamicLogistics_未発送を取り_発送IDから受注を引き_配送番号を返す()
         {
             using (var srv = new サーバー())
@@ -203,6 +221,7 @@ namespace ECAddin.Tests
                 interfaceLogistics api = new dynamicLogistics.Control.Logistics();
                 string msg;
                 Assert.Equal(new[] { "7001" }, api.GetUnshipOrder("bcart-token-1", out msg).Select(l => l.id));
+                Assert.Equal(new[] { "7001", "7002" }, api.GetOrder("bcart-token-1", "", DateTime.Today.ToString("yyyy/MM/dd"), out msg).Select(l => l.id)); // 7003 は前日の出荷
 
                 OrderModel o;
                 List<OrderDtlModel> d;
@@ -210,10 +229,23 @@ namespace ECAddin.Tests
                 Assert.Equal("1002|B1002|P2-01,P1-01", o.id + "|" + o.code + "|" + string.Join(",", d.Select(x => x.product_no)));
 
                 List<LogisticsModel> rslt;
-                Assert.True(api.UpdateShippingNo("bcart-token-1", new List<LogisticsModel> { new LogisticsModel { id = "7001", delivery_code = "Y-0001" } }, out rslt, out msg));
+                Assert.True(api.UpdateShippingNo("bcart-token-1", new List<LogisticsModel> { new LogisticsModel { id = "7001", delivery_code = "Y-0001" }, new LogisticsModel { id = "7002", delivery_code = "" } }, out rslt, out msg));
+                Assert.Equal("\r\nBカート用の配送ID[ 7002 ]の送付状番号が空欄です。確定データを確認ください。必要に応じてカート側へ手動で登録ください。", msg);
                 Assert.Equal("7001|Y-0001|発送済", string.Join(",", rslt.Select(l => l.id + "|" + l.delivery_code + "|" + l.status)));
                 Assert.Equal("Y-0001|発送済", 出荷(srv, 7001));
             }
+        }
+
+        [Fact]
+        public void dynamicLogistics_代役に届かなければ配送番号の返却は失敗を返す()
+        {
+            Excel.Application app;
+            環境.起動(out app);
+            interfaceLogistics api = new dynamicLogistics.Control.Logistics();
+            string msg;
+            List<LogisticsModel> rslt;
+            Assert.False(api.UpdateShippingNo("bcart-token-1", new List<LogisticsModel> { new LogisticsModel { id = "7001", delivery_code = "Y-0001" } }, out rslt, out msg));
+            Assert.Empty(rslt);
         }
 
         [Fact]

@@ -174,7 +174,7 @@ namespace StandinServer
         }
 
         /// <summary>
-        /// クエリ文字列・フォーム本文を分解する（"&amp;" で分け、最初の "=" で分け、UTF-8 でデコード、名前の空白を削除、値をトリム）
+        /// クエリ文字列・フォーム本文を分解する（"&amp;" で分け、最初の "=" で分け、UTF-8 でデコード、値をトリム）
         /// </summary>
         public static Dictionary<string, string> ParseForm(string s)
         {
@@ -183,7 +183,7 @@ namespace StandinServer
             {
                 int i = part.IndexOf('=');
                 if (i < 0) continue;
-                string k = HttpUtility.UrlDecode(part.Substring(0, i), Encoding.UTF8).Replace(" ", "");
+                string k = HttpUtility.UrlDecode(part.Substring(0, i), Encoding.UTF8);
                 d[k] = HttpUtility.UrlDecode(part.Substring(i + 1), Encoding.UTF8).Trim();
             }
             return d;

@@ -60,7 +60,11 @@ namespace dynamicBCartLogistics.Control
             }
             if (statuslist.Count > 1)
             {
-                status = "status __in=" + HttpUtility.UrlEncode(status);
+                status = "status__in=" + HttpUtility.UrlEncode(status);
+            }
+            else if (statuslist.Count == 1)
+            {
+                status = "status=" + HttpUtility.UrlEncode(status);
             }
 
             string bcartshipDt = HttpUtility.UrlEncode(shipment_date);
@@ -78,16 +82,16 @@ namespace dynamicBCartLogistics.Control
                     string url = "";
                     if (status != "" && shipment_date == "")
                     {
-                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?" + status + "&shipment_date __gte=" + HttpUtility.UrlEncode(DateTime.Now.AddDays(-5d).ToString("yyyy-MM-dd")) + "&limit=99";
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?" + status + "&shipment_date__gte=" + HttpUtility.UrlEncode(DateTime.Now.AddDays(-5d).ToString("yyyy-MM-dd")) + "&limit=99";
                     }
                     if (status == "" && shipment_date != "")
                     {
-                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?shipment_date __gte=" + bcartshipDt + "&limit=99";
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?shipment_date__gte=" + bcartshipDt + "&limit=99";
                     }
 
                     if (status != "" && shipment_date != "")
                     {
-                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?" + status + "&shipment_date __gte=" + bcartshipDt + "&limit=99";
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?" + status + "&shipment_date__gte=" + bcartshipDt + "&limit=99";
                     }
 
 
@@ -250,14 +254,17 @@ namespace dynamicBCartLogistics.Control
 
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     blnProc = false;
+                    msg = msg + "\r\n" + ex.Message;
                 }
 
                 rslt = new List<LogisticsModel>();
+                string warn = msg;
                 msg = "";
-                return this.UpdateShippingNo(accesstoken, Json, out rslt, out msg);
+                blnProc = blnProc && Json != "" && this.UpdateShippingNo(accesstoken, Json, out rslt, out msg);
+                msg = warn + msg;
             }
 
             return blnProc;
@@ -288,13 +295,16 @@ namespace dynamicBCartLogistics.Control
                 request.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
                 request.Accept = "application/json";
                 request.ContentLength = data.Length;
-                System.IO.Stream stream = request.GetRequestStream();
-                stream.Write(data, 0, data.Length);
-                stream.Close();
+                System.Net.HttpWebResponse response = null;
 
                 try
                 {
-                    System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
+                    using (System.IO.Stream stream = request.GetRequestStream())
+                    {
+                        stream.Write(data, 0, data.Length);
+                    }
+
+                    response = (System.Net.HttpWebResponse)request.GetResponse();
                     System.IO.Stream st = response.GetResponseStream();
                     StreamReader readStream = new System.IO.StreamReader(st, encode);
 
@@ -341,11 +351,15 @@ namespace dynamicBCartLogistics.Control
                 }
                 catch (Exception ex)
                 {
-                    if (ex is System.Net.WebException we && we.Response != null)
-                    {
-                        blnProc = false; //配送済みのため更新失敗するはずはある
-                    }
+                    blnProc = false; //配送済みのため更新失敗するはずはある
                     msg = ex.Message + "\r\n\r\n" + postData;
+                }
+                finally
+                {
+                    if (response != null)
+                    {
+                        response.Close();
+                    }
                 }
             }
 

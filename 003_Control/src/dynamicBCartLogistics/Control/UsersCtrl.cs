@@ -56,7 +56,13 @@ namespace dynamicBCartLogistics.Control
                     xlSht2.Name = "proclog";
                 }
 
-                xlSht3 = (Worksheet)xlWBook.Worksheets[3];
+                try
+                {
+                    xlSht3 = (Worksheet)xlWBook.Worksheets[3];
+                }
+                catch
+                {
+                }
 
 
                 xlWSA.Select(Type.Missing);

@@ -57,7 +57,7 @@ namespace dynamicBCartLogistics.View
                 }
                 foreach (OrderDtlModel d in lines)
                 {
-                    this.dataGridView1.Rows.Add(
+                    int n = this.dataGridView1.Rows.Add(
                         o.id,
                         o.code,
                         d == null ? "" : d.logistics_id.ToString(),
@@ -69,6 +69,7 @@ namespace dynamicBCartLogistics.View
                         d == null ? "" : d.product_no,
                         d == null ? "" : d.product_name,
                         d == null ? "" : d.order_pro_count.ToString());
+                    this.dataGridView1.Rows[n].Tag = rowOrders.Count;
                     rowOrders.Add(o);
                     rowDtls.Add(d);
                 }
@@ -82,7 +83,7 @@ namespace dynamicBCartLogistics.View
                 MessageBox.Show("行を選択してください。", "確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            int i = this.dataGridView1.SelectedRows[0].Index;
+            int i = (int)this.dataGridView1.SelectedRows[0].Tag;
             this.rgBCartID.Value2 = rowOrders[i].id;
             this.rgBCartCD.Value2 = rowOrders[i].code;
             if (rowDtls[i] == null)

@@ -46,7 +46,7 @@ namespace dynamicLogistics.Control
                 {
                     client.DefaultRequestHeaders.Add("Authorization", "Bearer " + accesstoken);
 
-                    string url = "";
+                    string url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics";
 
                     if (status!="" && shipment_date=="")
                     {
@@ -54,11 +54,11 @@ namespace dynamicLogistics.Control
                     }
                     if (status == "" && shipment_date != "")
                     {
-                       url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?shipment_date __gte = " + shipment_date;
+                       url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?shipment_date__gte=" + shipment_date;
                     }
                     if (status != "" && shipment_date != "")
                     {
-                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?status=" + System.Web.HttpUtility.UrlEncode(status) + "&shipment_date __gte = " + shipment_date;
+                        url = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/logistics?status=" + System.Web.HttpUtility.UrlEncode(status) + "&shipment_date__gte=" + shipment_date;
                     }
 
                     var response = client.GetAsync(url);
@@ -203,16 +203,19 @@ namespace dynamicLogistics.Control
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
                     rtn = false;
+                    msg = msg + "\r\n" + e.Message;
                 }
 
 
                 rslt = new List<LogisticsModel>();
+                string warn = msg;
                 msg = "";
 
-                return UpdateShippingNo(accesstoken, tgtStr, out rslt, out msg);
+                rtn = rtn && tgtStr != "" && UpdateShippingNo(accesstoken, tgtStr, out rslt, out msg);
+                msg = warn + msg;
             }
 
             return rtn;
@@ -254,16 +257,18 @@ namespace dynamicLogistics.Control
                 // ヘッダ情報のContent-Lengthにパラメータのバイト数を指定
                 request.ContentLength = postDataBytes.Length;
 
-                // パラメータの書き込む
-                var stream = request.GetRequestStream();
-                stream.Write(postDataBytes, 0, postDataBytes.Length);
-                stream.Close();
-
-                // HTTP通信を行い、レスポンスを取得
+                HttpWebResponse response = null;
 
                 try
                 {
-                    var response = (HttpWebResponse)request.GetResponse();
+                    // パラメータの書き込む
+                    using (var stream = request.GetRequestStream())
+                    {
+                        stream.Write(postDataBytes, 0, postDataBytes.Length);
+                    }
+
+                    // HTTP通信を行い、レスポンスを取得
+                    response = (HttpWebResponse)request.GetResponse();
 
                     var receiveStream = response.GetResponseStream();
                     var readStream = new StreamReader(receiveStream, utf8);
@@ -312,11 +317,15 @@ namespace dynamicLogistics.Control
                 }
                 catch (Exception e)
                 {
-                    if (e is System.Net.WebException we && we.Response != null)
-                    {
-                        rtn = false;
-                    }
+                    rtn = false;
                     msg = e.Message+"\r\n\r\n"+postData;
+                }
+                finally
+                {
+                    if (response != null)
+                    {
+                        response.Close();
+                    }
                 }
             }
             return rtn;

@@ -68,11 +68,11 @@ namespace ECAddin.BCart.Control
                     {
                         xlWSA.Range[this.title.COLBカート受注ID + row.ToString()].Interior.Color = ColorTranslator.ToOle(Color.Yellow);
                     }
-                    if (this.title.COLBカート受注ID != "")
+                    if (this.title.COLBカート受注番号 != "")
                     {
                         xlWSA.Range[this.title.COLBカート受注番号 + row.ToString()].Interior.Color = ColorTranslator.ToOle(Color.Yellow);
                     }
-                    if (this.title.COLBカート受注ID != "")
+                    if (this.title.COLBカート発送ID != "")
                     {
                         xlWSA.Range[this.title.COLBカート発送ID + row.ToString()].Interior.Color = ColorTranslator.ToOle(Color.Yellow);
                     }
@@ -169,6 +169,10 @@ namespace ECAddin.BCart.Control
             else
             {
                 this.未配送リスト = bCartapi.GetUnshipOrder(accesstoken, out errcd);
+            }
+            if (errcd != "")
+            {
+                throw new Exception(errcd);
             }
         }
 
