@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json.Linq;
@@ -71,6 +72,14 @@ namespace ECAddin.Tests
             });
         }
 
+        /// <summary>
+        /// a(0)～a(n-1) を別々のスレッドで同時に実行する
+        /// </summary>
+        static void 同時に(int n, Action<int> a)
+        {
+            Task.WaitAll(Enumerable.Range(0, n).Select(i => Task.Factory.StartNew(() => a(i), TaskCreationOptions.LongRunning)).ToArray());
+        }
+
         static string 状況(サーバー srv, int id)
         {
             return (string)srv.データ()["bcart"]["stores"][0]["orders"].OfType<JObject>().Single(o => (int)o["id"] == id)["status"];
@@ -111,6 +120,30 @@ namespace ECAddin.Tests
             }
             Assert.Equal(new[] { "1001|6000|" + 今日 + "BCT6000" }, 照会("SELECT id, 受付番号, 東商マート伝票番号 FROM BCT_受注"));
             Assert.Equal(new[] { "BCT|6000|" + 今日, "YHO|7000|" + 今日 }, 照会("SELECT * FROM CTL_番号 ORDER BY チャネル"));
+        }
+
+        [Fact]
+        public void 同時の採番_同じチャネルの伝票番号と受付番号は重ならない()
+        {
+            // 8 人が同時に新規注文を保存する（前日の番号からの日替わりを含む）。タスカルの受付番号も同時に 8 件
+            実行SQL("INSERT INTO CTL_番号 VALUES ('BCT', 6123, '" + DateTime.Now.AddDays(-1).ToString("yyyyMMdd") + "'), ('TASUCALL', 1000000, '')");
+            var a = ConfigurationManager.AppSettings;
+            var db = new interfaceMgr.DBServer { server = a["db.Server"], localport = Convert.ToUInt32(a["db.LocalPort"]), dbuser = a["db.User"], dbpassword = a["db.Password"], dbname = a["db.Name"] };
+            同時に(8, i => new dynamicTMS受注BCT.Control.受注().保存(db, "新規注文", new List<interfaceMgr.注文情報Model> { new interfaceMgr.注文情報Model { HD = new interfaceMgr.注文ヘッダModel { id = 3001 + i, status = "新規注文" },
+                DTL = new List<interfaceMgr.注文明細Model>(), LOGI = new List<interfaceMgr.出荷Model>(), Totals = new List<interfaceMgr.税別合計Model>() } }));
+            Assert.Equal(Enumerable.Range(6000, 8).Select(n => n + "|" + 今日 + "BCT" + n), 照会("SELECT 受付番号, 東商マート伝票番号 FROM BCT_受注 ORDER BY 受付番号"));
+
+            var 受付番号 = new long[8];
+            同時に(8, i =>
+            {
+                using (var con = 接続())
+                using (var tran = con.BeginTransaction())
+                {
+                    受付番号[i] = dynamicTMS受注BCT.Control.TMS伝票番号Ctrl.Getタスカル受付番号(con, "TASUCALL").受付番号;
+                    tran.Commit();
+                }
+            });
+            Assert.Equal(Enumerable.Range(1000001, 8).Select(n => (long)n), 受付番号.OrderBy(n => n));
         }
 
         [Fact]

@@ -20,10 +20,10 @@ namespace dynamicTMS受注BCT.Control
                 return tm;
             }
 
-            //TMS伝票番号を取得
+            //TMS伝票番号を取得（チャネルの行は呼び出し側のトランザクションが終わるまで他の採番を待たせる）
             try
             {
-                using (MySqlCommand cmd_s = new MySqlCommand(@"SELECT 番号 FROM CTL_番号 WHERE チャネル=@channel AND 年月日=@ymd", con))
+                using (MySqlCommand cmd_s = new MySqlCommand(@"SELECT 番号 FROM CTL_番号 WHERE チャネル=@channel AND 年月日=@ymd FOR UPDATE", con))
                 {
                     cmd_s.CommandType = System.Data.CommandType.Text;
                     cmd_s.Parameters.AddWithValue("@channel", channel);
@@ -123,10 +123,10 @@ namespace dynamicTMS受注BCT.Control
             bool targetFlg = true;
             long number = 0;
 
-            //TMS伝票番号を取得
+            //TMS伝票番号を取得（チャネルの行は呼び出し側のトランザクションが終わるまで他の採番を待たせる）
             try
             {
-                using (MySqlCommand cmd_s = new MySqlCommand(@"SELECT 番号 FROM CTL_番号 WHERE チャネル=@channel", con))
+                using (MySqlCommand cmd_s = new MySqlCommand(@"SELECT 番号 FROM CTL_番号 WHERE チャネル=@channel FOR UPDATE", con))
                 {
                     cmd_s.CommandType = System.Data.CommandType.Text;
                     cmd_s.Parameters.AddWithValue("@channel", channel);

@@ -193,7 +193,7 @@ namespace dynamicTMS受注BCT.Control
                     result = BCart受注情報Ctrl.受注データ保存(dbinfo, bcartOrd, pmtno, out sErr);  //伝票番号採番
                     if (!result)
                     {
-                        sErr = "Bカートデータのデータベースへの保存失敗";
+                        throw new Exception("Bカートデータのデータベースへの保存失敗:" + sErr);
                     }
                 }
 
