@@ -4,6 +4,8 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using interfaceMgr;
 using Microsoft.Office.Tools.Ribbon;
@@ -35,14 +37,14 @@ namespace ECAddin.Tests
         }
 
         /// <summary>
-        /// 対象ストア選択（データ取得・在庫更新）で 対応状況 と 変更値（ストアの ステータス変更値 カスタム1）を選んで実行し、閉じる
+        /// 対象ストア選択（データ取得・在庫更新）で 対応状況 と 変更値（既定はストアの ステータス変更値 カスタム1）を選んで実行し、閉じる
         /// </summary>
-        static List<string> ストア実行(RibbonButton ボタン, string 対応状況 = null)
+        static List<string> ストア実行(RibbonButton ボタン, string 対応状況 = null, string 変更値 = "カスタム1")
         {
             return 画面.実行(() => ボタン.PerformClick(), f =>
             {
                 画面.項目<ComboBox>(f, "comboBoxストア情報").Text = "BCartShop";
-                画面.項目<ComboBox>(f, "comboBox変更値").Text = "カスタム1";
+                画面.項目<ComboBox>(f, "comboBox変更値").Text = 変更値;
                 ComboBox st = 画面.項目<ComboBox>(f, "comboBox対応状況");
                 if (対応状況 != null) st.SelectedItem = st.Items.Cast<object>().First(i => i.ToString() == 対応状況);
                 画面.押す(f, "buttonBCartストア選択決定_Click");
@@ -63,10 +65,42 @@ namespace ECAddin.Tests
 
         static int[] 在庫(サーバー srv) => srv.データ()["bcart"]["stores"][0]["product_stock"].Select(p => (int)p["stock"]).ToArray();
 
+        /// <summary>
+        /// 代役の代わりに BCart.URL のポートで答える HTTP サーバー: 最初の 失敗 回は 503、そのあとは 200 で 本文 を返す
+        /// （一時的に使えない API や、JSON でない応答の代わり）
+        /// </summary>
+        static HttpListener 応答(int 失敗, string 本文)
+        {
+            var l = new HttpListener();
+            l.Prefixes.Add(ConfigurationManager.AppSettings["BCart.URL"] + "/");
+            l.Start();
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = l.GetContext();
+                        bool ng = 失敗-- > 0;
+                        byte[] b = Encoding.UTF8.GetBytes(ng ? "Service Unavailable" : 本文);
+                        c.Response.StatusCode = ng ? 503 : 200;
+                        c.Response.KeepAlive = false;
+                        c.Response.OutputStream.Write(b, 0, b.Length);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception) { } // 閉じると GetContext が例外で終わる
+            }) { IsBackground = true }.Start();
+            return l;
+        }
+
+        const string 保守画面 = "<html><body>ただいまメンテナンス中です。</body></html>";
+
         [Fact]
         public void データ取得_新規注文を明細1行ずつシートに展開しステータスをカスタム1に変える()
         {
-            using (var srv = new サーバー())
+            // Bカートは文字列を HTML エンティティで返す
+            using (var srv = new サーバー(d => d["bcart"]["stores"][0]["orders"][0]["customer_comp_name"] = "株式会社&quot;山田&quot; &amp; Co."))
             {
                 Excel.Worksheet ws;
                 RibbonEC rib = 起動(out ws);
@@ -77,8 +111,32 @@ namespace ECAddin.Tests
                 Assert.StartsWith("BCart新規注文", ws.Name);
                 Assert.Equal(2, 環境.行(ws).Count); // 見出しと 1001 の明細1行
                 Assert.Equal("1001|B1001|P1-01|7001", string.Join("|", new[] { "id", "code", "明細_product_no", "出荷_id" }.Select(t => 環境.値(ws, t, 2))));
+                Assert.Equal("株式会社\"山田\" & Co.", 環境.値(ws, "customer_comp_name", 2));
                 Assert.Equal("カスタム1", 状況(srv, 1001));
             }
+        }
+
+        [Fact]
+        public void データ取得_ステータス変更に失敗したら成功とせずエラーを出す()
+        {
+            using (var srv = new サーバー())
+            {
+                // Bカートが受け付けない変更値（対応状況の表示名）
+                Excel.Worksheet ws;
+                RibbonEC rib = 起動(out ws);
+                var msgs = ストア実行(rib.buttonデータ取得, "新規注文", "処理中");
+                Assert.Equal(new[] { "Bカートへ【新規注文】データ問合せしますか。\r\n※ダウンロード後は【新規注文】から【処理中】へステータスが変更されます。",
+                    "ダウンロード終了しましたが、ステータス変更でエラーが発生しました。\r\nUpdateOrderStatus(100)指定されたカート側のオーダーID「1001」の対応状況更新に失敗しました。\r\nステータスはそのままです。管理サイトから該当データを変更してください。" }, msgs);
+                Assert.Equal("新規注文", 状況(srv, 1001));
+            }
+
+            // JSON でない応答
+            string msg;
+            using (応答(0, 保守画面))
+            {
+                Assert.False(BCart.Control.注文制御.UpdateOrderStatus("bcart-token-1", 1001, "カスタム1", out msg));
+            }
+            Assert.StartsWith("UpdateOrderStatus(100)指定されたカート側のオーダーID「1001」の対応状況更新に失敗しました。：", msg);
         }
 
         [Fact]
@@ -104,6 +162,38 @@ namespace ECAddin.Tests
 
                 Assert.Equal(new[] { "Bカートサイトに在庫更新を行いました。サイトに反映されるまでしばらくお待ちください。" }, msgs);
                 Assert.Equal(new[] { 5, 20, 12 }, 在庫(srv));
+            }
+        }
+
+        [Fact]
+        public void 在庫更新_読めない行や送れなかった在庫は異常終了を出す()
+        {
+            object[] 見出し = { "コード", "セットID", "在庫数" };
+            Excel.Worksheet ws;
+            // 在庫数が数でない（送らない）
+            RibbonEC rib = 起動(out ws, 見出し, new object[] { "P1-01", 301, "五" });
+            Assert.StartsWith("異常終了しました。\r\n\r\n", ストア実行(rib.button在庫更新).Single());
+
+            // Bカートに無いコード
+            using (var srv = new サーバー())
+            {
+                rib = 起動(out ws, 見出し, new object[] { "P9-99", 309, 5 });
+                Assert.Equal(new[] { "異常終了しました。\r\n\r\nThe remote server returned an error: (400) Bad Request.：在庫情報項目に誤りがないか確認の上再実行ください。" }, ストア実行(rib.button在庫更新));
+                Assert.Equal(new[] { 10, 20, 0 }, 在庫(srv));
+            }
+
+            // JSON でない応答
+            using (応答(0, 保守画面))
+            {
+                rib = 起動(out ws, 見出し, new object[] { "P1-01", 301, 5 });
+                Assert.StartsWith("異常終了しました。\r\n\r\n", ストア実行(rib.button在庫更新).Single());
+            }
+
+            // 101 行（100 行ずつ送る）で最初の送信が一時的に失敗する
+            using (応答(1, "{\"product_stock\":[]}"))
+            {
+                rib = 起動(out ws, new[] { 見出し }.Concat(Enumerable.Range(1, 101).Select(i => new object[] { "P1-01", 301, i })).ToArray());
+                Assert.Equal(new[] { "異常終了しました。\r\n\r\nThe remote server returned an error: (503) Service Unavailable.：在庫情報項目に誤りがないか確認の上再実行ください。" }, ストア実行(rib.button在庫更新));
             }
         }
 

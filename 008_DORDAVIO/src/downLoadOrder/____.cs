@@ -2,8 +2,10 @@ using ECAddin.BCart.Model;
 using interfaceMgr;
 using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Net.Http;
 using System.Net;
@@ -53,7 +55,7 @@ namespace ECAddin.BCart.Control
                     if (httpResponse != null)
                     {
                         string gstr = httpResponse.Result.Content.ReadAsStringAsync().Result;
-                        gstr = HttpUtility.HtmlDecode(gstr);
+                        gstr = HtmlDecodeValues(gstr);
                         //取得したオーダーが配列（オーダー情報が返却された場合）の場合
                         try
                         {
@@ -197,7 +199,7 @@ namespace ECAddin.BCart.Control
                             try
                             {
                                 dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr.ToString())["errors"];
-                                Erros erors = dyc as Erros;
+                                string erors = JsonConvert.SerializeObject(dyc);
                                 msg = MethodBase.GetCurrentMethod().Name + "(600)オーダーなし：" + strUrl + ":" + erors.ToString();
                             }
                             catch
@@ -248,6 +250,31 @@ namespace ECAddin.BCart.Control
                 msg = MethodBase.GetCurrentMethod().Name + "(100)" + ex.Message;
             }
             return retOrders;
+        }
+
+        /// <summary>
+        /// JSON の文字列値ごとに HTML エンティティを戻す（JSON でない応答はそのまま返す）
+        /// </summary>
+        private static string HtmlDecodeValues(string json)
+        {
+            JContainer jc;
+            try
+            {
+                jc = JsonConvert.DeserializeObject<JToken>(json, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }) as JContainer;
+            }
+            catch (JsonException)
+            {
+                return json;
+            }
+            if (jc == null)
+            {
+                return json;
+            }
+            foreach (JValue v in jc.Descendants().OfType<JValue>().Where(x => x.Type == JTokenType.String))
+            {
+                v.Value = HttpUtility.HtmlDecode((string)v.Value);
+            }
+            return jc.ToString(Formatting.None);
         }
 
         /// <summary>
@@ -303,11 +330,18 @@ namespace ECAddin.BCart.Control
             httpWebRequest.Accept = "application/json";
             httpWebRequest.ContentLength = bytes.Length;
             System.IO.Stream stream = httpWebRequest.GetRequestStream();
-            stream.Write(bytes, 0, bytes.Length);
-            stream.Close();
             try
             {
-                HttpWebResponse webresponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                stream.Write(bytes, 0, bytes.Length);
+            }
+            finally
+            {
+                stream.Close();
+            }
+            HttpWebResponse webresponse = null;
+            try
+            {
+                webresponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 System.IO.Stream st = webresponse.GetResponseStream();
                 var rep = new System.IO.StreamReader(st, enc);
                 dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(rep.ReadToEnd().ToString())["order"];
@@ -331,11 +365,16 @@ namespace ECAddin.BCart.Control
             catch (Exception ex)
             {
                 string strms = ex.Message;
-                if (ex is System.Net.WebException we && we.Response != null)
+                r = false;
+                msg = MethodBase.GetCurrentMethod().Name + "(100)指定されたカート側のオーダーID「" + oid.ToString() + "」の対応状況更新に失敗しました。";
+                if (!(ex is System.Net.WebException we && we.Response != null))
                 {
-                    r = false;
-                    msg = MethodBase.GetCurrentMethod().Name + "(100)指定されたカート側のオーダーID「" + oid.ToString() + "」の対応状況更新に失敗しました。";
+                    msg = msg + "：" + strms;
                 }
+            }
+            finally
+            {
+                if (webresponse != null) webresponse.Close();
             }
             return r;
         }

@@ -22,7 +22,11 @@ namespace ECAddin.BCart.Control
                 {
                     try
                     {
-                        注文制御.UpdateOrderStatus(token, updatestatus, rowords, out msg);
+                        if (!注文制御.UpdateOrderStatus(token, updatestatus, rowords, out msg))
+                        {
+                            r = false;
+                            break;
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -45,7 +49,7 @@ namespace ECAddin.BCart.Control
                 {
                     try
                     {
-                        注文制御.UpdateOrderStatus(token, updatestatus, rowords, out msg);
+                        r = 注文制御.UpdateOrderStatus(token, updatestatus, rowords, out msg);
                     }
                     catch (Exception ex)
                     {

@@ -70,6 +70,10 @@ namespace ECAddin.BCart.Control
                     {
                         在庫モデル m = new 在庫モデル();
                         m.no = strNo;
+                        if (strSetID == "")
+                        {
+                            strSetID = "0";
+                        }
                         m.setid = Convert.ToInt32(strSetID);
                         if (strStock == null || strStock == "")
                         {
@@ -83,6 +87,7 @@ namespace ECAddin.BCart.Control
             }
             catch(Exception ex)
             {
+                blRslt = false;
                 msg = ex.Message;
             }
 
@@ -91,7 +96,7 @@ namespace ECAddin.BCart.Control
                 if (lstStock.Count > 0)
                 {
                     List<ProductStockModel> oRslt = new List<ProductStockModel>();
-                    UpdateCtrl(lstStock, out oRslt, accesstoken, out msg);
+                    blRslt = UpdateCtrl(lstStock, out oRslt, accesstoken, out msg);
                 }
             }
 
@@ -106,6 +111,7 @@ namespace ECAddin.BCart.Control
             rslt = new List<ProductStockModel>();
 
             List<在庫モデル> lstActive = new List<在庫モデル>();
+            List<ProductStockModel> lstRslt;
             int iActiveCnt = 0;
 
             try
@@ -116,7 +122,8 @@ namespace ECAddin.BCart.Control
                     {
                         if (lstActive.Count > 0)
                         {
-                            blRslt = Update(lstActive, out rslt, accesstoken, out msg);
+                            blRslt = Update(lstActive, out lstRslt, accesstoken, out msg);
+                            rslt.AddRange(lstRslt);
                             if ( !blRslt || msg != "" )
                             {
                                 break;
@@ -129,9 +136,10 @@ namespace ECAddin.BCart.Control
                     lstActive.Add(m);
                 }
 
-                if (lstActive.Count > 0)
+                if (blRslt && msg == "" && lstActive.Count > 0)
                 {
-                    blRslt = Update(lstActive, out rslt, accesstoken, out msg);
+                    blRslt = Update(lstActive, out lstRslt, accesstoken, out msg);
+                    rslt.AddRange(lstRslt);
                 }
 
             }
@@ -205,15 +213,22 @@ namespace ECAddin.BCart.Control
 
             // 送信データ用のStreamを取得
             Stream reqStream = webreq.GetRequestStream();
-            // reqStreamに送信データバイト型配列を書き込む
-            reqStream.Write(postDataBytes, 0, postDataBytes.Length);
-            // ストリームを閉じる
-            reqStream.Close();
+            try
+            {
+                // reqStreamに送信データバイト型配列を書き込む
+                reqStream.Write(postDataBytes, 0, postDataBytes.Length);
+            }
+            finally
+            {
+                // ストリームを閉じる
+                reqStream.Close();
+            }
 
+            HttpWebResponse res = null;
             try
             {
 
-                HttpWebResponse res = (HttpWebResponse)webreq.GetResponse();
+                res = (HttpWebResponse)webreq.GetResponse();
                 Stream resStream = res.GetResponseStream();
                 StreamReader sr = new StreamReader(resStream, objEncoding);
 
@@ -251,12 +266,18 @@ namespace ECAddin.BCart.Control
             catch (Exception ex)
             {
 
+                blRslt = false;
+                msg = ex.Message;
                 if (ex is System.Net.WebException we && we.Response != null)
                 {
-                    blRslt = false;
                     msg = ex.Message + "：在庫情報項目に誤りがないか確認の上再実行ください。";
                 }
 
+            }
+            finally
+            {
+                // 応答を閉じる（解析で例外になっても接続を残さない）
+                if (res != null) res.Close();
             }
 
             return blRslt;

@@ -77,6 +77,7 @@ namespace ECAddin.BCart.View
                 storelist.Add(model);
             }
             保存();
+            SetComboBox();
         }
         private void バックアップファイルからの読み込みToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -89,7 +90,15 @@ namespace ECAddin.BCart.View
                 //保存先のパス
                 string copyfilepath = System.IO.Path.Combine(nowdirPath, ConfigurationManager.AppSettings["AppConfigName"]);
 
-                File.Copy(source, copyfilepath, true);
+                try
+                {
+                    File.Copy(source, copyfilepath, true);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "予期しないエラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 //load
                 ini();
             }

@@ -70,6 +70,12 @@ namespace ECAddin.BCart.View
                 System.Windows.Forms.Application.DoEvents();
 
                 ECAddin.DORDAVIO.Model.StoreBCartAppConfModel tmp = storelist.Find(r => r.ストア名 == comboBoxストア情報.Text);
+                if (tmp == null)
+                {
+                    MessageBox.Show("ストアを選択してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.buttonBCartストア選択決定.Enabled = true;
+                    return;
+                }
                 tmp.ステータス変更値 = comboBox変更値.Text;
                 switch (procType)
                 {
@@ -160,7 +166,7 @@ namespace ECAddin.BCart.View
                 int slpsec = 0;
                 try
                 {
-                    slpsec = Convert.ToInt32(ConfigurationManager.AppSettings["BCart.待機秒数"]);
+                    slpsec = int.Parse(ConfigurationManager.AppSettings["BCart.待機秒数"]);
                 }
                 catch
                 {
@@ -170,7 +176,7 @@ namespace ECAddin.BCart.View
                 int iustreturn = 100; // 取込件数上限
                 try
                 {
-                    iustreturn = Convert.ToInt32(ConfigurationManager.AppSettings["BCart.一括取得最大件数（最大100まで）"]);
+                    iustreturn = int.Parse(ConfigurationManager.AppSettings["BCart.一括取得最大件数（最大100まで）"]);
                 }
                 catch
                 {
@@ -229,6 +235,7 @@ namespace ECAddin.BCart.View
                                 rtnMsg = "ダウンロード終了しましたがエラーが発生しています。" + "\r\n" + "カート側ステータスは変更されません。" + "\r\n" + rtnMsg;
                                 mbi = MessageBoxIcon.Error;
                                 title = "異常終了:カート側ステータスは変更されません。";
+                                MessageBox.Show(rtnMsg, title, MessageBoxButtons.OK, mbi);
                             }
                             else
                             {
@@ -252,7 +259,6 @@ namespace ECAddin.BCart.View
                                                 + "\r\n" + "なお、ステータスはそのままです。" + "管理サイトから該当データを変更してください。", "終了", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 }
                             }
-                            MessageBox.Show(rtnMsg, title, MessageBoxButtons.OK, mbi);
                         }
                         else
                         {
@@ -285,12 +291,15 @@ namespace ECAddin.BCart.View
             {
                 if (ECAddin.BCart.Control.在庫制御.UpdateCtrl(this.xlWSA, mdl.トークン, out rtnMsg))
                 {
-                    System.Windows.Forms.Clipboard.SetDataObject(xlSheetstring);
-                    IDataObject ido = Clipboard.GetDataObject();
-                    if (ido.GetDataPresent(DataFormats.Text))
+                    if (xlSheetstring != "")
                     {
-                        this.xlWSA.get_Range("D1", System.Type.Missing).PasteSpecial(Microsoft.Office.Interop.Excel.XlPasteType.xlPasteAll,
-                            Microsoft.Office.Interop.Excel.XlPasteSpecialOperation.xlPasteSpecialOperationNone);
+                        System.Windows.Forms.Clipboard.SetDataObject(xlSheetstring);
+                        IDataObject ido = Clipboard.GetDataObject();
+                        if (ido.GetDataPresent(DataFormats.Text))
+                        {
+                            this.xlWSA.get_Range("D1", System.Type.Missing).PasteSpecial(Microsoft.Office.Interop.Excel.XlPasteType.xlPasteAll,
+                                Microsoft.Office.Interop.Excel.XlPasteSpecialOperation.xlPasteSpecialOperationNone);
+                        }
                     }
                     MessageBox.Show("Bカートサイトに在庫更新を行いました。" + "サイトに反映されるまでしばらくお待ちください。", "終了", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
