@@ -116,11 +116,12 @@ namespace ECAddin.Tests
             string backup = 環境.バックアップ(c => c.Replace("value=\"Yahooテスト店\"", "value=\"復元Yahoo店\""));
             接続情報(rib.buttonICONYahoo, f =>
             {
-                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"),
+                    dlg => { Environment.CurrentDirectory = Path.GetDirectoryName(backup); 画面.ファイルを選ぶ(dlg, backup); }); // Windows のダイアログは現在のフォルダを移す
                 items = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
             });
             Assert.Equal(new[] { "復元Yahoo店" }, items);
-            Assert.Equal(File.ReadAllText(backup), File.ReadAllText("ECAddin.dll.config"));
+            Assert.Equal(File.ReadAllText(backup), File.ReadAllText(Path.Combine(AppConfCtrl.AppConfigDir, "ECAddin.dll.config")));
         }
 
         [Fact]
@@ -158,7 +159,8 @@ namespace ECAddin.Tests
             string[] items = null, 削除後 = null;
             接続情報(rib.buttonICONBCart, f =>
             {
-                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"), dlg => 画面.ファイルを選ぶ(dlg, backup));
+                画面.実行(() => 画面.押す(f, "バックアップファイルからの読み込みToolStripMenuItem_Click"),
+                    dlg => { Environment.CurrentDirectory = Path.GetDirectoryName(backup); 画面.ファイルを選ぶ(dlg, backup); }); // Windows のダイアログは現在のフォルダを移す
                 items = 画面.項目<ComboBox>(f, "comboBoxストア情報").Items.Cast<string>().ToArray();
             });
             Assert.Equal(new[] { "復元店", "二号店" }, items);

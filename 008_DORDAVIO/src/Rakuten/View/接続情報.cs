@@ -93,15 +93,12 @@ namespace ECAddin.Rakuten.View
         }
         private void バックアップファイルからの読み込みToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            //カレントパスを取得（ファイルを開くダイアログが選んだファイルのフォルダに移すので戻す）
-            string nowdirPath = System.Environment.CurrentDirectory;
             //ファイルを指定
             string source = FileSelecterCtrl.ファイルを開く("CONFIG", "config");
-            System.Environment.CurrentDirectory = nowdirPath;
             if (source != "")
             {
-                //保存先のパス
-                string copyfilepath = System.IO.Path.Combine(System.Environment.CurrentDirectory, ConfigurationManager.AppSettings["AppConfigName"]);
+                //保存先のパス（AppConfCtrl が読み書きするフォルダ。ダイアログでカレントフォルダが変わっても変えない）
+                string copyfilepath = System.IO.Path.Combine(AppConfCtrl.AppConfigDir, ConfigurationManager.AppSettings["AppConfigName"]);
 
                 File.Copy(source, copyfilepath, true);
                 //load

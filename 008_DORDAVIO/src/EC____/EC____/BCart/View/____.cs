@@ -85,8 +85,8 @@ namespace ECAddin.BCart.View
             string source = FileSelecterCtrl.ファイルを開く("CONFIG", "config");
             if (source != "")
             {
-                //カレントパスを取得
-                string nowdirPath = System.Environment.CurrentDirectory;
+                //設定ファイルのフォルダを取得（ダイアログでカレントフォルダが変わっても変えない）
+                string nowdirPath = AppConfCtrl.AppConfigDir;
                 //保存先のパス
                 string copyfilepath = System.IO.Path.Combine(nowdirPath, ConfigurationManager.AppSettings["AppConfigName"]);
 

@@ -34,7 +34,7 @@ namespace ECAddin.Yahoo.View
             string source = FileSelecterCtrl.ファイルを開く("CONFIG", "config");
             if (source != "")
             {
-                System.IO.File.Copy(source, System.IO.Path.Combine(System.Environment.CurrentDirectory, System.Configuration.ConfigurationManager.AppSettings["AppConfigName"]), true);
+                System.IO.File.Copy(source, System.IO.Path.Combine(AppConfCtrl.AppConfigDir, System.Configuration.ConfigurationManager.AppSettings["AppConfigName"]), true);
                 storelist = AppConfigStoreCtrl.GetStoreInfoYahoo();
                 SetComboBox();
             }
