@@ -124,11 +124,4 @@ namespace ECAddin.BCart.Model
         public string shipment_date { get; set; }
         public string status { get; set; }
     }
-
-    /// <summary>
-    /// Bカート エラー（errors）
-    /// </summary>
-    public class Erros
-    {
-    }
 }
