@@ -80,7 +80,7 @@ namespace ECAddin.Tests
         [Fact]
         public void データ取得_期間内の対象状態の注文を明細ごとに展開しキャンセルは除く()
         {
-            using (new MWSデータ())
+            using (var mws = new MWSデータ())
             {
                 Excel.Worksheet ws;
                 RibbonEC rib = 起動(out ws);
@@ -99,11 +99,12 @@ namespace ECAddin.Tests
                 Assert.Equal("SKU-3", 環境.値(ws, "出品者商品番号", 4));
                 Assert.Equal("PROMO-1", 環境.値(ws, "プロモーション情報", 4));
                 Assert.Equal("梅田ビル3F", 環境.値(ws, "配送先住所２", 3));
+                Assert.Equal(((DateTime)mws.データ()["orders"][0]["EarliestShipDate"]).ToString("yyyy/MM/dd HH:mm:ss"), 環境.値(ws, "出荷期間の開始日", 2));
             }
         }
 
         [Fact]
-        public void データ取得_認証エラーと該当データなし()
+        public void データ取得_認証エラーと該当データなしと明細の取得エラー()
         {
             using (new MWSデータ(d => d["orders"] = new JArray()))
             {
@@ -115,6 +116,15 @@ namespace ECAddin.Tests
                 var msgs = 画面.実行(() => rib.buttonデータ取得.PerformClick(), f => ストア実行(f));
                 Assert.Equal("ダウンロードに失敗しました。\r\n\r\nThe AWS Access Key Id you provided does not exist in our records.", msgs[1]);
                 Assert.Equal(0, ws.UsedRowCount);
+            }
+            // 明細が取れなかった注文があれば、後の注文が取れても失敗をその理由とともに出す
+            using (new MWSデータ(d => d["orders"][0]["ItemsError"] = "Request is throttled."))
+            {
+                Excel.Worksheet ws;
+                RibbonEC rib = 起動(out ws);
+                var msgs = 画面.実行(() => rib.buttonデータ取得.PerformClick(), f => ストア実行(f));
+                Assert.Equal("ダウンロードに失敗しました。\r\n\r\nERROR　：　注文商品の一覧取得に失敗しました。SellerID[SELLER1] AmazonOrderID[250-0000001-0000001] Request is throttled.", msgs[1]);
+                Assert.Equal(new[] { "250-0000002-0000002", "250-0000002-0000002" }, 環境.行(ws).Skip(1).Select(r => r[0]));
             }
         }
 
@@ -169,7 +179,9 @@ namespace ECAddin.Tests
                 RibbonEC rib = 起動(out ws, new object[] { "注文番号", "出荷日", "配送番号", "運送会社", "状態" },
                     new object[] { "250-0000001-0000001", "2024/05/01", "987654321098", "佐川急便", "Unshipped" },
                     new object[] { "250-0000002-0000002", "2024/05/01", "555", "ヤマト運輸", "PartiallyShipped" },
-                    new object[] { "250-0000001-0000001", "2024/05/01", "YMT-4455-0002", "ヤマト運輸", "Unshipped" });
+                    new object[] { "250-0000001-0000001", "2024/05/01", "YMT-4455-0002", "ヤマト運輸", "Unshipped" },
+                    new object[] { "250-0000001-0000001", "2024/05/01", "YMT-4455-0002", "ヤマト運輸", "Unshipped" },
+                    new object[] { "250-0000001-0000001", "2024/05/01", "", "", "Unshipped" });
 
                 var msgs = 直接実行(rib, ws, 2);
 
@@ -178,16 +190,18 @@ namespace ECAddin.Tests
                 Assert.Equal("_POST_ORDER_FULFILLMENT_DATA_", (string)feed["FeedType"]);
                 var o1 = mws.データ()["orders"][0];
                 Assert.Equal("Shipped", (string)o1["OrderStatus"]);
-                // 二行に分かれた注文は、どちらの行の送信にも両方の追跡番号が載る
-                Assert.Equal(new[] { "佐川急便 987654321098", "ヤマト運輸 YMT-4455-0002" }, o1["Fulfillments"].Select(x => x["CarrierName"] + " " + x["ShipperTrackingNumber"]).Distinct());
+                // 幾つもの行に分かれた注文は、番号のある行の追跡番号ごとに一つのメッセージで一度だけ送る
+                Assert.Equal(2, feed["Results"].Count());
+                Assert.Equal(new[] { "佐川急便 987654321098", "ヤマト運輸 YMT-4455-0002" }, o1["Fulfillments"].Select(x => x["CarrierName"] + " " + x["ShipperTrackingNumber"]));
                 Assert.Equal("PartiallyShipped", (string)mws.データ()["orders"][1]["OrderStatus"]);
                 Assert.Equal("", ws.GetValue(2, 6) + "");
                 Assert.Equal("状態が対象外のため処理をスキップしました。", ws.GetValue(3, 6));
+                Assert.Equal("状態が対象外のため処理をスキップしました。", ws.GetValue(6, 6));
             }
         }
 
         [Fact]
-        public void 配送番号返却_認証エラーと対象行なし()
+        public void 配送番号返却_認証エラーと対象行なしと見出しの不足()
         {
             using (var mws = new MWSデータ())
             {
@@ -205,6 +219,11 @@ namespace ECAddin.Tests
                 Assert.Equal("配送番号を返却しました。\r\nFeedSubmissionId：1", 直接実行(rib, ws, 2).Single());
                 Assert.Empty(mws.データ()["feeds"].Single()["Results"]);
                 Assert.Equal("状態が対象外のため処理をスキップしました。", ws.GetValue(2, 6));
+
+                // 見出しに「運送会社」が無ければ、読めない行で止めて異常終了を出す
+                ws.SetValue(1, 4, "配送業者");
+                Assert.StartsWith("異常終了しました。\r\n\r\n配送番号返却(300)：", 直接実行(rib, ws, 2).Single());
+                Assert.Single(mws.データ()["feeds"]);
             }
         }
 

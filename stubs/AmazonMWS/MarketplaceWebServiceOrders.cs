@@ -128,7 +128,7 @@ namespace MarketplaceWebServiceOrders
         }
 
         /// <summary>
-        /// 注文商品一覧（未知の注文はエラー）
+        /// 注文商品一覧（未知の注文はエラー。ItemsError のある注文はその文言で要求制限のエラー）
         /// </summary>
         public ListOrderItemsResponse ListOrderItems(ListOrderItemsRequest request)
         {
@@ -138,6 +138,7 @@ namespace MarketplaceWebServiceOrders
                 MwsStore.Seller(d, accessKey, secretKey, request.SellerId, null, Error);
                 JObject o = MwsStore.Orders(d, request.SellerId).FirstOrDefault(x => (string)x["AmazonOrderId"] == request.AmazonOrderId);
                 if (o == null) throw Error(HttpStatusCode.Forbidden, "InvalidParameterValue", "Invalid AmazonOrderId: " + request.AmazonOrderId);
+                if (o["ItemsError"] != null) throw Error(HttpStatusCode.ServiceUnavailable, "RequestThrottled", (string)o["ItemsError"]);
                 var response = new ListOrderItemsResponse();
                 if (o["Items"] != null) response.ListOrderItemsResult.OrderItems = o["Items"].ToObject<List<OrderItem>>();
                 return response;
@@ -219,6 +220,7 @@ namespace MarketplaceWebServiceOrders.Model
         public decimal NumberOfItemsUnshipped { get; set; }
         public string PaymentMethod { get; set; }
         public List<PaymentExecutionDetailItem> PaymentExecutionDetail { get; set; }
+        public DateTime EarliestShipDate { get; set; }
         public DateTime EarliestDeliveryDate { get; set; }
         public DateTime LatestShipDate { get; set; }
         public string MarketplaceId { get; set; }

@@ -32,6 +32,10 @@ namespace ECAddin.Amazon.Control
             alTargetOrderStatus.Add(7);
 
             GetOrders(SellerId, MarketPlaceIDKey, AWSAccessKeyId, SecretKey, ServiceURL, 1, alTargetOrderStatus, out msg);
+            if (msg != "")
+            {
+                ret = false;
+            }
 
             return ret;
         }

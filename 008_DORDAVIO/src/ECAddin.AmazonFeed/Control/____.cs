@@ -93,6 +93,7 @@ namespace ECAddin.AmazonFeed.Control
             }
             catch (Exception ex)
             {
+                ret = false;
                 msg = ex.Message;
             }
 

@@ -127,7 +127,7 @@ namespace ECAddin.Amazon.Control
                                 }
                             }
                         }
-                        try { ロー.出荷期間の開始日 = order.EarliestDeliveryDate.ToString("yyyy/MM/dd HH:mm:ss"); } catch { }
+                        try { ロー.出荷期間の開始日 = order.EarliestShipDate.ToString("yyyy/MM/dd HH:mm:ss"); } catch { }
                         try { ロー.出荷期間の終了日 = order.LatestShipDate.ToString("yyyy/MM/dd HH:mm:ss"); } catch { }
                         try { ロー.マーケットプレイスID = order.MarketplaceId.ToString(); } catch { }
                         try { ロー.購入者名 = (order.BuyerName + "").Replace("'", "''").Replace(",", "，"); } catch { }
@@ -145,13 +145,13 @@ namespace ECAddin.Amazon.Control
                             Application.DoEvents();
 
                             MarketplaceWebServiceOrders.Model.ListOrderItemsResponse dtlresponse = 注文制御.GetOrderDetail(SellerId, MarketPlaceIDKey,
-                                                                    AWSAccessKeyId, SecretKey, ServiceURL, ロー.出品者注文ID, out msg);
+                                                                    AWSAccessKeyId, SecretKey, ServiceURL, ロー.出品者注文ID, out strmsg);
                             //明細照会　呼び出し準備　おわり
 
-                            if (msg != "")
+                            if (strmsg != "")
                             {
                                 ret = false;
-                                strmsg = msg;
+                                msg = strmsg;
                             }
                             else
                             {

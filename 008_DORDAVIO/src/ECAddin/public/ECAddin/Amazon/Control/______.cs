@@ -161,6 +161,7 @@ namespace ECAddin.Amazon.Control
                         msg = "配送番号返却(300)：" + ex.Message;
 
                         blnSts = false;
+                        blnExt = true;
                     }
 
                 }
@@ -200,13 +201,16 @@ namespace ECAddin.Amazon.Control
                                         break;
                                     }
 
-                                    if (strExtraRNo == mdl.AmazonOrderID)
+                                    if (strExtraRNo == mdl.AmazonOrderID && アップは配送番号を取れる列.Contains(intCount))
                                     {
                                         ECAddin.Amazon.Model.CarrierModel flt = new ECAddin.Amazon.Model.CarrierModel();
                                         flt.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intCount.ToString(), Type.Missing].Value2 + "";
                                         flt.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intCount.ToString(), Type.Missing].Value2 + "";
 
-                                        mdl.CarrierLst.Add(flt);
+                                        if (!mdl.CarrierLst.Exists(x => x.ShipperTrackingNumber == flt.ShipperTrackingNumber))
+                                        {
+                                            mdl.CarrierLst.Add(flt);
+                                        }
 
                                     }
 
@@ -219,7 +223,10 @@ namespace ECAddin.Amazon.Control
                                 }
                             }
 
-                            AmazonAppConfModelList.Add(mdl);
+                            if (!AmazonAppConfModelList.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
+                            {
+                                AmazonAppConfModelList.Add(mdl);
+                            }
                         }
                         catch
                         {
@@ -233,7 +240,6 @@ namespace ECAddin.Amazon.Control
             {
                 msg = "配送番号返却(100):" + ex.Message;
 
-                msg = ex.Message;
                 blnSts = false;
             }
 
@@ -242,7 +248,7 @@ namespace ECAddin.Amazon.Control
             {
                 //XML 作成
                 string xmlstr = "";
-                System.IO.Stream st = CreateShippingXML(AmazonAppConfModelList, out msg, out xmlstr);
+                System.IO.Stream st = CreateShippingXML(AmazonAppConfModelList, stramzappcnfmdl.マーチャントID, out msg, out xmlstr);
 
                 if (msg != "")
                 {
@@ -265,7 +271,7 @@ namespace ECAddin.Amazon.Control
 
         }
 
-        private static System.IO.Stream CreateShippingXML(List<ECAddin.Amazon.Model.配送番号返却モデル> lst, out string msg, out string xmlstr)
+        private static System.IO.Stream CreateShippingXML(List<ECAddin.Amazon.Model.配送番号返却モデル> lst, string MerchantID, out string msg, out string xmlstr)
         {
 
             System.IO.Stream st = new System.IO.MemoryStream();
@@ -284,7 +290,7 @@ namespace ECAddin.Amazon.Control
                 XmlElement DocumentVersion = xmlDoc.CreateElement("DocumentVersion");
                 DocumentVersion.InnerText = "1.01";
                 XmlElement MerchantIdentifier = xmlDoc.CreateElement("MerchantIdentifier");
-                MerchantIdentifier.InnerText = "YOUR_MERCHANT_IDENTIFIER";
+                MerchantIdentifier.InnerText = MerchantID;
 
                 Header.AppendChild(DocumentVersion);
                 Header.AppendChild(MerchantIdentifier);
@@ -296,7 +302,9 @@ namespace ECAddin.Amazon.Control
                 AmazonEnvelope.AppendChild(MessageType);
 
                 int cnt = 0;
+                //追跡番号ごとに1メッセージ（FulfillmentData は運送会社と追跡番号を1組だけ持つ）
                 foreach (var l in lst)
+                foreach (var lc in l.CarrierLst)
                 {
                     cnt++;
                     try
@@ -320,16 +328,13 @@ namespace ECAddin.Amazon.Control
 
                         XmlElement FulfillmentData = xmlDoc.CreateElement("FulfillmentData");
 
-                        foreach (var lc in l.CarrierLst)
-                        {
-                            XmlElement CarrierName = xmlDoc.CreateElement("CarrierName");
-                            CarrierName.InnerText = lc.CarrierName;
-                            FulfillmentData.AppendChild(CarrierName);
+                        XmlElement CarrierName = xmlDoc.CreateElement("CarrierName");
+                        CarrierName.InnerText = lc.CarrierName;
+                        FulfillmentData.AppendChild(CarrierName);
 
-                            XmlElement ShipperTrackingNumber = xmlDoc.CreateElement("ShipperTrackingNumber");
-                            ShipperTrackingNumber.InnerText = lc.ShipperTrackingNumber;
-                            FulfillmentData.AppendChild(ShipperTrackingNumber);
-                        }
+                        XmlElement ShipperTrackingNumber = xmlDoc.CreateElement("ShipperTrackingNumber");
+                        ShipperTrackingNumber.InnerText = lc.ShipperTrackingNumber;
+                        FulfillmentData.AppendChild(ShipperTrackingNumber);
 
                         OrderFulfillment.AppendChild(FulfillmentData);
 
