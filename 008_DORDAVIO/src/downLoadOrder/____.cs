@@ -329,14 +329,9 @@ namespace ECAddin.BCart.Control
             httpWebRequest.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
             httpWebRequest.Accept = "application/json";
             httpWebRequest.ContentLength = bytes.Length;
-            System.IO.Stream stream = httpWebRequest.GetRequestStream();
-            try
+            using (System.IO.Stream stream = httpWebRequest.GetRequestStream())
             {
                 stream.Write(bytes, 0, bytes.Length);
-            }
-            finally
-            {
-                stream.Close();
             }
             HttpWebResponse webresponse = null;
             try

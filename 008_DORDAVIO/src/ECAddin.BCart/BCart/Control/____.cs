@@ -211,17 +211,11 @@ namespace ECAddin.BCart.Control
             // 送信データのサイズを指定
             webreq.ContentLength = postDataBytes.Length;
 
-            // 送信データ用のStreamを取得
-            Stream reqStream = webreq.GetRequestStream();
-            try
+            // 送信データ用のStreamを取得（書き込みに失敗しても閉じる）
+            using (Stream reqStream = webreq.GetRequestStream())
             {
                 // reqStreamに送信データバイト型配列を書き込む
                 reqStream.Write(postDataBytes, 0, postDataBytes.Length);
-            }
-            finally
-            {
-                // ストリームを閉じる
-                reqStream.Close();
             }
 
             HttpWebResponse res = null;

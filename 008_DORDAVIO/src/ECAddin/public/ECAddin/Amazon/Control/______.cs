@@ -179,6 +179,11 @@ namespace ECAddin.Amazon.Control
                             ECAddin.Amazon.Model.配送番号返却モデル mdl = new ECAddin.Amazon.Model.配送番号返却モデル();
 
                             mdl.AmazonOrderID = xlWSA.Range[strListAllAMZ注文番号 + lst.ToString(), Type.Missing].Value2 + "";
+                            //同じ注文の2行目以降は、1行目で全行の追跡番号を集めたので飛ばす
+                            if (AmazonAppConfModelList.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
+                            {
+                                continue;
+                            }
                             mdl.FulfillmentDate = xlWSA.Range[strListAfterAMZ出荷日 + lst.ToString(), Type.Missing].Value2 + "";
                             mdl.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + lst.ToString(), Type.Missing].Value2 + "";
                             mdl.CarrierName = xlWSA.Range[strListAllAMZ企業名 + lst.ToString(), Type.Missing].Value2 + "";
@@ -223,10 +228,7 @@ namespace ECAddin.Amazon.Control
                                 }
                             }
 
-                            if (!AmazonAppConfModelList.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
-                            {
-                                AmazonAppConfModelList.Add(mdl);
-                            }
+                            AmazonAppConfModelList.Add(mdl);
                         }
                         catch
                         {
