@@ -11,9 +11,9 @@ namespace interfaceMgr
     /// </summary>
     public interface interfaceLog
     {
-        void OutputPrintLog(string filename, string extentioin, string msg, bool flgパラメータのみ = false);
-        void OutputPrintErrLog(string filename, string extentioin, string msg, Exception ex);
-        void OpenLogFolder(string folterpath = "");
+        void OutputPrintLog(string filename, string extension, string msg, bool flgパラメータのみ = false);
+        void OutputPrintErrLog(string filename, string extension, string msg, Exception ex);
+        void OpenLogFolder(string folderpath = "");
     }
 
     /// <summary>

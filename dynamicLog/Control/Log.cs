@@ -7,16 +7,16 @@ namespace dynamicLog.Control
 {
     public class Log : interfaceMgr.interfaceLog
     {
-        public void OutputPrintLog(string filename, string extentioin, string msg, bool flgパラメータのみ = false)
+        public void OutputPrintLog(string filename, string extension, string msg, bool flgパラメータのみ = false)
         {
 
             DateTime dt = System.DateTime.Now;
 
-            string logdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
+            string logdir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
             Directory.CreateDirectory(logdir);
 
-            string path = System.IO.Path.Combine(logdir, filename + dt.ToString("dd") + "." + extentioin);
-            string nextday = System.IO.Path.Combine(logdir, filename + dt.AddDays(1).ToString("dd") + "." + extentioin);
+            string path = Path.Combine(logdir, filename + dt.ToString("dd") + "." + extension);
+            string nextday = Path.Combine(logdir, filename + dt.AddDays(1).ToString("dd") + "." + extension);
             File.Delete(nextday);
 
 
@@ -47,16 +47,16 @@ namespace dynamicLog.Control
             }
         }
 
-        public void OutputPrintErrLog(string filename, string extentioin, string msg, Exception ex)
+        public void OutputPrintErrLog(string filename, string extension, string msg, Exception ex)
         {
 
             DateTime dt = System.DateTime.Now;
 
-            string logdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
+            string logdir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
             Directory.CreateDirectory(logdir);
 
-            string path = System.IO.Path.Combine(logdir, filename + dt.ToString("dd") + "." + extentioin);
-            string nextday = System.IO.Path.Combine(logdir, filename + dt.AddDays(1).ToString("dd") + "." + extentioin);
+            string path = Path.Combine(logdir, filename + dt.ToString("dd") + "." + extension);
+            string nextday = Path.Combine(logdir, filename + dt.AddDays(1).ToString("dd") + "." + extension);
             File.Delete(nextday);
 
 
@@ -84,18 +84,18 @@ namespace dynamicLog.Control
             }
         }
 
-        public void OpenLogFolder(string folterpath = "")
+        public void OpenLogFolder(string folderpath = "")
         {
 
             string logdir = "";
-            if (folterpath == "")
+            if (folderpath == "")
             {
-                logdir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
+                logdir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
                 Directory.CreateDirectory(logdir);
             }
             else
             {
-                logdir = folterpath;
+                logdir = folderpath;
             }
 
             ProcessStartInfo pi = new ProcessStartInfo();
