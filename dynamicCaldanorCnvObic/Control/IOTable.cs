@@ -21,7 +21,7 @@ namespace dynamicCaldanorCnvObic.Control
 
             try
             {
-                string filepath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obicmdl.cnv");
+                string filepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obicmdl.cnv");
 
                 if (CheckExists(filepath))
                 {
@@ -57,7 +57,7 @@ namespace dynamicCaldanorCnvObic.Control
         {
             try
             {
-                string filepath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obicmdl.cnv");
+                string filepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "obicmdl.cnv");
 
                 //ファイルStreamWriterオブジェクトを生成
                 using (var sw = new System.IO.StreamWriter(filepath, false, Encoding.GetEncoding("Shift-JIS")))
