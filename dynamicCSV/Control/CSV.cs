@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using static System.Net.Mime.MediaTypeNames;
 using interfaceMgr;
-using System.IO.Compression;
-using System.Data.Common;
 
 namespace dynamicCSV.Control
 {
@@ -44,7 +41,7 @@ namespace dynamicCSV.Control
         {
             try
             {
-                OutPut(sw, columns, EnclosedCharacters, (int)outputTxtType.csv);
+                OutPut(sw, columns, EnclosedCharacters, outputTxtType.csv);
             }
             catch
             {
@@ -59,7 +56,7 @@ namespace dynamicCSV.Control
         {
             try
             {
-                OutPut(sw, columns, EnclosedCharacters, (int)outputTxtType.tab);
+                OutPut(sw, columns, EnclosedCharacters, outputTxtType.tab);
             }
             catch
             {
@@ -70,7 +67,7 @@ namespace dynamicCSV.Control
         /// <summary>
         /// 出力
         /// </summary>
-        private void OutPut(StreamWriter sw, List<string> columns, string EnclosedCharacters, int OutputTxtType)
+        private void OutPut(StreamWriter sw, List<string> columns, string EnclosedCharacters, outputTxtType OutputTxtType)
         {
             try
             {
@@ -87,10 +84,10 @@ namespace dynamicCSV.Control
                     {
                         switch (OutputTxtType)
                         {
-                            case (int)outputTxtType.csv:
+                            case outputTxtType.csv:
                                 outputText = outputText + "," + EnclosedCharacters + s + EnclosedCharacters;
                                 break;
-                            case (int)outputTxtType.tab:
+                            case outputTxtType.tab:
                                 outputText = outputText + "\t" + EnclosedCharacters + s + EnclosedCharacters;
                                 break;
                         }
