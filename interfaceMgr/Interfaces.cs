@@ -56,7 +56,7 @@ namespace interfaceMgr
         string GetShippingToTelColumn(Worksheet xlWSA, int row, string targetname);
         string GetTargetHeaderNameColumn(Worksheet xlWSA, int row, string targetname);
         bool InsertCol(Worksheet xlWSA, string targetcol);
-        void ShowBCartOrderInfo(List<OrderModel> OrderList, List<OrderDtlModel> DtlList, Range rgBCartID, Range rgBCartCD, Range rgOrderDate, 参照元お届先情報 ReferenceInfo);
+        void ShowBCartOrderInfo(List<OrderModel> OrderList, List<OrderDtlModel> DtlList, Range rgBCartID, Range rgBCartCD, Range rgShipID, 参照元お届先情報 ReferenceInfo);
     }
 
     /// <summary>

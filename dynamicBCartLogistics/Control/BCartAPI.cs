@@ -100,7 +100,7 @@ namespace dynamicBCartLogistics.Control
                     if (response != null)
                     {
                         string responseData = response.Result.Content.ReadAsStringAsync().Result;
-                        var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData.ToString());
+                        var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData);
 
                         dynamic result = json["logistics"];
 
@@ -147,7 +147,7 @@ namespace dynamicBCartLogistics.Control
                     if (response != null)
                     {
                         string responseData = response.Result.Content.ReadAsStringAsync().Result;
-                        var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData.ToString());
+                        var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData);
                         dynamic result = json["order_products"];
 
                         dtl = JsonConvert.DeserializeObject<List<OrderDtlModel>>(JsonConvert.SerializeObject(result));
@@ -164,13 +164,13 @@ namespace dynamicBCartLogistics.Control
                         if (response != null)
                         {
                             string responseData = response.Result.Content.ReadAsStringAsync().Result;
-                            var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData.ToString());
+                            var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData);
                             dynamic result = json["orders"];
 
-                            List<OrderModel> aa = JsonConvert.DeserializeObject<List<OrderModel>>(JsonConvert.SerializeObject(result));
-                            if (aa.Count > 0)
+                            List<OrderModel> orders = JsonConvert.DeserializeObject<List<OrderModel>>(JsonConvert.SerializeObject(result));
+                            if (orders.Count > 0)
                             {
-                                odr = aa[0];
+                                odr = orders[0];
                             }
                         }
                     }
@@ -194,9 +194,8 @@ namespace dynamicBCartLogistics.Control
         public bool UpdateShippingNo(string accesstoken, List<LogisticsModel> datList, out List<LogisticsModel> rslt, out string msg)
         {
             bool blnProc = true;
-            string Json = "";
+            string postData = "";
             rslt = new List<LogisticsModel>();
-            Encoding encode = Encoding.GetEncoding("UTF-8");
             msg = "";
 
             if (datList.Count == 0)
@@ -216,19 +215,19 @@ namespace dynamicBCartLogistics.Control
                             i++;
                             if (i == 0)
                             {
-                                Json = "logistics[" + i.ToString() + "][id]=" + dat.id;
+                                postData = "logistics[" + i.ToString() + "][id]=" + dat.id;
                             }
                             else
                             {
-                                Json = Json + "&logistics[" + i.ToString() + "][id]=" + dat.id;
+                                postData = postData + "&logistics[" + i.ToString() + "][id]=" + dat.id;
                             }
-                            Json = Json + "&logistics[" + i.ToString() + "][shipment_code]=" + HttpUtility.UrlEncode(dat.shipment_code, Encoding.UTF8);
-                            Json = Json + "&logistics[" + i.ToString() + "][delivery_code]=" + HttpUtility.UrlEncode(dat.delivery_code, Encoding.UTF8);
-                            Json = Json + "&logistics[" + i.ToString() + "][status]=" + HttpUtility.UrlEncode("発送済", Encoding.UTF8);
+                            postData = postData + "&logistics[" + i.ToString() + "][shipment_code]=" + HttpUtility.UrlEncode(dat.shipment_code, Encoding.UTF8);
+                            postData = postData + "&logistics[" + i.ToString() + "][delivery_code]=" + HttpUtility.UrlEncode(dat.delivery_code, Encoding.UTF8);
+                            postData = postData + "&logistics[" + i.ToString() + "][status]=" + HttpUtility.UrlEncode("発送済", Encoding.UTF8);
 
                             if (dat.memo != "" && dat.memo != null)
                             {
-                                Json = Json + "&logistics[" + i.ToString() + "][memo]=" + HttpUtility.UrlEncode(dat.memo, Encoding.UTF8);
+                                postData = postData + "&logistics[" + i.ToString() + "][memo]=" + HttpUtility.UrlEncode(dat.memo, Encoding.UTF8);
                             }
 
                             try
@@ -236,7 +235,7 @@ namespace dynamicBCartLogistics.Control
                                 DateTime shipdt = Convert.ToDateTime(dat.shipment_date);
                                 if (shipdt >= DateTime.Now.AddDays(-90))
                                 {
-                                    Json = Json + "&logistics[" + i.ToString() + "][shipment_date]=" + HttpUtility.UrlEncode(shipdt.ToString("yyyy-MM-dd"), Encoding.UTF8);
+                                    postData = postData + "&logistics[" + i.ToString() + "][shipment_date]=" + HttpUtility.UrlEncode(shipdt.ToString("yyyy-MM-dd"), Encoding.UTF8);
                                 }
                             }
                             catch
@@ -263,7 +262,7 @@ namespace dynamicBCartLogistics.Control
                 rslt = new List<LogisticsModel>();
                 string warn = msg;
                 msg = "";
-                blnProc = blnProc && Json != "" && this.UpdateShippingNo(accesstoken, Json, out rslt, out msg);
+                blnProc = blnProc && postData != "" && this.UpdateShippingNo(accesstoken, postData, out rslt, out msg);
                 msg = warn + msg;
             }
 
@@ -309,7 +308,7 @@ namespace dynamicBCartLogistics.Control
                     StreamReader readStream = new System.IO.StreamReader(st, encode);
 
 
-                    var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(readStream.ReadToEnd().ToString());
+                    var json = JsonConvert.DeserializeObject<IDictionary<string, object>>(readStream.ReadToEnd());
                     dynamic result = json["logistics"];
 
                     List<LogisticsModel> mdl = JsonConvert.DeserializeObject<List<LogisticsModel>>(JsonConvert.SerializeObject(result));

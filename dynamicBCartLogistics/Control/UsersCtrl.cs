@@ -156,16 +156,16 @@ namespace dynamicBCartLogistics.Control
             bool brk = false;
 
 
-            int rr = 0;
+            int colno = 0;
             while (brk == false)
             {
                 try
                 {
-                    rr += 1;
+                    colno += 1;
 
                     try
                     {
-                        rslt = new ExcelMethod().R1ToA(rr);
+                        rslt = new ExcelMethod().R1ToA(colno);
                         string find = (xlWSA.Range[rslt + row.ToString(), Type.Missing].Value2 + "").ToString();
                         if (find != targetname)
                         {
@@ -227,9 +227,9 @@ namespace dynamicBCartLogistics.Control
         /// </summary>
         /// <param name="OrderList"></param>
         /// <param name="DtlList"></param>
-        public void ShowBCartOrderInfo(List<OrderModel> OrderList, List<OrderDtlModel> DtlList, Range rgBCartID, Range rgBCartCD, Range rgOrderDate, 参照元お届先情報 ReferenceInfo)
+        public void ShowBCartOrderInfo(List<OrderModel> OrderList, List<OrderDtlModel> DtlList, Range rgBCartID, Range rgBCartCD, Range rgShipID, 参照元お届先情報 ReferenceInfo)
         {
-            new BCartOrderInfo(OrderList, DtlList, rgBCartID, rgBCartCD, rgOrderDate, ReferenceInfo).Show();
+            new BCartOrderInfo(OrderList, DtlList, rgBCartID, rgBCartCD, rgShipID, ReferenceInfo).Show();
         }
 
         #endregion

@@ -13,7 +13,7 @@ namespace dynamicBCartLogistics.View
     {
         private Excel.Range rgBCartID;
         private Excel.Range rgBCartCD;
-        private Excel.Range rgOrderDate;
+        private Excel.Range rgShipID;
         /// <summary>
         /// 一覧の行ごとの受注（明細の無い受注は明細 null）
         /// </summary>
@@ -26,13 +26,13 @@ namespace dynamicBCartLogistics.View
         private Button button設定;
         private Button button閉じる;
 
-        public BCartOrderInfo(List<OrderModel> OrderList, List<OrderDtlModel> DtlList, Excel.Range rgBCartID, Excel.Range rgBCartCD, Excel.Range rgOrderDate, 参照元お届先情報 ReferenceInfo)
+        public BCartOrderInfo(List<OrderModel> OrderList, List<OrderDtlModel> DtlList, Excel.Range rgBCartID, Excel.Range rgBCartCD, Excel.Range rgShipID, 参照元お届先情報 ReferenceInfo)
         {
             InitializeComponent();
 
             this.rgBCartID = rgBCartID;
             this.rgBCartCD = rgBCartCD;
-            this.rgOrderDate = rgOrderDate;
+            this.rgShipID = rgShipID;
 
             this.label参照元.Text = "郵便番号：" + ReferenceInfo.郵便番号 + "　住所：" + ReferenceInfo.住所 + "\r\n" + "氏名：" + ReferenceInfo.氏名 + "　電話番号：" + ReferenceInfo.電話番号;
 
@@ -88,11 +88,11 @@ namespace dynamicBCartLogistics.View
             this.rgBCartCD.Value2 = rowOrders[i].code;
             if (rowDtls[i] == null)
             {
-                this.rgOrderDate.Value2 = "";
+                this.rgShipID.Value2 = "";
             }
             else
             {
-                this.rgOrderDate.Value2 = rowDtls[i].logistics_id;
+                this.rgShipID.Value2 = rowDtls[i].logistics_id;
             }
             this.Close();
         }
