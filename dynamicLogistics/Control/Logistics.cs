@@ -65,10 +65,10 @@ namespace dynamicLogistics.Control
                     if (response != null)
                     {
                         // レスポンスの受取
-                        var readTask = response.Result.Content.ReadAsStringAsync().Result;
+                        var responseData = response.Result.Content.ReadAsStringAsync().Result;
 
 
-                        var logi = JsonConvert.DeserializeObject<IDictionary<string, object>>(readTask.ToString())["logistics"];
+                        var logi = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData)["logistics"];
 
                         dat = JsonConvert.DeserializeObject<List<LogisticsModel>>(JsonConvert.SerializeObject(logi));
                     }
@@ -110,10 +110,10 @@ namespace dynamicLogistics.Control
                     if (response != null)
                     {
                         // レスポンスの受取
-                        var readTask = response.Result.Content.ReadAsStringAsync().Result;
+                        var responseData = response.Result.Content.ReadAsStringAsync().Result;
 
 
-                        var ordProv = JsonConvert.DeserializeObject<IDictionary<string, object>>(readTask.ToString())["order_products"];
+                        var ordProv = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData)["order_products"];
 
                         dtl = JsonConvert.DeserializeObject<List<interfaceMgr.OrderDtlModel>>(JsonConvert.SerializeObject(ordProv));
                     }
@@ -127,16 +127,16 @@ namespace dynamicLogistics.Control
                         if (response != null)
                         {
                             // レスポンスの受取
-                            var readTask = response.Result.Content.ReadAsStringAsync().Result;
+                            var responseData = response.Result.Content.ReadAsStringAsync().Result;
 
 
-                            var ordProv = JsonConvert.DeserializeObject<IDictionary<string, object>>(readTask.ToString())["orders"];
+                            var ordProv = JsonConvert.DeserializeObject<IDictionary<string, object>>(responseData)["orders"];
 
-                            List<interfaceMgr.OrderModel> hoge = JsonConvert.DeserializeObject<List<interfaceMgr.OrderModel>>(JsonConvert.SerializeObject(ordProv));
+                            List<interfaceMgr.OrderModel> orders = JsonConvert.DeserializeObject<List<interfaceMgr.OrderModel>>(JsonConvert.SerializeObject(ordProv));
 
-                            if (hoge.Count > 0)
+                            if (orders.Count > 0)
                             {
-                                odr = (interfaceMgr.OrderModel)hoge[0];
+                                odr = orders[0];
                             }
                         }
                     }
@@ -161,9 +161,8 @@ namespace dynamicLogistics.Control
         public bool UpdateShippingNo(string accesstoken, List<LogisticsModel> datList, out List<LogisticsModel> rslt, out string msg)
         {
             bool rtn = true;
-            string tgtStr = "";
+            string postData = "";
             rslt = new List<LogisticsModel>();
-            var utf8 = System.Text.Encoding.GetEncoding("utf-8");
             msg = "";
 
 
@@ -187,15 +186,15 @@ namespace dynamicLogistics.Control
                             i++;
                             if (i == 0)
                             {  //初回のみ
-                                tgtStr = "logistics[" + i.ToString() + "][id]=" + item.id;
+                                postData = "logistics[" + i.ToString() + "][id]=" + item.id;
                             }
                             else
                             {
-                                tgtStr = tgtStr + "&logistics[" + i.ToString() + "][id]=" + item.id;
+                                postData = postData + "&logistics[" + i.ToString() + "][id]=" + item.id;
                             }
 
-                            tgtStr = tgtStr + "&logistics[" + i.ToString() + "][delivery_code]=" + item.delivery_code;
-                            tgtStr = tgtStr + "&logistics[" + i.ToString() + "][status]=" + System.Web.HttpUtility.UrlEncode("発送済", System.Text.Encoding.UTF8);
+                            postData = postData + "&logistics[" + i.ToString() + "][delivery_code]=" + item.delivery_code;
+                            postData = postData + "&logistics[" + i.ToString() + "][status]=" + System.Web.HttpUtility.UrlEncode("発送済", System.Text.Encoding.UTF8);
                         }
                         else
                         {
@@ -214,7 +213,7 @@ namespace dynamicLogistics.Control
                 string warn = msg;
                 msg = "";
 
-                rtn = rtn && tgtStr != "" && UpdateShippingNo(accesstoken, tgtStr, out rslt, out msg);
+                rtn = rtn && postData != "" && UpdateShippingNo(accesstoken, postData, out rslt, out msg);
                 msg = warn + msg;
             }
 
@@ -274,13 +273,13 @@ namespace dynamicLogistics.Control
                     var readStream = new StreamReader(receiveStream, utf8);
 
                     // レスポンスの受取
-                        var dat = JsonConvert.DeserializeObject<IDictionary<string, object>>(readStream.ReadToEnd().ToString())["logistics"];
+                        var dat = JsonConvert.DeserializeObject<IDictionary<string, object>>(readStream.ReadToEnd())["logistics"];
 
-                        List<LogisticsModel> hoge = JsonConvert.DeserializeObject<List<LogisticsModel>>(JsonConvert.SerializeObject(dat));
+                        List<LogisticsModel> logisticsList = JsonConvert.DeserializeObject<List<LogisticsModel>>(JsonConvert.SerializeObject(dat));
 
-                        if (hoge != null)
+                        if (logisticsList != null)
                         {
-                            foreach (var item in hoge)
+                            foreach (var item in logisticsList)
                             {
                                 LogisticsModel rslset = new LogisticsModel();
                                 rslset.id = item.id;
