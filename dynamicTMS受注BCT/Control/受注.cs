@@ -184,13 +184,13 @@ namespace dynamicTMS受注BCT.Control
 
                 if (bcartOrd.Count > 0)
                 {
-                    bool pmtno = false;
+                    bool 伝票番号採番 = false;
                     if (targetstatus == "新規注文")
                     {
-                        pmtno = true;
+                        伝票番号採番 = true;
                     }
 
-                    result = BCart受注情報Ctrl.受注データ保存(dbinfo, bcartOrd, pmtno, out sErr);  //伝票番号採番
+                    result = BCart受注情報Ctrl.受注データ保存(dbinfo, bcartOrd, 伝票番号採番, out sErr);  //伝票番号採番
                     if (!result)
                     {
                         throw new Exception("Bカートデータのデータベースへの保存失敗:" + sErr);
