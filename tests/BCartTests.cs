@@ -16,7 +16,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace ECAddin.Tests
 {
     /// <summary>
-    /// Bカートの仕事（データ取得、在庫更新、配送番号返却）とライブラリ 005 / 006 を代役サーバーに対して
+    /// Bカートの仕事（データ取得、在庫更新、配送番号返却）とライブラリ dynamicLogistics / dynamicRtnDeliNoToBcart を代役サーバーに対して
     /// </summary>
     public class BCartTests
     {
