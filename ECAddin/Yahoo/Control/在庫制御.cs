@@ -43,9 +43,9 @@ namespace ECAddin.Yahoo.Control
                 while (!maxline)
                 {
                     rowno = rowno + 1;
-                    string itemcode = (xlWSA.Range[codecell + rowno.ToString()].Value2 + "").ToString();
+                    string itemcode = xlWSA.Range[codecell + rowno.ToString()].Value2 + "";
 
-                    string stocknum = (xlWSA.Range[stockcell + rowno.ToString()].Value2 + "").ToString();
+                    string stocknum = xlWSA.Range[stockcell + rowno.ToString()].Value2 + "";
 
                     if (itemcode == "")
                     {
@@ -187,7 +187,7 @@ namespace ECAddin.Yahoo.Control
                 if (response != null)
                 {
                     string tmpstr = response.Result.Content.ReadAsStringAsync().Result;
-                    if (tmpstr.ToString().IndexOf("token_missing") >= 0 || tmpstr.ToString().IndexOf("invalid token format") >= 0)
+                    if (tmpstr.IndexOf("token_missing") >= 0 || tmpstr.IndexOf("invalid token format") >= 0)
                     {
                         rtn = false;
                     }
