@@ -90,7 +90,7 @@ namespace ECAddin.Yahoo.Control
                 InventoryListModel ml = new InventoryListModel();
                 ml.seller_id = sellerid;
                 ml.itemList = new List<在庫モデル>();
-                foreach (在庫モデル pobasic in inventorylist)
+                foreach (在庫モデル stock in inventorylist)
                 {
                     devide++;
                     if (devide > 999)
@@ -108,12 +108,12 @@ namespace ECAddin.Yahoo.Control
                         }
                     }
 
-                    在庫モデル tmp = new 在庫モデル();
-                    tmp.item_code = pobasic.item_code;
-                    tmp.quantity = pobasic.quantity.ToString();
+                    在庫モデル add = new 在庫モデル();
+                    add.item_code = stock.item_code;
+                    add.quantity = stock.quantity.ToString();
 
-                    inventorydetail += "\r\n" + tmp.item_code + "\t" + tmp.quantity;
-                    ml.itemList.Add(tmp);
+                    inventorydetail += "\r\n" + add.item_code + "\t" + add.quantity;
+                    ml.itemList.Add(add);
                 }
                 if (ml.itemList.Count > 0 & res)
                 {
@@ -186,8 +186,8 @@ namespace ECAddin.Yahoo.Control
                 Task<HttpResponseMessage> response = httpClient.PostAsync(posturi, formCon);
                 if (response != null)
                 {
-                    string tmpstr = response.Result.Content.ReadAsStringAsync().Result;
-                    if (tmpstr.IndexOf("token_missing") >= 0 || tmpstr.IndexOf("invalid token format") >= 0)
+                    string body = response.Result.Content.ReadAsStringAsync().Result;
+                    if (body.IndexOf("token_missing") >= 0 || body.IndexOf("invalid token format") >= 0)
                     {
                         rtn = false;
                     }
@@ -196,10 +196,10 @@ namespace ECAddin.Yahoo.Control
                         try
                         {
                             XmlSerializer serializer = new XmlSerializer(typeof(SetStockResponse));
-                            StringReader streaderproductlist = new StringReader(tmpstr);
-                            var chktmp = serializer.Deserialize(streaderproductlist) as SetStockResponse;
+                            StringReader sr = new StringReader(body);
+                            var stockresponse = serializer.Deserialize(sr) as SetStockResponse;
 
-                            foreach (SetStockResponseResult chkitem in chktmp.result)
+                            foreach (SetStockResponseResult chkitem in stockresponse.result)
                             {
                             }
 
@@ -210,10 +210,10 @@ namespace ECAddin.Yahoo.Control
                             try
                             {
                                 XmlSerializer serializer2 = new XmlSerializer(typeof(ErrorResponse));
-                                StringReader streaderproductlist2 = new StringReader(tmpstr);
-                                var chktmp2 = serializer2.Deserialize(streaderproductlist2) as ErrorResponse;
+                                StringReader sr2 = new StringReader(body);
+                                var errorresponse = serializer2.Deserialize(sr2) as ErrorResponse;
 
-                                msg = "Yahoo!APIサーバーより次のエラーが返却されました。\r\nコード：" + chktmp2.Code + "\r\n内容：" + chktmp2.message + "\r\n Yahoo!ディベロッパーネットワークサービスへログインしYahoo!へお問い合わせください。";
+                                msg = "Yahoo!APIサーバーより次のエラーが返却されました。\r\nコード：" + errorresponse.Code + "\r\n内容：" + errorresponse.message + "\r\n Yahoo!ディベロッパーネットワークサービスへログインしYahoo!へお問い合わせください。";
                                 rtn = false;
                             }
                             catch (Exception ex2)
