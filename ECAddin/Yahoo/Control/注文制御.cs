@@ -430,7 +430,7 @@ namespace ECAddin.Yahoo.Control
 
                 string currentTag = "";
                 bool bContinue = true;
-                string v = "";
+                string v_OrderId = "";
                 string v_version = "";
                 string v_ParentOrderId = "";
                 string v_ChildOrderId = "";
@@ -653,7 +653,7 @@ namespace ECAddin.Yahoo.Control
                             switch (currentTag)
                             {
                                 case "OrderId":
-                                    v = v1;
+                                    v_OrderId = v1;
                                     break;
                                 case "Version":
                                     v_version= v1;
@@ -1301,7 +1301,7 @@ namespace ECAddin.Yahoo.Control
                                     }
                                     break;
                                 case "OrderId":
-                                    v = v2;
+                                    v_OrderId = v2;
                                     break;
                                 case "Version":
                                     v_version = v2;
@@ -1925,7 +1925,7 @@ namespace ECAddin.Yahoo.Control
                             {
                                 OrderDetailModel model = new OrderDetailModel();
 
-                                model.OrderId = v;
+                                model.OrderId = v_OrderId;
                                 model.Version = v_version;
                                 model.ParentOrderId = v_ParentOrderId;
                                 model.ChildOrderId = v_ChildOrderId;
