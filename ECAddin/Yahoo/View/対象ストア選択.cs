@@ -144,11 +144,11 @@ namespace ECAddin.Yahoo.View
                 int row = 2;
                 foreach (注文モデル o in orders)
                 {
-                    string m = "";
-                    List<OrderDetailModel> details = 注文制御.注文詳細検索API(mdl.ストアアカウント, token, o.OrderId, out m, mdl.X509Path, mdl.X509PWD);
-                    if (m != "")
+                    string detailmsg = "";
+                    List<OrderDetailModel> details = 注文制御.注文詳細検索API(mdl.ストアアカウント, token, o.OrderId, out detailmsg, mdl.X509Path, mdl.X509PWD);
+                    if (detailmsg != "")
                     {
-                        取得データ展開.OutputOrder(this.xlWSA, row++, o.OrderId, null, m);
+                        取得データ展開.OutputOrder(this.xlWSA, row++, o.OrderId, null, detailmsg);
                     }
                     else
                     {
