@@ -1,4 +1,3 @@
-using System.Security.Policy;
 using System.Xml.Serialization;
 
 namespace ECAddin.Yahoo.Model

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Security.Policy;
 using System.Xml.Serialization;
 
 namespace ECAddin.Yahoo.Model

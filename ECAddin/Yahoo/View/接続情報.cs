@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using ECAddin.DORDAVIO.Control;
 using ECAddin.DORDAVIO.Model;
 using System.Diagnostics;
-using ECAddin.Amazon.View;
 using ECAddin.Yahoo.Control;
 using ECAddin.DORDAVIO;
 using ECAddin.Yahoo.Model;
