@@ -176,20 +176,20 @@ namespace ECAddin
             {
                 // アマゾン単独起動時
                 case "AMZ":
-                    ECTypeNo = 2;
+                    ECTypeNo = (int)ECType.Amazon;
                     ShowGroup(ECTypeNo);
                     break;
                 // ヤフー単独起動時
                 case "YHO":
-                    ECTypeNo = 1;
+                    ECTypeNo = (int)ECType.Yahoo;
                     ShowGroup(ECTypeNo);
                     break;
                 case "RMS":
-                    ECTypeNo = 3;
+                    ECTypeNo = (int)ECType.Rakuten;
                     ShowGroup(ECTypeNo);
                     break;
                 case "BCT":
-                    ECTypeNo = 4;
+                    ECTypeNo = (int)ECType.BCart;
                     ShowGroup(ECTypeNo);
                     break;
             }
@@ -478,7 +478,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonYahoo_Click(object sender, RibbonControlEventArgs e)
         {
-            ECTypeNo = 1;
+            ECTypeNo = (int)ECType.Yahoo;
             ShowGroup(ECTypeNo);
         }
 
@@ -489,7 +489,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonAmazon_Click(object sender, RibbonControlEventArgs e)
         {
-            ECTypeNo = 2;
+            ECTypeNo = (int)ECType.Amazon;
             ShowGroup(ECTypeNo);
         }
         /// <summary>
@@ -499,7 +499,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonRakuten_Click(object sender, RibbonControlEventArgs e)
         {
-            ECTypeNo = 3;
+            ECTypeNo = (int)ECType.Rakuten;
             ShowGroup(ECTypeNo);
         }
         /// <summary>
@@ -509,7 +509,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonBCart_Click(object sender, RibbonControlEventArgs e)
         {
-            ECTypeNo = 4;
+            ECTypeNo = (int)ECType.BCart;
             ShowGroup(ECTypeNo);
         }
 
@@ -520,7 +520,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonFoodLive_Click(object sender, RibbonControlEventArgs e)
         {
-            ECTypeNo = 5;
+            ECTypeNo = (int)ECType.FoodLive;
             ShowGroup(ECTypeNo);
         }
 
@@ -548,7 +548,7 @@ namespace ECAddin
 
             switch (ectype)
             {
-                case 1:
+                case (int)ECType.Yahoo:
                     this.buttonICONYahoo.Visible = true;
                     this.label選択中.Label = "Yahoo!";
                     this.buttonストア選択.Label = AppConfCtrl.GetAppConfig("LastSelectedStoreYahoo");
@@ -556,21 +556,21 @@ namespace ECAddin
                     AppConfCtrl.SetAppConfig("DefaultSite", "YHO");
                     break;
 
-                case 2:
+                case (int)ECType.Amazon:
                     this.buttonICONAmazon.Visible = true;
                     this.label選択中.Label = "Amazon";
                     this.buttonストア選択.Label = AppConfCtrl.GetAppConfig("LastSelectedStoreAmazon");
                     // 前回選択したプラットフォーム等の情報を格納 
                     AppConfCtrl.SetAppConfig("DefaultSite", "AMZ");
                     break;
-                case 3:
+                case (int)ECType.Rakuten:
                     this.buttonICONRakuten.Visible = true;
                     this.label選択中.Label = "楽天";
                     this.buttonストア選択.Label = AppConfCtrl.GetAppConfig("LastSelectedStoreRauten");
                     // 前回選択したプラットフォーム等の情報を格納 
                     AppConfCtrl.SetAppConfig("DefaultSite", "RMS");
                     break;
-                case 4:
+                case (int)ECType.BCart:
                     this.buttonICONBCart.Visible = true;
                     this.label選択中.Label = "Bカート";
                     this.buttonストア選択.Label = AppConfCtrl.GetAppConfig("LastSelectedStoreBCart");
@@ -585,7 +585,7 @@ namespace ECAddin
                         this.button配送番号返却.Enabled = true;
                     }
                     break;
-                case 5:
+                case (int)ECType.FoodLive:
                     this.buttonICONFoodlive.Visible = true;
                     this.label選択中.Label = "フードライブ";
                     this.buttonストア選択.Label = AppConfCtrl.GetAppConfig("LastSelectedStoreFoodLive");
@@ -629,7 +629,7 @@ namespace ECAddin
             ProcLog("データ取得をクリックしました。（" + storecode + "）");
             switch (ECTypeNo)
             {
-                case 1:
+                case (int)ECType.Yahoo:
                     Yahoo.View.対象ストア選択 frm対象ストアY1 = new Yahoo.View.対象ストア選択(this.groupInfo
                         , this.GetActiveSheet()
                         , 1
@@ -637,21 +637,21 @@ namespace ECAddin
                     frm対象ストアY1.ShowDialog();
                     break;
 
-                case 2:
+                case (int)ECType.Amazon:
                     Amazon.View.対象ストア選択 frm対象ストアA1 = new Amazon.View.対象ストア選択(this.groupInfo
                         , this.GetActiveSheet()
                         , 1
                         , storecode);
                     frm対象ストアA1.ShowDialog();
                     break;
-                case 3:
+                case (int)ECType.Rakuten:
                     Rakuten.View.対象ストア選択 frm対象ストア選択楽天 = new Rakuten.View.対象ストア選択(this.groupInfo
                         , this.GetActiveSheet()
                         , 1
                         , storecode);
                     frm対象ストア選択楽天.ShowDialog();
                     break;
-                case 4:
+                case (int)ECType.BCart:
 
                     BCart.View.対象ストア選択 frm対象ストア選択B = new BCart.View.対象ストア選択(this.groupInfo
                         , this.GetActiveSheet()
@@ -660,7 +660,7 @@ namespace ECAddin
                         , plugindynamicTMS受注BCT);
                     frm対象ストア選択B.ShowDialog();
                     break;
-                case 5:
+                case (int)ECType.FoodLive:
                     break;
             }
         }
@@ -687,11 +687,11 @@ namespace ECAddin
 
                 switch (ECTypeNo)
                 {
-                    case 1:
+                    case (int)ECType.Yahoo:
                         MessageBox.Show("この機能は未実装です。", "未リリース", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         break;
-                    case 2:
-                        if (this.作業ヘッダ追加(2,2) == false)
+                    case (int)ECType.Amazon:
+                        if (this.作業ヘッダ追加((int)ECType.Amazon,2) == false)
                         {
                             MessageBox.Show("同一配送番号を繰り返し返却処理を実施しないようにご注意ください。\r\n状態がUnshipedであるものだけ処理するようにしてください。", "情報", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             Amazon.View.対象ストア選択 frm対象ストア選択A = new Amazon.View.対象ストア選択(this.groupInfo
@@ -702,10 +702,10 @@ namespace ECAddin
                         }
 
                         break;
-                    case 3:
+                    case (int)ECType.Rakuten:
                         MessageBox.Show("この機能は未実装です。", "未リリース", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         break;
-                    case 4:
+                    case (int)ECType.BCart:
                         this.xlWSA.Select();
 
                         string topCellData1 = (string)(xlWSA.Range["A1"].Value2 + "").ToString();
@@ -720,8 +720,8 @@ namespace ECAddin
                         BCart.View.配送番号返却 c = new BCart.View.配送番号返却(clsBCT配送番号返却, plugindynamicBCartLogistics, plugindynamicLog, xlWSA, row0, storecode);
                         c.Show();
                         break;
-                    case 5:
-                        作業ヘッダ追加(5,2);
+                    case (int)ECType.FoodLive:
+                        作業ヘッダ追加((int)ECType.FoodLive,2);
 
                         break;
                 }
@@ -745,8 +745,8 @@ namespace ECAddin
             ProcLog("在庫更新をクリックしました。（" + storecode + "）");
             switch (ECTypeNo)
             {
-                case 1:
-                    if (this.作業ヘッダ追加(1,3) == false)
+                case (int)ECType.Yahoo:
+                    if (this.作業ヘッダ追加((int)ECType.Yahoo,3) == false)
                     {
                         Yahoo.View.対象ストア選択 frm対象ストアY3 = new Yahoo.View.対象ストア選択(this.groupInfo, this.GetActiveSheet(),3, storecode);
                         frm対象ストアY3.ShowDialog();
@@ -755,24 +755,24 @@ namespace ECAddin
 
                     break;
 
-                case 2:
-                    if (this.作業ヘッダ追加(2, 3) == false)
+                case (int)ECType.Amazon:
+                    if (this.作業ヘッダ追加((int)ECType.Amazon, 3) == false)
                     {
                         Amazon.View.対象ストア選択 frm対象ストアA3 = new Amazon.View.対象ストア選択(this.groupInfo, this.GetActiveSheet(),3, storecode);
                         frm対象ストアA3.ShowDialog();
                     }
                         break;
-                case 3:
-                    if (this.作業ヘッダ追加(3, 3) == false)
+                case (int)ECType.Rakuten:
+                    if (this.作業ヘッダ追加((int)ECType.Rakuten, 3) == false)
                     {
                         Rakuten.View.対象ストア選択 frm対象ストア選択楽天3 = new Rakuten.View.対象ストア選択(this.groupInfo, this.GetActiveSheet(),3, storecode);
                         frm対象ストア選択楽天3.ShowDialog();
                     }
 
                     break;
-                case 4:
+                case (int)ECType.BCart:
 
-                    if (this.作業ヘッダ追加(4, 3) == false)
+                    if (this.作業ヘッダ追加((int)ECType.BCart, 3) == false)
                     {
                         BCart.View.対象ストア選択 frm対象ストア選択B = new BCart.View.対象ストア選択(this.groupInfo
                         , this.GetActiveSheet()
@@ -782,7 +782,7 @@ namespace ECAddin
                         frm対象ストア選択B.ShowDialog();
                     }
                     break;
-                case 5:
+                case (int)ECType.FoodLive:
                     break;
             }
         }
@@ -794,7 +794,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonICONYahoo_Click(object sender, RibbonControlEventArgs e)
         {
-            Show接続情報(1);
+            Show接続情報((int)ECType.Yahoo);
         }
         /// <summary>
         /// アマゾンICONボタンが押された場合の処理
@@ -803,7 +803,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonICONAmazon_Click(object sender, RibbonControlEventArgs e)
         {
-            Show接続情報(2);
+            Show接続情報((int)ECType.Amazon);
         }
         /// <summary>
         /// 楽天ICONボタンが押された場合の処理
@@ -812,7 +812,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonICONRakuten_Click(object sender, RibbonControlEventArgs e)
         {
-            Show接続情報(3);
+            Show接続情報((int)ECType.Rakuten);
         }
         /// <summary>
         /// ビィカートボタンが押された場合の処理
@@ -822,7 +822,7 @@ namespace ECAddin
         private void buttonICONBCart_Click(object sender, RibbonControlEventArgs e)
         {
             ProcLog("Bカートの設定情報画面をクリックしました。");
-            Show接続情報(4);
+            Show接続情報((int)ECType.BCart);
         }
 
         /// <summary>
@@ -832,7 +832,7 @@ namespace ECAddin
         /// <param name="e"></param>
         private void buttonICONFoodlive_Click(object sender, RibbonControlEventArgs e)
         {
-            Show接続情報(5);
+            Show接続情報((int)ECType.FoodLive);
         }
 
         /// <summary>
@@ -843,24 +843,24 @@ namespace ECAddin
         {
             switch (ectype)
             {
-                case 1:
+                case (int)ECType.Yahoo:
                     Yahoo.View.接続情報 frmY1 = new Yahoo.View.接続情報();
                     frmY1.ShowDialog();
                     break;
 
-                case 2:
+                case (int)ECType.Amazon:
                     Amazon.View.接続情報 frmA1 = new Amazon.View.接続情報();
                     frmA1.ShowDialog();
                     break;
-                case 3:
+                case (int)ECType.Rakuten:
                     Rakuten.View.接続情報 frmR1 = new Rakuten.View.接続情報();
                     frmR1.ShowDialog();
                     break;
-                case 4:
+                case (int)ECType.BCart:
                     BCart.View.接続情報 frmB1 = new BCart.View.接続情報();
                     frmB1.ShowDialog();
                     break;
-                case 5:
+                case (int)ECType.FoodLive:
                     FoodLive.View.接続情報 frmF1 = new FoodLive.View.接続情報();
                     frmF1.ShowDialog();
                     break;
@@ -917,9 +917,9 @@ namespace ECAddin
             {
                 switch (ectype)
                 {
-                    case 1:
+                    case (int)ECType.Yahoo:
                         break;
-                    case 2:
+                    case (int)ECType.Amazon:
 
                         string col1 = ExcelCtrl.SearchCOLPosition(xlWSA, "注文番号", 1, 100);
                         string col2 = ExcelCtrl.SearchCOLPosition(xlWSA, "出荷日", 1, 100);
@@ -954,10 +954,10 @@ namespace ECAddin
                             xlWSA.Range["E1"].AddComment("この列の値が「Unshiped」の行が返却対象となります。\r\n管理サイトにてUnshiped状態であることをご確認ください。");
                         }
                         break;
-                    case 3:
+                    case (int)ECType.Rakuten:
 
                         break;
-                    case 4:
+                    case (int)ECType.BCart:
 
                         string BCTcol1 = ExcelCtrl.SearchCOLPosition(xlWSA, "Bカート発送ID", 1, 100);
                         string BCTcol2 = ExcelCtrl.SearchCOLPosition(xlWSA, "配送番号", 1, 100);
@@ -995,7 +995,7 @@ namespace ECAddin
                         }
 
                         break;
-                    case 5:
+                    case (int)ECType.FoodLive:
 
                         break;
                 }
@@ -1005,7 +1005,7 @@ namespace ECAddin
             {
                 switch (ectype)
                 {
-                    case 1:
+                    case (int)ECType.Yahoo:
                         string col1 = ExcelCtrl.SearchCOLPosition(xlWSA, "コード", 1, 100);
                         string col2 = ExcelCtrl.SearchCOLPosition(xlWSA, "在庫数", 1, 100);
                         if (col1 == "")
@@ -1022,7 +1022,7 @@ namespace ECAddin
 
                         break;
 
-                    case 2:
+                    case (int)ECType.Amazon:
                         string col3 = ExcelCtrl.SearchCOLPosition(xlWSA, "コード", 1, 100);
                         string col4 = ExcelCtrl.SearchCOLPosition(xlWSA, "在庫数", 1, 100);
                         string col5 = ExcelCtrl.SearchCOLPosition(xlWSA, "出荷作業日数", 1, 100);
@@ -1044,7 +1044,7 @@ namespace ECAddin
                         }
 
                         break;
-                    case 3:
+                    case (int)ECType.Rakuten:
                         string col6 = ExcelCtrl.SearchCOLPosition(xlWSA, "コード", 1, 100);
                         string col7 = ExcelCtrl.SearchCOLPosition(xlWSA, "在庫タイプ", 1, 100);
                         string col8 = ExcelCtrl.SearchCOLPosition(xlWSA, "在庫数", 1, 100);
@@ -1074,7 +1074,7 @@ namespace ECAddin
                         break;
 
                     // Bカート
-                    case 4:
+                    case (int)ECType.BCart:
                         string col9 = ExcelCtrl.SearchCOLPosition(xlWSA, "コード", 1, 100);
                         string col10 = ExcelCtrl.SearchCOLPosition(xlWSA, "セットID", 1, 100);
                         string col11 = ExcelCtrl.SearchCOLPosition(xlWSA, "在庫数", 1, 100);
@@ -1104,7 +1104,7 @@ namespace ECAddin
                         break;
 
                     // フードライブ
-                    case 5:
+                    case (int)ECType.FoodLive:
 
 
                         break;

@@ -50,19 +50,19 @@ namespace ECAddin.DORDAVIO.View
             BTN.Label = comboBoxストア情報.Text;
             switch (ECTYPE)
             {
-                case 1:
+                case (int)ECType.Yahoo:
                     AppConfCtrl.SetAppConfig("LastSelectedStoreYahoo", str);
                     break;
-                case 2:
+                case (int)ECType.Amazon:
                     AppConfCtrl.SetAppConfig("LastSelectedStoreAmazon", str);
                     break;
-                case 3:
+                case (int)ECType.Rakuten:
                     AppConfCtrl.SetAppConfig("LastSelectedStoreRauten", str);
                     break;
-                case 4:
+                case (int)ECType.BCart:
                     AppConfCtrl.SetAppConfig("LastSelectedStoreBCart", str);
                     break;
-                case 5:
+                case (int)ECType.FoodLive:
                     AppConfCtrl.SetAppConfig("LastSelectedStoreFoodLive", str);
                     break;
                 default:
