@@ -283,7 +283,7 @@ namespace ECAddin
             Assembly instance = null;
             string t = string.Empty;
             //ファイルから構造情報を取得し、アセンブリを返す為のクラスの作成
-            string _birthPlace = typeof(T).FullName;
+            string interfaceName = typeof(T).FullName;
             //アセンブリを新規作成する
 
             instance = Assembly.LoadFrom(filepath);
@@ -296,7 +296,7 @@ namespace ECAddin
                 foreach (Type type in instance.GetTypes())
                 {
                     //公開された具象クラスで、指定のインターフェイスを実装しているものを特定
-                    if (type.IsClass && type.IsPublic && !type.IsAbstract && type.GetInterface(_birthPlace) != null)
+                    if (type.IsClass && type.IsPublic && !type.IsAbstract && type.GetInterface(interfaceName) != null)
                     {
                         t = type.FullName;
                         break;
@@ -717,8 +717,8 @@ namespace ECAddin
                         }
                         int row0 = this.xlWSA.Application.ActiveCell.Row;
 
-                        BCart.View.配送番号返却 c = new BCart.View.配送番号返却(clsBCT配送番号返却, plugindynamicBCartLogistics, plugindynamicLog, xlWSA, row0, storecode);
-                        c.Show();
+                        BCart.View.配送番号返却 frm配送番号返却 = new BCart.View.配送番号返却(clsBCT配送番号返却, plugindynamicBCartLogistics, plugindynamicLog, xlWSA, row0, storecode);
+                        frm配送番号返却.Show();
                         break;
                     case (int)ECType.FoodLive:
                         作業ヘッダ追加((int)ECType.FoodLive,2);
