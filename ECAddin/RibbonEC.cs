@@ -708,7 +708,7 @@ namespace ECAddin
                     case (int)ECType.BCart:
                         this.xlWSA.Select();
 
-                        string topCellData1 = (string)(xlWSA.Range["A1"].Value2 + "").ToString();
+                        string topCellData1 = xlWSA.Range["A1"].Value2 + "";
                         if(topCellData1 == "")
                         {
                             MessageBox.Show("倉庫からの返却情報をExcelにて開いてください。（１行目はタイトル行）A列からデータを展開してください。", "データを展開してください。", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1176,7 +1176,7 @@ namespace ECAddin
 
             ProcLog("OBICマッピング情報保存をクリックしました。");
             //変換値
-            if ((string)(xlWSA.Range["A1"].Value2 + "").ToString() == "")
+            if ((xlWSA.Range["A1"].Value2 + "") == "")
             {
                 if (Mapping.読込(xlWSA, xlSht2, this.plugindynamicCaldanorCnvObic, out errinfo) == true)
                 {

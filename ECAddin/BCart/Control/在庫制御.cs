@@ -59,9 +59,9 @@ namespace ECAddin.BCart.Control
                 {
                     i++;
 
-                    string strNo = (xlWSA.Range[strCol1 + i.ToString()].Value2 + "").ToString();
-                    string strSetID = (xlWSA.Range[strCol2 + i.ToString()].Value2 + "").ToString();
-                    string strStock = (xlWSA.Range[strCol3 + i.ToString()].Value2 + "").ToString();
+                    string strNo = xlWSA.Range[strCol1 + i.ToString()].Value2 + "";
+                    string strSetID = xlWSA.Range[strCol2 + i.ToString()].Value2 + "";
+                    string strStock = xlWSA.Range[strCol3 + i.ToString()].Value2 + "";
                     if(strNo == "")
                     {
                         blOwari = true;
@@ -173,11 +173,11 @@ namespace ECAddin.BCart.Control
                 icnt = icnt + 1;
                 if (strParam == "")
                 {
-                    strParam = "product_stock[" + icnt.ToString() + "][product_no]=" +  HttpUtility.UrlEncode(m.no.ToString(), System.Text.Encoding.UTF8);
+                    strParam = "product_stock[" + icnt.ToString() + "][product_no]=" +  HttpUtility.UrlEncode(m.no, System.Text.Encoding.UTF8);
                 }
                 else
                 {
-                    strParam = strParam + "&product_stock[" + icnt.ToString() + "][product_no]=" + HttpUtility.UrlEncode(m.no.ToString(), System.Text.Encoding.UTF8);
+                    strParam = strParam + "&product_stock[" + icnt.ToString() + "][product_no]=" + HttpUtility.UrlEncode(m.no, System.Text.Encoding.UTF8);
                 }
                 if (m.stock > 0)
                 {
@@ -226,7 +226,7 @@ namespace ECAddin.BCart.Control
                 Stream resStream = res.GetResponseStream();
                 StreamReader sr = new StreamReader(resStream, objEncoding);
 
-                IDictionary<string, object> items = JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd().ToString());
+                IDictionary<string, object> items = JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd());
 
                 var product_stock = items["product_stock"];
                 List<ProductStockModel> cur = JsonConvert.DeserializeObject<List<ProductStockModel>>(JsonConvert.SerializeObject(product_stock));

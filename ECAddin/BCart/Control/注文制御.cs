@@ -59,8 +59,8 @@ namespace ECAddin.BCart.Control
                         //取得したオーダーが配列（オーダー情報が返却された場合）の場合
                         try
                         {
-                            dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr.ToString())["orders"];
-                            dynamic dym = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr.ToString())["meta"];
+                            dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr)["orders"];
+                            dynamic dym = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr)["meta"];
                             List<JsonOrderModel> Orders = JsonConvert.DeserializeObject<List<JsonOrderModel>>(JsonConvert.SerializeObject(dyc));
                             if (Orders != null)
                             {
@@ -198,15 +198,15 @@ namespace ECAddin.BCart.Control
                         {
                             try
                             {
-                                dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr.ToString())["errors"];
+                                dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr)["errors"];
                                 string erors = JsonConvert.SerializeObject(dyc);
-                                msg = MethodBase.GetCurrentMethod().Name + "(600)オーダーなし：" + strUrl + ":" + erors.ToString();
+                                msg = MethodBase.GetCurrentMethod().Name + "(600)オーダーなし：" + strUrl + ":" + erors;
                             }
                             catch
                             {
                                 try
                                 {
-                                    dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr.ToString())["order"];
+                                    dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(gstr)["order"];
                                     try
                                     {
                                         JsonOrderModel order1 = JsonConvert.DeserializeObject<JsonOrderModel>(JsonConvert.SerializeObject(dyc));
@@ -339,7 +339,7 @@ namespace ECAddin.BCart.Control
                 webresponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 System.IO.Stream st = webresponse.GetResponseStream();
                 var rep = new System.IO.StreamReader(st, enc);
-                dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(rep.ReadToEnd().ToString())["order"];
+                dynamic dyc = JsonConvert.DeserializeObject<IDictionary<string, object>>(rep.ReadToEnd())["order"];
                 JsonOrderModel order = JsonConvert.DeserializeObject<JsonOrderModel>(JsonConvert.SerializeObject(dyc));
                 if (order == null)
                 {

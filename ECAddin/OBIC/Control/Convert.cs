@@ -84,7 +84,7 @@ namespace ECAddin.OBIC.Control
                         while (blnEndtRes == false)
                         {
                             iRowSht1 += 1;
-                            string sKey = (xlWSA.Range[("A" + iRowSht1.ToString()), Type.Missing].Value2 + "").ToString(); //注文ID
+                            string sKey = xlWSA.Range[("A" + iRowSht1.ToString()), Type.Missing].Value2 + ""; //注文ID
                             xlWSA.Application.StatusBar = (iRowSht1.ToString() + "行目 注文ID:[" + sKey + "]出力中");
                             System.Windows.Forms.Application.DoEvents();
 
@@ -177,7 +177,7 @@ namespace ECAddin.OBIC.Control
                         //列名A～が入力されていない可能性あり
                         try
                         {
-                            lsVal.Add((xlWSA.Range[(rec.bcartshtcolnm + row.ToString()), Type.Missing].Value2 + "").ToString());
+                            lsVal.Add(xlWSA.Range[(rec.bcartshtcolnm + row.ToString()), Type.Missing].Value2 + "");
                         }
                         catch
                         {

@@ -113,9 +113,9 @@ namespace ECAddin.OBIC.Control
                 while (blnEndtRes == false)
                 {
                     iRow += 1;
-                    string obicfieldname = (xlWSA.Range["A" + iRow.ToString(), Type.Missing].Value2 + "").ToString();
-                    string bcartshtcolnm = (xlWSA.Range["B" + iRow.ToString(), Type.Missing].Value2 + "").ToString();
-                    string fixvalue = (xlWSA.Range["C" + iRow.ToString(), Type.Missing].Value2 + "").ToString();
+                    string obicfieldname = xlWSA.Range["A" + iRow.ToString(), Type.Missing].Value2 + "";
+                    string bcartshtcolnm = xlWSA.Range["B" + iRow.ToString(), Type.Missing].Value2 + "";
+                    string fixvalue = xlWSA.Range["C" + iRow.ToString(), Type.Missing].Value2 + "";
 
                     //終了チェック
                     if (bcartshtcolnm == "")
