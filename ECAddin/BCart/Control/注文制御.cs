@@ -45,11 +45,11 @@ namespace ECAddin.BCart.Control
                     string strUrl = "";
                     string strMinDay;
                     string strMaxDay;
-                    DateTime dtxx = DateTime.Now;
-                    dtxx = dtxx.AddDays(-2);
-                    strMinDay = dtxx.ToString("yyyy-MM-dd HH:mm:ss");
-                    dtxx = DateTime.Now;
-                    strMaxDay = dtxx.ToString("yyyy-MM-dd HH:mm:ss");
+                    DateTime dt = DateTime.Now;
+                    dt = dt.AddDays(-2);
+                    strMinDay = dt.ToString("yyyy-MM-dd HH:mm:ss");
+                    dt = DateTime.Now;
+                    strMaxDay = dt.ToString("yyyy-MM-dd HH:mm:ss");
                     strUrl = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/orders?complete=1&status=" + HttpUtility.UrlEncode(procstatus, Encoding.UTF8) + "&ordered_at_min=" + HttpUtility.UrlEncode(strMinDay, Encoding.UTF8) + "&ordered_at_max=" + HttpUtility.UrlEncode(strMaxDay, Encoding.UTF8) + "&offset=" + offset.ToString() + "&limit=" + limit.ToString();
                     Task<HttpResponseMessage> httpResponse = httpClient.GetAsync(strUrl);
                     if (httpResponse != null)
@@ -163,30 +163,30 @@ namespace ECAddin.BCart.Control
                                     var Ships = JsonConvert.DeserializeObject<List<JsonShipModel>>(JsonConvert.SerializeObject(order.logistics));
                                     foreach (var ship in Ships)
                                     {
-                                        出荷Model humi = new 出荷Model();
-                                        humi.id = ship.id;
-                                        humi.shipment_code = ship.shipment_code == null ? "" : ship.shipment_code;
-                                        humi.delivery_code = ship.delivery_code == null ? "" : ship.delivery_code;
-                                        humi.destination_code = ship.destination_code == null ? "" : ship.destination_code;
-                                        humi.shipping_group_id = ship.shipping_group_id == null ? "" : ship.shipping_group_id;
-                                        humi.comp_name = ship.comp_name == null ? "" : ship.comp_name;
-                                        humi.department = ship.department == null ? "" : ship.department;
-                                        humi.name = ship.name == null ? "" : ship.name;
-                                        humi.zip = ship.zip == null ? "" : ship.zip;
-                                        humi.pref = ship.pref == null ? "" : ship.pref;
-                                        humi.address1 = ship.address1 == null ? "" : ship.address1;
-                                        humi.address2 = ship.address2 == null ? "" : ship.address2;
-                                        humi.address3 = ship.address3 == null ? "" : ship.address3;
-                                        humi.tel = ship.tel == null ? "" : ship.tel;
-                                        humi.due_date = ship.due_date == null ? "" : ship.due_date;
-                                        humi.due_time = ship.due_time == null ? "" : ship.due_time;
-                                        humi.memo = ship.memo == null ? "" : ship.memo;
-                                        humi.shipment_date = ship.shipment_date == null ? "" : ship.shipment_date;
-                                        humi.status = ship.status == null ? "" : ship.status;
-                                        humi.order_id = order.id;
-                                        if (!m1.LOGI.Contains(humi))
+                                        出荷Model logi = new 出荷Model();
+                                        logi.id = ship.id;
+                                        logi.shipment_code = ship.shipment_code == null ? "" : ship.shipment_code;
+                                        logi.delivery_code = ship.delivery_code == null ? "" : ship.delivery_code;
+                                        logi.destination_code = ship.destination_code == null ? "" : ship.destination_code;
+                                        logi.shipping_group_id = ship.shipping_group_id == null ? "" : ship.shipping_group_id;
+                                        logi.comp_name = ship.comp_name == null ? "" : ship.comp_name;
+                                        logi.department = ship.department == null ? "" : ship.department;
+                                        logi.name = ship.name == null ? "" : ship.name;
+                                        logi.zip = ship.zip == null ? "" : ship.zip;
+                                        logi.pref = ship.pref == null ? "" : ship.pref;
+                                        logi.address1 = ship.address1 == null ? "" : ship.address1;
+                                        logi.address2 = ship.address2 == null ? "" : ship.address2;
+                                        logi.address3 = ship.address3 == null ? "" : ship.address3;
+                                        logi.tel = ship.tel == null ? "" : ship.tel;
+                                        logi.due_date = ship.due_date == null ? "" : ship.due_date;
+                                        logi.due_time = ship.due_time == null ? "" : ship.due_time;
+                                        logi.memo = ship.memo == null ? "" : ship.memo;
+                                        logi.shipment_date = ship.shipment_date == null ? "" : ship.shipment_date;
+                                        logi.status = ship.status == null ? "" : ship.status;
+                                        logi.order_id = order.id;
+                                        if (!m1.LOGI.Contains(logi))
                                         {
-                                            m1.LOGI.Add(humi);
+                                            m1.LOGI.Add(logi);
                                         }
                                     }
                                     retOrders.Add(m1);
