@@ -37,8 +37,7 @@ namespace ECAddin.BCart.Control
                     rowords.Clear();
                     xlWSA.Application.StatusBar = "ロック回避のため" + intervalsecond.ToString() + "秒間待機します。" + DateTime.Now.AddSeconds(intervalsecond).ToString("yyyy-MM-dd HH:mm:ss") + "に再開します。";
                     System.Windows.Forms.Application.DoEvents();
-                    int valz = intervalsecond * 1000;
-                    System.Threading.Thread.Sleep(valz);
+                    System.Threading.Thread.Sleep(intervalsecond * 1000);
                     xlWSA.Application.StatusBar = "";
                     System.Windows.Forms.Application.DoEvents();
                 }

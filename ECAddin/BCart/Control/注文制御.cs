@@ -321,10 +321,9 @@ namespace ECAddin.BCart.Control
             Encoding enc = Encoding.GetEncoding("utf-8");
             string data = "status=" + HttpUtility.UrlEncode(updatestatus, enc);
             byte[] bytes = Encoding.ASCII.GetBytes(data);
-            string AccessToken = accesstoken;
             string posturl = interfaceMgr.ApiHost.Base("BCart.URL", "https://api.bcart.jp") + "/api/v1/orders/" + oid.ToString();
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(posturl);
-            httpWebRequest.Headers.Add("Authorization", "Bearer " + AccessToken);
+            httpWebRequest.Headers.Add("Authorization", "Bearer " + accesstoken);
             httpWebRequest.Method = "PATCH";
             httpWebRequest.ContentType = "application/x-www-form-urlencoded;charset=utf-8";
             httpWebRequest.Accept = "application/json";
