@@ -173,18 +173,18 @@ namespace ECAddin.BCart.View
                     slpsec = 300;
                 }
 
-                int iustreturn = 100; // 取込件数上限
+                int maxcount = 100; // 取込件数上限
                 try
                 {
-                    iustreturn = int.Parse(ConfigurationManager.AppSettings["BCart.一括取得最大件数（最大100まで）"]);
+                    maxcount = int.Parse(ConfigurationManager.AppSettings["BCart.一括取得最大件数（最大100まで）"]);
                 }
                 catch
                 {
-                    iustreturn = 100;
+                    maxcount = 100;
                 }
 
                 List<interfaceMgr.注文情報Model> mdlorders = new List<interfaceMgr.注文情報Model>();
-                if (ECAddin.BCart.Control.取得データ展開.DownloadNewOrder(this.xlWSA, targetstatus, mdl.トークン, slpsec, out rtnMsg, out mdlorders, iustreturn))
+                if (ECAddin.BCart.Control.取得データ展開.DownloadNewOrder(this.xlWSA, targetstatus, mdl.トークン, slpsec, out rtnMsg, out mdlorders, maxcount))
                 {
                     if (rtnMsg == "")
                     {
@@ -241,7 +241,7 @@ namespace ECAddin.BCart.View
                             {
                                 if (toGood && mdl.ステータス変更値 != "")
                                 {
-                                    toGood = ECAddin.BCart.Control.取得データ展開.UpdateOrderStatus(this.xlWSA, mdl.ステータス変更値, mdl.トークン, slpsec, mdlorders, out rtnMsg, iustreturn);
+                                    toGood = ECAddin.BCart.Control.取得データ展開.UpdateOrderStatus(this.xlWSA, mdl.ステータス変更値, mdl.トークン, slpsec, mdlorders, out rtnMsg, maxcount);
                                     if (toGood)
                                     {
                                         MessageBox.Show("ダウンロード終了。" + "\r\n" + "シートをご確認ください。" +
