@@ -48,7 +48,7 @@ namespace ECAddin.Rakuten.Control
                 {
                     sr = リクエスト制御.POST(accountmdl, "searchOrder", upCore, System.Text.Encoding.UTF8, out msg);
 
-                    IDictionary<string, object> joResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd().ToString());
+                    IDictionary<string, object> joResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd());
 
                     SearchOrderModel.MessageModelListClass errmdl = JsonConvert.DeserializeObject<SearchOrderModel.MessageModelListClass>(JsonConvert.SerializeObject(joResponse));
                     SearchOrderModel.orderNumberListClass ordermdl = JsonConvert.DeserializeObject<SearchOrderModel.orderNumberListClass>(JsonConvert.SerializeObject(joResponse));
@@ -129,7 +129,7 @@ namespace ECAddin.Rakuten.Control
 
                    try
                    {
-                    IDictionary<string, object> joResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd().ToString());
+                    IDictionary<string, object> joResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<IDictionary<string, object>>(sr.ReadToEnd());
                     GetOrderModel.OrderBaseModel model = JsonConvert.DeserializeObject<GetOrderModel.OrderBaseModel>(JsonConvert.SerializeObject(joResponse));
 
 
