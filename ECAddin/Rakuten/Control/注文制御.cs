@@ -134,9 +134,9 @@ namespace ECAddin.Rakuten.Control
 
 
                     rlt.orderlst = new List<OrderModel>();
-                    foreach (GetOrderModel.OrderModel dordavio in model.orderlst)
+                    foreach (GetOrderModel.OrderModel order in model.orderlst)
                     {
-                        rlt.orderlst.Add(dordavio);
+                        rlt.orderlst.Add(order);
                     }
                     foreach (GetOrderModel.MessageModel ml in model.msglst)
                     {
