@@ -73,12 +73,11 @@ namespace ECAddin.Rakuten.Control
                     msg = "エンドポイントが無効です。";
                     return null;
             }
-            var request2 = PostRequest.POST(postdata,
+            var response = PostRequest.POST(postdata,
                     CreateAccesstoken.GetToken(accountmdl.サービスシークレット, accountmdl.ライセンスキー), uri, enc ,out msg);
-            if (request2 != null && msg == "")
+            if (response != null && msg == "")
             {
-                System.Net.HttpWebResponse response2 = request2;
-                switch (response2.StatusDescription)
+                switch (response.StatusDescription)
                 {
                     case "OK":
                         msg = "";
@@ -99,10 +98,10 @@ namespace ECAddin.Rakuten.Control
                         msg = "HttpWebResponse:サービスが一時的に過負荷やメンテナンスで使用不可能である。";
                         break;
                 }
-                if (response2.StatusDescription == "OK")
+                if (response.StatusDescription == "OK")
                 {
 
-                    System.IO.Stream reqStream2 = response2.GetResponseStream();
+                    System.IO.Stream reqStream2 = response.GetResponseStream();
                     StreamReader sr = new StreamReader(reqStream2, enc);
                     return sr;
                 }
@@ -110,7 +109,7 @@ namespace ECAddin.Rakuten.Control
                 {
                     try
                     {
-                        System.IO.Stream reqStream2 = response2.GetResponseStream();
+                        System.IO.Stream reqStream2 = response.GetResponseStream();
                         StreamReader sr = new StreamReader(reqStream2, enc);
                         return sr;
                     }
