@@ -101,16 +101,16 @@ namespace ECAddin.Rakuten.Control
                 if (response.StatusDescription == "OK")
                 {
 
-                    System.IO.Stream reqStream2 = response.GetResponseStream();
-                    StreamReader sr = new StreamReader(reqStream2, enc);
+                    System.IO.Stream resStream = response.GetResponseStream();
+                    StreamReader sr = new StreamReader(resStream, enc);
                     return sr;
                 }
                 else
                 {
                     try
                     {
-                        System.IO.Stream reqStream2 = response.GetResponseStream();
-                        StreamReader sr = new StreamReader(reqStream2, enc);
+                        System.IO.Stream resStream = response.GetResponseStream();
+                        StreamReader sr = new StreamReader(resStream, enc);
                         return sr;
                     }
                     catch (Exception ex)
