@@ -223,17 +223,17 @@ namespace ECAddin.Rakuten.View
             {
                 ribbongrp.Label = this.comboBoxストア情報.Text;
                 Application.DoEvents();
-                ECAddin.DORDAVIO.Model.StoreRakutenAppConfModel ss = storelist.Find(x => x.ストア番号 == this.comboBoxストア情報.Text);
+                ECAddin.DORDAVIO.Model.StoreRakutenAppConfModel storemdl = storelist.Find(x => x.ストア番号 == this.comboBoxストア情報.Text);
                 switch (this.procType)
                 {
                     case 1:  //注文情報ダウンロード/検索登録
-                        DownloadOrder(ss);
+                        DownloadOrder(storemdl);
                         break;
                     case 2: //フルフィルメント報告
-                        PostShipNo(ss);
+                        PostShipNo(storemdl);
                         break;
                     case 3:  //在庫一括更新
-                        UpdateInventory(ss);
+                        UpdateInventory(storemdl);
                         break;
                     default:
                         MessageBox.Show("指定された動作[ " + this.procType.ToString() + " ]はリリースされていません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Stop);
