@@ -343,7 +343,7 @@ namespace ECAddin.Rakuten.View
                     foreach (ECAddin.Rakuten.GetOrderModel.OrderModel orderlst in results.orderlst)
                     {
                         ECAddin.Rakuten.GetOrderModel.OrderModelPrintOnly ordm = new ECAddin.Rakuten.GetOrderModel.OrderModelPrintOnly();
-                        ECAddin.Rakuten.GetOrderModel.OrdererModel ordermdl = new ECAddin.Rakuten.GetOrderModel.OrdererModel();
+                        ECAddin.Rakuten.GetOrderModel.OrdererModel orderermdl = new ECAddin.Rakuten.GetOrderModel.OrdererModel();
                         ECAddin.Rakuten.GetOrderModel.SettlementModel stlmentmdl = new ECAddin.Rakuten.GetOrderModel.SettlementModel();
                         ECAddin.Rakuten.GetOrderModel.DeliveryModel delvmdl = new ECAddin.Rakuten.GetOrderModel.DeliveryModel();
                         ordm.orderNumber = orderlst.orderNumber;
@@ -403,7 +403,7 @@ namespace ECAddin.Rakuten.View
 
                         if (orderlst.OrdererMdl != null)
                         {
-                            ordermdl = orderlst.OrdererMdl;
+                            orderermdl = orderlst.OrdererMdl;
                         }
                         if (orderlst.SettlementMdl != null)
                         {
@@ -484,7 +484,7 @@ namespace ECAddin.Rakuten.View
                                             var tmpcpnmdl = tmpcpnlst.Find(x => x.itemId == item.itemId);
 
                                             rowNo++;
-                                            OutPutOrderDTL(rowNo, ordm, ordermdl, stlmentmdl, delvmdl, pntmdl, wrpmdl1, wrpmdl2, packagemdl, sendermdl, item, cvsmdl, tmpcpnmdl);
+                                            OutPutOrderDTL(rowNo, ordm, orderermdl, stlmentmdl, delvmdl, pntmdl, wrpmdl1, wrpmdl2, packagemdl, sendermdl, item, cvsmdl, tmpcpnmdl);
                                         }
                                     }
                                     catch (Exception e2)
