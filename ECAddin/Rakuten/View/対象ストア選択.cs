@@ -340,78 +340,78 @@ namespace ECAddin.Rakuten.View
                         OutPutOrderTitleHeader();
                     }
                     int index = 0;
-                    foreach (ECAddin.Rakuten.GetOrderModel.OrderModel orderlst in results.orderlst)
+                    foreach (ECAddin.Rakuten.GetOrderModel.OrderModel order in results.orderlst)
                     {
                         ECAddin.Rakuten.GetOrderModel.OrderModelPrintOnly ordm = new ECAddin.Rakuten.GetOrderModel.OrderModelPrintOnly();
                         ECAddin.Rakuten.GetOrderModel.OrdererModel orderermdl = new ECAddin.Rakuten.GetOrderModel.OrdererModel();
                         ECAddin.Rakuten.GetOrderModel.SettlementModel stlmentmdl = new ECAddin.Rakuten.GetOrderModel.SettlementModel();
                         ECAddin.Rakuten.GetOrderModel.DeliveryModel delvmdl = new ECAddin.Rakuten.GetOrderModel.DeliveryModel();
-                        ordm.orderNumber = orderlst.orderNumber;
-                        ordm.orderProgress = orderlst.orderProgress;
-                        ordm.subStatusId = orderlst.subStatusId;
-                        ordm.subStatusName = orderlst.subStatusName;
-                        ordm.orderDatetime = orderlst.orderDatetime;
-                        ordm.shopOrderCfmDatetime = orderlst.shopOrderCfmDatetime;
-                        ordm.orderFixDatetime = orderlst.orderFixDatetime;
-                        ordm.shippingInstDatetime = orderlst.shippingInstDatetime;
-                        ordm.shippingCmplRptDatetime = orderlst.shippingCmplRptDatetime;
-                        ordm.cancelDueDate = orderlst.cancelDueDate;
-                        ordm.deliveryDate = orderlst.deliveryDate;
-                        ordm.shippingTerm = orderlst.shippingTerm;
-                        ordm.remarks = orderlst.remarks;
-                        ordm.giftCheckFlag = orderlst.giftCheckFlag;
-                        ordm.severalSenderFlag = orderlst.severalSenderFlag;
-                        ordm.equalSenderFlag = orderlst.equalSenderFlag;
-                        ordm.isolatedIslandFlag = orderlst.isolatedIslandFlag;
-                        ordm.rakutenMemberFlag = orderlst.rakutenMemberFlag;
-                        ordm.carrierCode = orderlst.carrierCode;
-                        ordm.emailCarrierCode = orderlst.emailCarrierCode;
-                        ordm.orderType = orderlst.orderType;
-                        ordm.reserveNumber = orderlst.reserveNumber;
-                        ordm.reserveDeliveryCount = orderlst.reserveDeliveryCount;
-                        ordm.cautionDisplayType = orderlst.cautionDisplayType;
-                        ordm.rakutenConfirmFlag = orderlst.rakutenConfirmFlag;
-                        ordm.goodsPrice = orderlst.goodsPrice;
-                        ordm.goodsTax = orderlst.goodsTax;
-                        ordm.postagePrice = orderlst.postagePrice;
-                        ordm.deliveryPrice = orderlst.deliveryPrice;
-                        ordm.paymentCharge = orderlst.paymentCharge;
+                        ordm.orderNumber = order.orderNumber;
+                        ordm.orderProgress = order.orderProgress;
+                        ordm.subStatusId = order.subStatusId;
+                        ordm.subStatusName = order.subStatusName;
+                        ordm.orderDatetime = order.orderDatetime;
+                        ordm.shopOrderCfmDatetime = order.shopOrderCfmDatetime;
+                        ordm.orderFixDatetime = order.orderFixDatetime;
+                        ordm.shippingInstDatetime = order.shippingInstDatetime;
+                        ordm.shippingCmplRptDatetime = order.shippingCmplRptDatetime;
+                        ordm.cancelDueDate = order.cancelDueDate;
+                        ordm.deliveryDate = order.deliveryDate;
+                        ordm.shippingTerm = order.shippingTerm;
+                        ordm.remarks = order.remarks;
+                        ordm.giftCheckFlag = order.giftCheckFlag;
+                        ordm.severalSenderFlag = order.severalSenderFlag;
+                        ordm.equalSenderFlag = order.equalSenderFlag;
+                        ordm.isolatedIslandFlag = order.isolatedIslandFlag;
+                        ordm.rakutenMemberFlag = order.rakutenMemberFlag;
+                        ordm.carrierCode = order.carrierCode;
+                        ordm.emailCarrierCode = order.emailCarrierCode;
+                        ordm.orderType = order.orderType;
+                        ordm.reserveNumber = order.reserveNumber;
+                        ordm.reserveDeliveryCount = order.reserveDeliveryCount;
+                        ordm.cautionDisplayType = order.cautionDisplayType;
+                        ordm.rakutenConfirmFlag = order.rakutenConfirmFlag;
+                        ordm.goodsPrice = order.goodsPrice;
+                        ordm.goodsTax = order.goodsTax;
+                        ordm.postagePrice = order.postagePrice;
+                        ordm.deliveryPrice = order.deliveryPrice;
+                        ordm.paymentCharge = order.paymentCharge;
                         try
                         {
-                            ordm.paymentChargeTaxRate = orderlst.paymentChargeTaxRate;
+                            ordm.paymentChargeTaxRate = order.paymentChargeTaxRate;
                         }
                         catch
                         {
                             ordm.paymentChargeTaxRate = 0;
                         }
-                        ordm.totalPrice = orderlst.totalPrice;
-                        ordm.requestPrice = orderlst.requestPrice;
-                        ordm.couponAllTotalPrice = orderlst.couponAllTotalPrice;
-                        ordm.couponShopPrice = orderlst.couponShopPrice;
-                        ordm.couponOtherPrice = orderlst.couponOtherPrice;
-                        ordm.additionalFeeOccurAmountToUser = orderlst.additionalFeeOccurAmountToUser;
-                        ordm.additionalFeeOccurAmountToShop = orderlst.additionalFeeOccurAmountToShop;
-                        ordm.asurakuFlag = orderlst.asurakuFlag;
-                        ordm.drugFlag = orderlst.drugFlag;
-                        ordm.dealFlag = orderlst.dealFlag;
-                        ordm.membershipType = orderlst.membershipType;
-                        ordm.memo = orderlst.memo;
-                        ordm.operatr = orderlst.operatr;
-                        ordm.mailPlugSentence = orderlst.mailPlugSentence;
-                        ordm.modifyFlag = orderlst.modifyFlag;
-                        ordm.isTaxRecalc = orderlst.isTaxRecalc;
+                        ordm.totalPrice = order.totalPrice;
+                        ordm.requestPrice = order.requestPrice;
+                        ordm.couponAllTotalPrice = order.couponAllTotalPrice;
+                        ordm.couponShopPrice = order.couponShopPrice;
+                        ordm.couponOtherPrice = order.couponOtherPrice;
+                        ordm.additionalFeeOccurAmountToUser = order.additionalFeeOccurAmountToUser;
+                        ordm.additionalFeeOccurAmountToShop = order.additionalFeeOccurAmountToShop;
+                        ordm.asurakuFlag = order.asurakuFlag;
+                        ordm.drugFlag = order.drugFlag;
+                        ordm.dealFlag = order.dealFlag;
+                        ordm.membershipType = order.membershipType;
+                        ordm.memo = order.memo;
+                        ordm.operatr = order.operatr;
+                        ordm.mailPlugSentence = order.mailPlugSentence;
+                        ordm.modifyFlag = order.modifyFlag;
+                        ordm.isTaxRecalc = order.isTaxRecalc;
 
-                        if (orderlst.OrdererMdl != null)
+                        if (order.OrdererMdl != null)
                         {
-                            orderermdl = orderlst.OrdererMdl;
+                            orderermdl = order.OrdererMdl;
                         }
-                        if (orderlst.SettlementMdl != null)
+                        if (order.SettlementMdl != null)
                         {
-                            stlmentmdl = orderlst.SettlementMdl;
+                            stlmentmdl = order.SettlementMdl;
                         }
-                        if (orderlst.DeliveryMdl != null)
+                        if (order.DeliveryMdl != null)
                         {
-                            delvmdl = orderlst.DeliveryMdl;
+                            delvmdl = order.DeliveryMdl;
                         }
 
                         ECAddin.Rakuten.GetOrderModel.PointModel pntmdl = new ECAddin.Rakuten.GetOrderModel.PointModel();
@@ -422,33 +422,33 @@ namespace ECAddin.Rakuten.View
                         List<ECAddin.Rakuten.GetOrderModel.ChangeReasonModel> cnclmdllst = new List<ECAddin.Rakuten.GetOrderModel.ChangeReasonModel>();
                         List<ECAddin.Rakuten.GetOrderModel.TaxSummaryModel> txsmrymdllst = new List<ECAddin.Rakuten.GetOrderModel.TaxSummaryModel>();
 
-                        if (orderlst.PointMdl != null)
+                        if (order.PointMdl != null)
                         {
-                            pntmdl = orderlst.PointMdl;
+                            pntmdl = order.PointMdl;
                         }
-                        if (orderlst.WrappingMdl1 != null)
+                        if (order.WrappingMdl1 != null)
                         {
-                            wrpmdl1 = orderlst.WrappingMdl1;
+                            wrpmdl1 = order.WrappingMdl1;
                         }
-                        if (orderlst.WrappingMdl2 != null)
+                        if (order.WrappingMdl2 != null)
                         {
-                            wrpmdl2 = orderlst.WrappingMdl2;
+                            wrpmdl2 = order.WrappingMdl2;
                         }
-                        if (orderlst.PackageMdlLst != null)
+                        if (order.PackageMdlLst != null)
                         {
-                            pkgmdllst = orderlst.PackageMdlLst;
+                            pkgmdllst = order.PackageMdlLst;
                         }
-                        if (orderlst.CouponMdlLst != null)
+                        if (order.CouponMdlLst != null)
                         {
-                            cpnmdllst = orderlst.CouponMdlLst;
+                            cpnmdllst = order.CouponMdlLst;
                         }
-                        if (orderlst.ChangeReasonMdlLst != null)
+                        if (order.ChangeReasonMdlLst != null)
                         {
-                            cnclmdllst = orderlst.ChangeReasonMdlLst;
+                            cnclmdllst = order.ChangeReasonMdlLst;
                         }
-                        if (orderlst.ChangeReasonMdlLst != null)
+                        if (order.ChangeReasonMdlLst != null)
                         {
-                            txsmrymdllst = orderlst.TaxSummaryModelList;
+                            txsmrymdllst = order.TaxSummaryModelList;
                         }
 
                         if (pkgmdllst != null)
