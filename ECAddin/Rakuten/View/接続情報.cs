@@ -50,16 +50,16 @@ namespace ECAddin.Rakuten.View
         }
         private void comboBoxストア情報_SelectedIndexChanged(object sender, EventArgs e)
         {
-            StoreRakutenAppConfModel get = storelist.Find(x => x.ストア番号 == this.comboBoxストア情報.Text);
+            StoreRakutenAppConfModel model = storelist.Find(x => x.ストア番号 == this.comboBoxストア情報.Text);
 
             クリア();
-            if (get != null)
+            if (model != null)
             {
-                this.textBoxストア番号.Text = get.ストア番号;
-                this.textBoxストア名.Text = get.ストア名;
-                this.textBoxストアURL.Text = get.ストアURL;
-                this.textBoxサービスシークレット.Text = get.サービスシークレット;
-                this.textBoxライセンスキー.Text = get.ライセンスキー;
+                this.textBoxストア番号.Text = model.ストア番号;
+                this.textBoxストア名.Text = model.ストア名;
+                this.textBoxストアURL.Text = model.ストアURL;
+                this.textBoxサービスシークレット.Text = model.サービスシークレット;
+                this.textBoxライセンスキー.Text = model.ライセンスキー;
             }
         }
         private void buttonRakutenストア情報新規登録_Click(object sender, EventArgs e)
