@@ -73,12 +73,11 @@ namespace ECAddin.Rakuten.Control
                     msg = "エンドポイントが無効です。";
                     return null;
             }
-            var request2 = PostRequest.POST(postdata,
+            var response = PostRequest.POST(postdata,
                     CreateAccesstoken.GetToken(accountmdl.サービスシークレット, accountmdl.ライセンスキー), uri, enc ,out msg);
-            if (request2 != null && msg == "")
+            if (response != null && msg == "")
             {
-                System.Net.HttpWebResponse response2 = request2;
-                switch (response2.StatusDescription)
+                switch (response.StatusDescription)
                 {
                     case "OK":
                         msg = "";
@@ -99,19 +98,19 @@ namespace ECAddin.Rakuten.Control
                         msg = "HttpWebResponse:サービスが一時的に過負荷やメンテナンスで使用不可能である。";
                         break;
                 }
-                if (response2.StatusDescription == "OK")
+                if (response.StatusDescription == "OK")
                 {
 
-                    System.IO.Stream reqStream2 = response2.GetResponseStream();
-                    StreamReader sr = new StreamReader(reqStream2, enc);
+                    System.IO.Stream resStream = response.GetResponseStream();
+                    StreamReader sr = new StreamReader(resStream, enc);
                     return sr;
                 }
                 else
                 {
                     try
                     {
-                        System.IO.Stream reqStream2 = response2.GetResponseStream();
-                        StreamReader sr = new StreamReader(reqStream2, enc);
+                        System.IO.Stream resStream = response.GetResponseStream();
+                        StreamReader sr = new StreamReader(resStream, enc);
                         return sr;
                     }
                     catch (Exception ex)
