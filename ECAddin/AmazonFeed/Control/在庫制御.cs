@@ -25,21 +25,21 @@ namespace ECAddin.AmazonFeed.Control
             {
                 //在庫データ作成
                 string ColCode = DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "コード", 1, 16000);
-                string ColLot = DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "在庫数", 1, 16000);
-                string ColKigen = DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "出荷作業日数", 1, 16000);
+                string ColQuantity = DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "在庫数", 1, 16000);
+                string ColFulfillmentLatency = DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "出荷作業日数", 1, 16000);
                 if (ColCode == "")
                 {
                     done = true;
                     ret = false;
                     msg = "１行目に「コード」列が見つかりません。";
                 }
-                if (ColLot == "")
+                if (ColQuantity == "")
                 {
                     done = true;
                     ret = false;
                     msg = "１行目に「在庫数」列が見つかりません。";
                 }
-                if (ColKigen == "")
+                if (ColFulfillmentLatency == "")
                 {
                     done = true;
                     ret = false;
@@ -51,9 +51,9 @@ namespace ECAddin.AmazonFeed.Control
                 while (done == false)
                 {
                     RowPos++;
-                    string SKU = (xlWSA.Range[ColCode + RowPos.ToString()].Value2 + "").ToString();
-                    string strQuantity = xlWSA.Range[ColLot + RowPos.ToString()].Value2 + "";
-                    string strFulfillmentLatency = xlWSA.Range[ColKigen + RowPos.ToString()].Value2 + "";
+                    string SKU = xlWSA.Range[ColCode + RowPos.ToString()].Value2 + "";
+                    string strQuantity = xlWSA.Range[ColQuantity + RowPos.ToString()].Value2 + "";
+                    string strFulfillmentLatency = xlWSA.Range[ColFulfillmentLatency + RowPos.ToString()].Value2 + "";
 
 
                     if (SKU == "")
