@@ -144,28 +144,28 @@ namespace ECAddin.AmazonFeed.Control
                 //宣言部作成
                 XmlDeclaration dec = doc.CreateXmlDeclaration("1.0", "utf-8", null);
                 //ドキュメント要素追加
-                XmlElement vElement = doc.CreateElement("AmazonEnvelope");
+                XmlElement envelopeElement = doc.CreateElement("AmazonEnvelope");
 
-                vElement.SetAttribute("xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
-                vElement.SetAttribute("noNamespaceSchemaLocation", "http://www.w3.org/2001/XMLSchema-instance", "amzn-envelope.xsd");
+                envelopeElement.SetAttribute("xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
+                envelopeElement.SetAttribute("noNamespaceSchemaLocation", "http://www.w3.org/2001/XMLSchema-instance", "amzn-envelope.xsd");
 
-                XmlElement CElement = doc.CreateElement("Header");
-                XmlElement rVElement = doc.CreateElement("DocumentVersion");
-                rVElement.InnerText = "1.01";
-                XmlElement rCElement = doc.CreateElement("MerchantIdentifier");
-                rCElement.InnerText = "ListingsContentHandler";
+                XmlElement headerElement = doc.CreateElement("Header");
+                XmlElement versionElement = doc.CreateElement("DocumentVersion");
+                versionElement.InnerText = "1.01";
+                XmlElement merchantElement = doc.CreateElement("MerchantIdentifier");
+                merchantElement.InnerText = "ListingsContentHandler";
 
-                CElement.AppendChild(rVElement);
-                CElement.AppendChild(rCElement);
-                vElement.AppendChild(CElement);
+                headerElement.AppendChild(versionElement);
+                headerElement.AppendChild(merchantElement);
+                envelopeElement.AppendChild(headerElement);
 
 
-                XmlElement haElement = doc.CreateElement("MessageType");
-                haElement.InnerText = "Inventory";
-                vElement.AppendChild(haElement);
+                XmlElement messageTypeElement = doc.CreateElement("MessageType");
+                messageTypeElement.InnerText = "Inventory";
+                envelopeElement.AppendChild(messageTypeElement);
 
                 int cnt = 0;
-                foreach (在庫モデル kajo in lst)
+                foreach (在庫モデル md in lst)
                 {
                     cnt++;
                     try
@@ -174,32 +174,32 @@ namespace ECAddin.AmazonFeed.Control
 
                         XmlElement mesidElement = doc.CreateElement("MessageID");
                         mesidElement.InnerText = cnt.ToString();
-                        XmlElement invenoElement = doc.CreateElement("Inventory");
-                        XmlElement sToElement = doc.CreateElement("SKU");
-                        sToElement.InnerText = kajo.SKU;
-                        invenoElement.AppendChild(sToElement);
+                        XmlElement inventoryElement = doc.CreateElement("Inventory");
+                        XmlElement skuElement = doc.CreateElement("SKU");
+                        skuElement.InnerText = md.SKU;
+                        inventoryElement.AppendChild(skuElement);
 
-                        XmlElement qoElement = doc.CreateElement("Quantity");
-                        qoElement.InnerText = kajo.Quantity.ToString();
-                        invenoElement.AppendChild(qoElement);
+                        XmlElement quantityElement = doc.CreateElement("Quantity");
+                        quantityElement.InnerText = md.Quantity.ToString();
+                        inventoryElement.AppendChild(quantityElement);
 
                         XmlElement flElement = doc.CreateElement("FulfillmentLatency");
-                        flElement.InnerText = kajo.FulfillmentLatency.ToString();
-                        invenoElement.AppendChild(flElement);
+                        flElement.InnerText = md.FulfillmentLatency.ToString();
+                        inventoryElement.AppendChild(flElement);
 
                         mesElement.AppendChild(mesidElement);
-                        mesElement.AppendChild(invenoElement);
-                        vElement.AppendChild(mesElement);
+                        mesElement.AppendChild(inventoryElement);
+                        envelopeElement.AppendChild(mesElement);
 
                     }
                     catch (Exception ex)
                     {
-                        msg += kajo.SKU + ", ";
+                        msg += md.SKU + ", ";
                     }
                 }
 
                 doc.AppendChild(dec);
-                doc.AppendChild(vElement);
+                doc.AppendChild(envelopeElement);
                 doc.Save(stream);
                 xmlstr = doc.InnerXml;
 
