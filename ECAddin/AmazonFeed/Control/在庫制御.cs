@@ -100,20 +100,20 @@ namespace ECAddin.AmazonFeed.Control
             //Amazonに送信開始
             if (ret && msg == "" && lst在庫モデル.Count > 0)
             {
-                string strmxl = "";
-                ret = SubmitFeedInventory(xlWSA, lst在庫モデル, SellerId, MarketPlaceIDKey, AWSAccessKeyId, SecretKey, out msg, out strmxl);
+                string xmlstr = "";
+                ret = SubmitFeedInventory(xlWSA, lst在庫モデル, SellerId, MarketPlaceIDKey, AWSAccessKeyId, SecretKey, out msg, out xmlstr);
             }
             return ret;
         }
-        public static bool SubmitFeedInventory(Excel.Worksheet xlWSA, List<在庫モデル> lst, string SellerId, string MarketPlaceIDKey, string AWSAccessKeyId, string SecretKey, out string msg, out string strmxl)
+        public static bool SubmitFeedInventory(Excel.Worksheet xlWSA, List<在庫モデル> lst, string SellerId, string MarketPlaceIDKey, string AWSAccessKeyId, string SecretKey, out string msg, out string xmlstr)
         {
             bool ret = true;
             msg = "";
-            strmxl = "";
+            xmlstr = "";
 
             try
             {
-                Stream sxml = CreateInventoryXML(lst, out msg, out strmxl);
+                Stream sxml = CreateInventoryXML(lst, out msg, out xmlstr);
                 if (msg != "")
                 {
                     ret = false;
