@@ -159,8 +159,7 @@ namespace ECAddin.Amazon.Control
             MarketplaceWebServiceOrders.Model.GetOrderRequest request = new MarketplaceWebServiceOrders.Model.GetOrderRequest();
             {
                 //セラーID
-                string sellerid = SellerID;
-                request.SellerId = sellerid;
+                request.SellerId = SellerID;
 
                 //注文取得リクエスト設定
                 request.AmazonOrderId = AmazonOrderIds;
