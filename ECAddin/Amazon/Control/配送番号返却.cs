@@ -44,7 +44,7 @@ namespace ECAddin.Amazon.Control
             blnExt = false;
             int intCount = 0;
             List<int> アップは配送番号を取れる列 = new List<int>();
-            List<ECAddin.Amazon.Model.配送番号返却モデル> AmazonAppConfModelList = new List<ECAddin.Amazon.Model.配送番号返却モデル>();
+            List<ECAddin.Amazon.Model.配送番号返却モデル> lst配送番号返却モデル = new List<ECAddin.Amazon.Model.配送番号返却モデル>();
             intCount = 1;
 
             if (flgPAID) {
@@ -180,7 +180,7 @@ namespace ECAddin.Amazon.Control
 
                             mdl.AmazonOrderID = xlWSA.Range[strListAllAMZ注文番号 + lst.ToString(), Type.Missing].Value2 + "";
                             //同じ注文の2行目以降は、1行目で全行の追跡番号を集めたので飛ばす
-                            if (AmazonAppConfModelList.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
+                            if (lst配送番号返却モデル.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
                             {
                                 continue;
                             }
@@ -228,7 +228,7 @@ namespace ECAddin.Amazon.Control
                                 }
                             }
 
-                            AmazonAppConfModelList.Add(mdl);
+                            lst配送番号返却モデル.Add(mdl);
                         }
                         catch
                         {
@@ -250,7 +250,7 @@ namespace ECAddin.Amazon.Control
             {
                 //XML 作成
                 string xmlstr = "";
-                System.IO.Stream st = CreateShippingXML(AmazonAppConfModelList, stramzappcnfmdl.マーチャントID, out msg, out xmlstr);
+                System.IO.Stream st = CreateShippingXML(lst配送番号返却モデル, stramzappcnfmdl.マーチャントID, out msg, out xmlstr);
 
                 if (msg != "")
                 {
