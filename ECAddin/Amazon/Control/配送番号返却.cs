@@ -67,11 +67,11 @@ namespace ECAddin.Amazon.Control
                         if (lstAmazonOrderID.Count >= 99)
                         {
                             var resp = 注文制御.GetOrders(stramzappcnfmdl.マーチャントID, stramzappcnfmdl.AWSアクセスキー, stramzappcnfmdl.シークレットキー, lstAmazonOrderID, out msg);
-                            foreach (var lst in resp.GetOrderResult.Orders)
+                            foreach (var order in resp.GetOrderResult.Orders)
                             {
                                 ECAddin.Amazon.Model.状態モデル mdl = new ECAddin.Amazon.Model.状態モデル();
-                                mdl.AmazonOrderID = lst.AmazonOrderId;
-                                mdl.OrderStatus = lst.OrderStatus;
+                                mdl.AmazonOrderID = order.AmazonOrderId;
+                                mdl.OrderStatus = order.OrderStatus;
 
                                 ans.Add(mdl);
                             }
@@ -87,11 +87,11 @@ namespace ECAddin.Amazon.Control
                 if (lstAmazonOrderID.Count > 0)
                 {
                     var resp = 注文制御.GetOrders(stramzappcnfmdl.マーチャントID, stramzappcnfmdl.AWSアクセスキー, stramzappcnfmdl.シークレットキー, lstAmazonOrderID, out msg);
-                    foreach (var lst in resp.GetOrderResult.Orders)
+                    foreach (var order in resp.GetOrderResult.Orders)
                     {
                         ECAddin.Amazon.Model.状態モデル mdl = new ECAddin.Amazon.Model.状態モデル();
-                        mdl.AmazonOrderID = lst.AmazonOrderId;
-                        mdl.OrderStatus = lst.OrderStatus;
+                        mdl.AmazonOrderID = order.AmazonOrderId;
+                        mdl.OrderStatus = order.OrderStatus;
 
                         ans.Add(mdl);
                     }
@@ -171,22 +171,22 @@ namespace ECAddin.Amazon.Control
                 {
                     intCount = 1;
 
-                    foreach (int lst in アップは配送番号を取れる列)
+                    foreach (int intRow in アップは配送番号を取れる列)
                     {
                         intCount++;
                         try
                         {
                             ECAddin.Amazon.Model.配送番号返却モデル mdl = new ECAddin.Amazon.Model.配送番号返却モデル();
 
-                            mdl.AmazonOrderID = xlWSA.Range[strListAllAMZ注文番号 + lst.ToString(), Type.Missing].Value2 + "";
+                            mdl.AmazonOrderID = xlWSA.Range[strListAllAMZ注文番号 + intRow.ToString(), Type.Missing].Value2 + "";
                             //同じ注文の2行目以降は、1行目で全行の追跡番号を集めたので飛ばす
                             if (lst配送番号返却モデル.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
                             {
                                 continue;
                             }
-                            mdl.FulfillmentDate = xlWSA.Range[strListAfterAMZ出荷日 + lst.ToString(), Type.Missing].Value2 + "";
-                            mdl.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + lst.ToString(), Type.Missing].Value2 + "";
-                            mdl.CarrierName = xlWSA.Range[strListAllAMZ企業名 + lst.ToString(), Type.Missing].Value2 + "";
+                            mdl.FulfillmentDate = xlWSA.Range[strListAfterAMZ出荷日 + intRow.ToString(), Type.Missing].Value2 + "";
+                            mdl.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intRow.ToString(), Type.Missing].Value2 + "";
+                            mdl.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intRow.ToString(), Type.Missing].Value2 + "";
 
 
 
