@@ -131,7 +131,7 @@ namespace ECAddin.Amazon.Control
                         try { ロー.出荷期間の終了日 = order.LatestShipDate.ToString("yyyy/MM/dd HH:mm:ss"); } catch { }
                         try { ロー.マーケットプレイスID = order.MarketplaceId.ToString(); } catch { }
                         try { ロー.購入者名 = (order.BuyerName + "").Replace("'", "''").Replace(",", "，"); } catch { }
-                        try { ロー.購入者メールアドレス = order.BuyerEmail.ToString().Replace("'", "''").Replace(",", "，"); } catch { }
+                        try { ロー.購入者メールアドレス = order.BuyerEmail.Replace("'", "''").Replace(",", "，"); } catch { }
                         try { ロー.配送サービスレベル = order.ShipmentServiceLevelCategory; } catch { }
                         ロー.CBA = "";
                         ロー.ATFM = "";
