@@ -27,15 +27,15 @@ namespace ECAddin.Amazon.Control
             string strListAllAMZ状態 = ECAddin.DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "状態", 1, 100);
             string strListAllAMZ説明 = "";
 
-            int intNminus = 0;
+            int intCol = 0;
             while (!blnExt)
             {
-                intNminus++;
-                string strNValue = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intNminus);
-                if ("" + xlWSA.Range[strNValue + "1"].Value2 + "" == "")
+                intCol++;
+                string strCol = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intCol);
+                if ("" + xlWSA.Range[strCol + "1"].Value2 + "" == "")
                 {
-                    strListAllAMZ説明 = strNValue;
-                    COL結果列 = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intNminus+1);
+                    strListAllAMZ説明 = strCol;
+                    COL結果列 = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intCol+1);
 
                     break;
                 }
