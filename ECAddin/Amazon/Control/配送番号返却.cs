@@ -208,13 +208,13 @@ namespace ECAddin.Amazon.Control
 
                                     if (strExtraRNo == mdl.AmazonOrderID && アップは配送番号を取れる列.Contains(intCount))
                                     {
-                                        ECAddin.Amazon.Model.CarrierModel flt = new ECAddin.Amazon.Model.CarrierModel();
-                                        flt.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intCount.ToString(), Type.Missing].Value2 + "";
-                                        flt.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intCount.ToString(), Type.Missing].Value2 + "";
+                                        ECAddin.Amazon.Model.CarrierModel carrier = new ECAddin.Amazon.Model.CarrierModel();
+                                        carrier.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intCount.ToString(), Type.Missing].Value2 + "";
+                                        carrier.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intCount.ToString(), Type.Missing].Value2 + "";
 
-                                        if (!mdl.CarrierLst.Exists(x => x.ShipperTrackingNumber == flt.ShipperTrackingNumber))
+                                        if (!mdl.CarrierLst.Exists(x => x.ShipperTrackingNumber == carrier.ShipperTrackingNumber))
                                         {
-                                            mdl.CarrierLst.Add(flt);
+                                            mdl.CarrierLst.Add(carrier);
                                         }
 
                                     }
