@@ -27,15 +27,15 @@ namespace ECAddin.Amazon.Control
             string strListAllAMZ状態 = ECAddin.DORDAVIO.Control.ExcelCtrl.SearchCOLPosition(xlWSA, "状態", 1, 100);
             string strListAllAMZ説明 = "";
 
-            int intNminus = 0;
+            int intCol = 0;
             while (!blnExt)
             {
-                intNminus++;
-                string strNValue = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intNminus);
-                if ("" + xlWSA.Range[strNValue + "1"].Value2 + "" == "")
+                intCol++;
+                string strCol = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intCol);
+                if ("" + xlWSA.Range[strCol + "1"].Value2 + "" == "")
                 {
-                    strListAllAMZ説明 = strNValue;
-                    COL結果列 = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intNminus+1);
+                    strListAllAMZ説明 = strCol;
+                    COL結果列 = ECAddin.DORDAVIO.Control.ExcelCtrl.R1ToA(intCol+1);
 
                     break;
                 }
@@ -44,7 +44,7 @@ namespace ECAddin.Amazon.Control
             blnExt = false;
             int intCount = 0;
             List<int> アップは配送番号を取れる列 = new List<int>();
-            List<ECAddin.Amazon.Model.配送番号返却モデル> AmazonAppConfModelList = new List<ECAddin.Amazon.Model.配送番号返却モデル>();
+            List<ECAddin.Amazon.Model.配送番号返却モデル> lst配送番号返却モデル = new List<ECAddin.Amazon.Model.配送番号返却モデル>();
             intCount = 1;
 
             if (flgPAID) {
@@ -67,11 +67,11 @@ namespace ECAddin.Amazon.Control
                         if (lstAmazonOrderID.Count >= 99)
                         {
                             var resp = 注文制御.GetOrders(stramzappcnfmdl.マーチャントID, stramzappcnfmdl.AWSアクセスキー, stramzappcnfmdl.シークレットキー, lstAmazonOrderID, out msg);
-                            foreach (var lst in resp.GetOrderResult.Orders)
+                            foreach (var order in resp.GetOrderResult.Orders)
                             {
                                 ECAddin.Amazon.Model.状態モデル mdl = new ECAddin.Amazon.Model.状態モデル();
-                                mdl.AmazonOrderID = lst.AmazonOrderId;
-                                mdl.OrderStatus = lst.OrderStatus;
+                                mdl.AmazonOrderID = order.AmazonOrderId;
+                                mdl.OrderStatus = order.OrderStatus;
 
                                 ans.Add(mdl);
                             }
@@ -87,11 +87,11 @@ namespace ECAddin.Amazon.Control
                 if (lstAmazonOrderID.Count > 0)
                 {
                     var resp = 注文制御.GetOrders(stramzappcnfmdl.マーチャントID, stramzappcnfmdl.AWSアクセスキー, stramzappcnfmdl.シークレットキー, lstAmazonOrderID, out msg);
-                    foreach (var lst in resp.GetOrderResult.Orders)
+                    foreach (var order in resp.GetOrderResult.Orders)
                     {
                         ECAddin.Amazon.Model.状態モデル mdl = new ECAddin.Amazon.Model.状態モデル();
-                        mdl.AmazonOrderID = lst.AmazonOrderId;
-                        mdl.OrderStatus = lst.OrderStatus;
+                        mdl.AmazonOrderID = order.AmazonOrderId;
+                        mdl.OrderStatus = order.OrderStatus;
 
                         ans.Add(mdl);
                     }
@@ -171,22 +171,22 @@ namespace ECAddin.Amazon.Control
                 {
                     intCount = 1;
 
-                    foreach (int lst in アップは配送番号を取れる列)
+                    foreach (int intRow in アップは配送番号を取れる列)
                     {
                         intCount++;
                         try
                         {
                             ECAddin.Amazon.Model.配送番号返却モデル mdl = new ECAddin.Amazon.Model.配送番号返却モデル();
 
-                            mdl.AmazonOrderID = xlWSA.Range[strListAllAMZ注文番号 + lst.ToString(), Type.Missing].Value2 + "";
+                            mdl.AmazonOrderID = xlWSA.Range[strListAllAMZ注文番号 + intRow.ToString(), Type.Missing].Value2 + "";
                             //同じ注文の2行目以降は、1行目で全行の追跡番号を集めたので飛ばす
-                            if (AmazonAppConfModelList.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
+                            if (lst配送番号返却モデル.Exists(x => x.AmazonOrderID == mdl.AmazonOrderID))
                             {
                                 continue;
                             }
-                            mdl.FulfillmentDate = xlWSA.Range[strListAfterAMZ出荷日 + lst.ToString(), Type.Missing].Value2 + "";
-                            mdl.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + lst.ToString(), Type.Missing].Value2 + "";
-                            mdl.CarrierName = xlWSA.Range[strListAllAMZ企業名 + lst.ToString(), Type.Missing].Value2 + "";
+                            mdl.FulfillmentDate = xlWSA.Range[strListAfterAMZ出荷日 + intRow.ToString(), Type.Missing].Value2 + "";
+                            mdl.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intRow.ToString(), Type.Missing].Value2 + "";
+                            mdl.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intRow.ToString(), Type.Missing].Value2 + "";
 
 
 
@@ -208,13 +208,13 @@ namespace ECAddin.Amazon.Control
 
                                     if (strExtraRNo == mdl.AmazonOrderID && アップは配送番号を取れる列.Contains(intCount))
                                     {
-                                        ECAddin.Amazon.Model.CarrierModel flt = new ECAddin.Amazon.Model.CarrierModel();
-                                        flt.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intCount.ToString(), Type.Missing].Value2 + "";
-                                        flt.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intCount.ToString(), Type.Missing].Value2 + "";
+                                        ECAddin.Amazon.Model.CarrierModel carrier = new ECAddin.Amazon.Model.CarrierModel();
+                                        carrier.ShipperTrackingNumber = xlWSA.Range[strListAfterAMZ分送番号 + intCount.ToString(), Type.Missing].Value2 + "";
+                                        carrier.CarrierName = xlWSA.Range[strListAllAMZ企業名 + intCount.ToString(), Type.Missing].Value2 + "";
 
-                                        if (!mdl.CarrierLst.Exists(x => x.ShipperTrackingNumber == flt.ShipperTrackingNumber))
+                                        if (!mdl.CarrierLst.Exists(x => x.ShipperTrackingNumber == carrier.ShipperTrackingNumber))
                                         {
-                                            mdl.CarrierLst.Add(flt);
+                                            mdl.CarrierLst.Add(carrier);
                                         }
 
                                     }
@@ -228,7 +228,7 @@ namespace ECAddin.Amazon.Control
                                 }
                             }
 
-                            AmazonAppConfModelList.Add(mdl);
+                            lst配送番号返却モデル.Add(mdl);
                         }
                         catch
                         {
@@ -250,7 +250,7 @@ namespace ECAddin.Amazon.Control
             {
                 //XML 作成
                 string xmlstr = "";
-                System.IO.Stream st = CreateShippingXML(AmazonAppConfModelList, stramzappcnfmdl.マーチャントID, out msg, out xmlstr);
+                System.IO.Stream st = CreateShippingXML(lst配送番号返却モデル, stramzappcnfmdl.マーチャントID, out msg, out xmlstr);
 
                 if (msg != "")
                 {
